@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestroyGameObject : MonoBehaviour 
+{
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}
