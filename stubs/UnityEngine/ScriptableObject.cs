@@ -1,0 +1,7 @@
+// Stand-in for Unity's ScriptableObject (the engine cannot be had here): the base of the data assets Resources.Load reads.
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+    }
+}
