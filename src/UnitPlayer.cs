@@ -850,7 +850,7 @@ public class UnitPlayer : UnitBase {
 
 	
 	// player 와 연관 AI는 따로 구분하자..
-	public void Attack( int _weaponBtnNum, DIR _dir ) {
+	public void Attack( int _weaponBtnNum, DIR _dir = DIR.None ) {
 		if( MainState == UNITACTION.none || 
 			MainState == UNITACTION.idle || MainState == UNITACTION.run || MainState == UNITACTION.walk ) {
 			if( isAttack( ) ) {

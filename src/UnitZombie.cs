@@ -85,7 +85,7 @@ public class UnitZombie : UnitBase {
 		base.Start();
         if (AttackType == EnumList.ZOMBIEATTACK.Boom)
         {
-            if (EquipWeapon == EnumList.ITEMLIST.ITEMNULL)
+            if (EquipWeapon == EnumList.EQUIPWEAPON.None)
             {
                 BoomNum = 1;
             }
@@ -574,7 +574,7 @@ public class UnitZombie : UnitBase {
 					case EnumList.ZOMBIEATTACK.Boom:
 						if(GetAttackDistEnter(TargetX,basePosX) == true)				
 						{
-							OnAttack_Boom(EquipWeapon == EnumList.ITEMLIST.ITEMNULL ? 0.30f : 0.20f);
+							OnAttack_Boom(EquipWeapon == EnumList.EQUIPWEAPON.None ? 0.30f : 0.20f);
 							return;
 						}
 						break;

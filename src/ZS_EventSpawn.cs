@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ZS_EventSpawn : MonoBehaviour
+{
+}
