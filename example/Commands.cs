@@ -1,0 +1,101 @@
+// The typed commands: a key name presses that key for one frame, "hold"/"release" keep one down, "frames n" steps,
+// "state" prints one line. Each command answers with what it did.
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Commands
+{
+	public static void Start(string _scene)
+	{
+		Manager manager = Manager.Instance;
+		SceneManager.LoadScene(_scene);
+		Engine.Run(2);
+	}
+
+	public static string Run(string _line)
+	{
+		if (_line.Length == 0 || _line.StartsWith("#"))
+			return null;
+
+		string[] word = _line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		KeyCode key;
+		switch (word[0].ToLowerInvariant())
+		{
+		case "state":
+			return State();
+		case "frames":
+			Engine.Run(int.Parse(word[1]));
+			return State();
+		case "hold":
+			if (!TryKey(word, out key)) return "unknown key: " + _line;
+			Engine.SetKey(key, true);
+			Engine.Frame();
+			return "holding " + key;
+		case "click":
+			return Mouse.Click(P(word, 1), P(word, 2));
+		case "drag":
+			return Mouse.Drag(P(word, 1), P(word, 2), P(word, 3), P(word, 4));
+		case "pad":
+			return Pad.Set(word.Length > 1 ? word[1] : "off");
+		case "vibration":
+			return Pad.Vibration();
+		case "release":
+			if (!TryKey(word, out key)) return "unknown key: " + _line;
+			Engine.SetKey(key, false);
+			Engine.Frame();
+			return "released " + key;
+		}
+
+		if (Enum.TryParse(word[0], true, out key))
+		{
+			Engine.Press(key);
+			Engine.Frame();
+			return "pressed " + key;
+		}
+		return "unknown command: " + _line;
+	}
+
+	static float P(string[] _word, int _n)
+	{
+		return _word.Length > _n ? float.Parse(_word[_n], CultureInfo.InvariantCulture) : 0f;
+	}
+
+	static bool TryKey(string[] _word, out KeyCode _key)
+	{
+		_key = KeyCode.None;
+		return _word.Length > 1 && Enum.TryParse(_word[1], true, out _key);
+	}
+
+	// mode, player position, floor, block, HP, bullets, stars, zombies alive, money.
+	public static string State()
+	{
+		Manager manager = Manager.Instance;
+		string line = "mode=" + manager.GetMode();
+		UnitPlayer player = manager.sc_Player;
+		if (player != null)
+		{
+			Vector3 pos = player.transform.position;
+			line += " pos=" + F(pos.x) + "," + F(pos.y) + " floor=" + manager.GetPlayerFloorNum() + " block=" + manager.GetPlayerBlockNum()
+				+ " hp=" + player.CurrentHp + "/" + player.Hp + " bullets=" + player.CurrentBulletCount[0] + "/" + player.CurrentBulletCount[1]
+				+ " action=" + player.MainState;
+		}
+		line += " stars=" + Stars(manager) + " zombies=" + manager.GetZombieCount()
+			+ " money=" + manager.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0);
+		return line;
+	}
+
+	static string Stars(Manager _manager)
+	{
+		string stars = string.Empty;
+		for (int i = 0; i < 3; i++)
+			stars += _manager.GetStageTmpStar(i) ? "*" : "-";
+		return stars;
+	}
+
+	static string F(float _value)
+	{
+		return _value.ToString("0.00", CultureInfo.InvariantCulture);
+	}
+}

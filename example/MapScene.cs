@@ -1,0 +1,10 @@
+// The "Map" scene.
+using UnityEngine;
+
+public static class MapScene
+{
+	public static void Build()
+	{
+		Manager manager = Manager.Instance;
+	}
+}
