@@ -46,3 +46,38 @@ public class SaveTests : GameTest
 		Assert.Equal(12f, stat[(int)EnumList.GUNSTAT.BulletCount]);
 	}
 }
+
+public class NewGameTests : GameTest
+{
+	[Fact]
+	public void NewGameWritesTheFirstFilesAndTheNextStartReadsBackWhatChanged()
+	{
+		Manager manager = Manager.Instance;
+		Assert.Equal(0, manager.GetItemEquipInfo(EnumList.EQUIPWEAPON.Gun_0));
+		Assert.Equal(-1, manager.GetItemEquipInfo(EnumList.EQUIPWEAPON.Gun_1));
+		Assert.Equal(0, manager.GetInventory(0, (int)EnumList.INVENTYPE.Weapon_0, 0)[0]);
+		Assert.Equal(-1, manager.GetInventory(0, (int)EnumList.INVENTYPE.Weapon_0, 1)[0]);
+		manager.SetBaseInfo(EnumList.BASEINFOTYPE.Money_0, 30, true);
+		manager.Save_BaseInfo();
+		FileSaveLoad.SetTuto(EnumList.TUTOLIST.GunChange, true);
+
+		Engine.Reset();
+		Assert.Equal(30, Manager.Instance.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0));
+		Assert.True(FileSaveLoad.GetTuto(EnumList.TUTOLIST.GunChange));
+	}
+
+	[Fact]
+	public void GameResetDeletesTheSaveAndStartsANewGame()
+	{
+		Manager manager = Manager.Instance;
+		manager.SetBaseInfo(EnumList.BASEINFOTYPE.Money_0, 30, true);
+		manager.Save_BaseInfo();
+		FileSaveLoad.SetTuto(EnumList.TUTOLIST.GunChange, true);
+
+		manager.GameReset();
+		Assert.Equal(0, manager.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0));
+		Assert.False(FileSaveLoad.GetTuto(EnumList.TUTOLIST.GunChange));
+		Engine.Reset();
+		Assert.Equal(0, Manager.Instance.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0));
+	}
+}
