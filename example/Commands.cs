@@ -41,6 +41,7 @@ public static class Commands
 			return Pad.Set(word.Length > 1 ? word[1] : "off");
 		case "vibration":
 			return Pad.Vibration();
+		case "receipt": return ReceiptServer.Command(word.Length > 1 ? word[1] : "");
 		case "release":
 			if (!TryKey(word, out key)) return "unknown key: " + _line;
 			Engine.SetKey(key, false);

@@ -1,7 +1,10 @@
-// Stand-in for Unity's WWW and WWWForm (the engine cannot be had here): a real HTTP request with HttpClient, started at construction.
+// Stand-in for Unity's WWW and WWWForm (the engine cannot be had here): a real HTTP request with HttpClient, started at construction; WWW_HOSTS can point a host at another address.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -64,9 +67,41 @@ namespace UnityEngine
 
         private static HttpClient MakeClient()
         {
-            HttpClient c = new HttpClient();
+            SocketsHttpHandler handler = new SocketsHttpHandler();
+            handler.ConnectCallback = Connect;
+            HttpClient c = new HttpClient(handler);
             c.Timeout = TimeSpan.FromSeconds(30);
             return c;
+        }
+
+        // Like a hosts file: WWW_HOSTS="host=address:port,..." connects a request for that host to the address instead;
+        // the request itself (URL, Host header, body) is unchanged.
+        private static async ValueTask<Stream> Connect(SocketsHttpConnectionContext context, CancellationToken token)
+        {
+            string host = context.DnsEndPoint.Host;
+            int port = context.DnsEndPoint.Port;
+            string[] pairs = (Environment.GetEnvironmentVariable("WWW_HOSTS") ?? "").Split(',');
+            for (int i = 0; i < pairs.Length; i++)
+            {
+                string[] map = pairs[i].Split('=');
+                if (map.Length == 2 && map[0].Trim() == context.DnsEndPoint.Host)
+                {
+                    string[] to = map[1].Trim().Split(':');
+                    host = to[0];
+                    port = to.Length > 1 ? int.Parse(to[1]) : port;
+                }
+            }
+            Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
+            try
+            {
+                await socket.ConnectAsync(host, port, token);
+                return new NetworkStream(socket, true);
+            }
+            catch
+            {
+                socket.Dispose();
+                throw;
+            }
         }
     }
 
