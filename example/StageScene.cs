@@ -1,10 +1,318 @@
-// The "Stage" scene.
+// The "Stage" scene, laid out as a stage file would: the Manager's scene links, the cameras, the HUD, HpList, PoolManager,
+// IconList, a small level of BoxColliders grouped under MapCombineCheck, the PlayerStartPoint and the player.
+// Floor n stands at y = 1.5 n (Info.GetFloorNum). The level, x from left to right:
+//   Wall_L -1..0 | low ground 0..6 of floor 0 with PushBox at 2..2.8 | Wall_Climb 6..7 (CLIMB, its top is floor 1)
+//   | Floor_1 7..15 over an unreachable room of floor 0 | Wall_R 15..16. Ground_0 (floor 0) runs from -1 to 24.
+// The player starts on floor 1 at x 11 facing right; the ledge at x 6 drops to the low ground.
+using System.Collections.Generic;
 using UnityEngine;
+using EnumList;
 
 public static class StageScene
 {
+	public static readonly Vector3 StartPos = new Vector3(11f, 1.5f, 0f);
+
+	// Written into the scene by MapCombineCheck's editor step (OnBlockCheck) for this level: (start x, end x) a block.
+	static readonly Vector2[][] FloorBlocks = new Vector2[][] {
+		new Vector2[] { new Vector2(0f, 7.07f), new Vector2(7.07f, 16.07f), new Vector2(16.07f, 100f) },
+		new Vector2[] { new Vector2(0f, 16.07f), new Vector2(16.07f, 100f) },
+		new Vector2[] { new Vector2(0f, 16.07f), new Vector2(16.07f, 100f) },
+		new Vector2[] { new Vector2(0f, 100f) } };
+
+	const int GroupCount = 5;
+
+	static List<GameObject> Roots = new List<GameObject>();
+
+	// Objects are built inactive and wired, then switched on together: Awake sees the fields set, as on a scene load.
 	public static void Build()
 	{
+		Roots.Clear();
 		Manager manager = Manager.Instance;
+		manager.go_Camera = new Camera[] { GameCamera(), null };
+		manager.tm_PosList = new Transform[] { Make("tm_Pos_0", manager.go_Camera[0].transform, new Vector3(-3f, 2f, 10f)).transform };
+
+		Transform ui = Make("UI Root", null, new Vector3(0f, -100f, 0f)).transform;
+		ui.localScale = Vector3.one * (2f / Screen.height);
+		manager.go_Camera[1] = Add<Camera>("Camera_UI", ui);
+		manager.go_Camera[1].orthographicSize = 1f;
+		Hud(ui);
+		manager.sc_IconBtnList = Adds<FollowText>("Icon_Btn", ui, 3, false);
+		IconList(ui);
+		HpList(ui);
+		PoolManager pool = Add<PoolManager>("2_PoolManager", null);
+		pool.tm_Unit = Make("tm_Unit", pool.transform, Vector3.zero).transform;
+
+		Level();
+		Player();
+		Add<PlayerStartPoint>("PlayerStartPoint", null).transform.position = StartPos;
+
+		for (int i = 0; i < Roots.Count; i++)
+			Roots[i].SetActive(true);
 	}
+
+	// Moves the parent CameraPos (Manager.CameraAttach), shakes the camera itself.
+	static Camera GameCamera()
+	{
+		Transform pos = Make("CameraPos", null, StartPos).transform;
+		Camera cam = Add<Camera>("Camera_Game", pos);
+		cam.transform.localPosition = new Vector3(0f, 0f, -10f);
+		cam.orthographicSize = 3f;
+		cam.gameObject.tag = "MainCamera";
+		return cam;
+	}
+
+#region << HUD >>
+	static void Hud(Transform _parent)
+	{
+		ui_InGameInfo ui = Add<ui_InGameInfo>("ui_InGameInfo", _parent);
+		Transform tm = ui.transform;
+
+		ui.tm_img_Hp = Make("img_Hp", tm, new Vector3(-600f, 320f, 0f)).transform;
+		ui.img_Hp = Add<UISprite>("img_HpGauge", ui.tm_img_Hp);
+		ui.img_HpBg = Add<UISprite>("img_HpBg", ui.tm_img_Hp);
+		ui.Label_HpAmount = Add<UILabel>("Label_HpAmount", ui.tm_img_Hp);
+
+		Gun(ui, Make("img_Gun", tm, new Vector3(-600f, 280f, 0f)).transform);
+
+		Transform star = Make("Star", tm, new Vector3(0f, 320f, 0f)).transform;
+		ui.go_img_StarList = Gos("img_Star", star, 3, true);
+		ui.go_img_StarDubleBgList = Gos("img_StarDubleBg", star, 3, false);
+		ui.go_img_StarDubleList = Gos("img_StarDuble", star, 3, false);
+		ui.Label_StageNum = Add<UILabel>("Label_StageNum", star);
+		ui.Label_StageLevel = Add<UILabel>("Label_StageLevel", star);
+		ui.Label_MoneyCount = Add<UILabel>("Label_MoneyCount", tm);
+		ui.Label_CashCount = Add<UILabel>("Label_CashCount", tm);
+		ui.go_img_DamageBg = Make("img_DamageBg", tm, Vector3.zero);
+		ui.go_img_DamageBg.SetActive(false);
+
+		ui.sc_ft_FadeOut = Add<FollowText>("FadeOut", tm);
+		ui.Label_FadeOut_Lv = Adds<UILabel>("Label_FadeOut_Lv", ui.sc_ft_FadeOut.transform, 2, true);
+		ui.Label_FadeOut_Stage = Adds<UILabel>("Label_FadeOut_Stage", ui.sc_ft_FadeOut.transform, 2, true);
+		ui.sc_ft_FadeOut.gameObject.SetActive(false);
+
+		Buttons(ui, Make("Btn", tm, new Vector3(500f, -250f, 0f)).transform);
+
+		ui.go_Img_Npc02 = Make("img_Npc02", tm, Vector3.zero);
+		ui.go_Img_Npc02_Move = Make("img_Npc02_Move", tm, Vector3.zero);
+		ui.go_Img_Gacha = Make("img_Gacha", tm, Vector3.zero);
+		ui.go_Img_Gacha_Move = Make("img_Gacha_Move", tm, Vector3.zero);
+	}
+
+	// Two gauges, each with its start and end point for the bullet fx.
+	static void Gun(ui_InGameInfo _ui, Transform _tm)
+	{
+		_ui.tm_img_Gun = _tm;
+		_ui.go_BulletGauge = Gos("BulletGauge", _tm, 2, true);
+		_ui.img_BulletEnergy = new UISprite[2];
+		_ui.img_BulletEnergyBg = new UISprite[2];
+		_ui.Label_BulletAmount = new UILabel[2];
+		_ui.tm_BulletFxPos = new Transform[4];
+		for (int i = 0; i < 2; i++)
+		{
+			Transform gauge = _ui.go_BulletGauge[i].transform;
+			_ui.img_BulletEnergy[i] = Add<UISprite>("img_BulletEnergy", gauge);
+			_ui.img_BulletEnergyBg[i] = Add<UISprite>("img_BulletEnergyBg", gauge);
+			_ui.Label_BulletAmount[i] = Add<UILabel>("Label_BulletAmount", gauge);
+			_ui.tm_BulletFxPos[i * 2] = Make("tm_BulletFxPos_Start", gauge, Vector3.zero).transform;
+			_ui.tm_BulletFxPos[i * 2 + 1] = Make("tm_BulletFxPos_End", gauge, Vector3.zero).transform;
+		}
+		_ui.tm_fx_BulletList = Tms(Gos("fx_Bullet", _tm, 4, false));
+		_ui.img_MagazineList = Adds<UISprite>("img_Magazine", _tm, 5, true);
+	}
+
+	static void Buttons(ui_InGameInfo _ui, Transform _tm)
+	{
+		_ui.img_Btn_GunImg = Adds<UISprite>("img_Btn_GunImg", _tm, 2, true);
+		_ui.go_img_GunChangeKey = Gos("img_GunChangeKey", _tm, 2, true);
+		_ui.go_img_Gun = Gos("img_Gun", _tm, 2, true);
+		_ui.go_BtnAttack_1 = Gos("btn_Attack_1", _tm, 1, true);
+		_ui.go_BtnAttack_2 = Gos("btn_Attack_2", _tm, 1, true);
+		_ui.go_BtnGunChange = Make("btn_GunChange", _tm, Vector3.zero);
+		_ui.go_BtnItem = Make("btn_Item", _tm, Vector3.zero);
+		_ui.img_ItemAmount = Add<UISprite>("img_ItemAmount", _ui.go_BtnItem.transform);
+		_ui.img_HammerAmount = Add<UISprite>("img_HammerAmount", _tm);
+		_ui.go_img_Jump = Make("img_Jump", _tm, Vector3.zero);
+		_ui.go_btn_Key = Make("btn_Key", _tm, Vector3.zero);
+		_ui.go_btn_Pause = Make("btn_Pause", _tm, Vector3.zero);
+	}
+
+	// The bullet count over the player's head, and the damage numbers.
+	static void IconList(Transform _parent)
+	{
+		IconList icons = Add<IconList>("IconList", _parent);
+		ui_IngameBulletCount count = Add<ui_IngameBulletCount>("ui_BulletCount", icons.transform);
+		Transform tm = count.transform;
+		count.sc_FollowText = count.gameObject.AddComponent<FollowText>();
+		count.sc_TweenScale = count.gameObject.AddComponent<TweenScale>();
+		count.tm_ShakeTarget = Make("Shake", tm, Vector3.zero).transform;
+		count.Label_CurrentCount = Add<UILabel>("Label_CurrentCount", count.tm_ShakeTarget);
+		count.Label_TotalCount = Add<UILabel>("Label_TotalCount", count.tm_ShakeTarget);
+		count.img_CurrentCount = Add<UISprite>("img_CurrentCount", count.tm_ShakeTarget);
+		count.img_GunLoadAmount = Add<UISprite>("img_GunLoadAmount", count.tm_ShakeTarget);
+		count.go_HammerGunLoad = Make("HammerGunLoad", count.tm_ShakeTarget, Vector3.zero);
+		count.img_HammerGunLoadAmount = Add<UISprite>("img_HammerGunLoadAmount", count.go_HammerGunLoad.transform);
+		icons.sc_ui_BulletCount = count;
+
+		icons.sc_ft_Damage = Adds<FollowText>("Icon_Damage", icons.transform, 5, false);
+		icons.Label_Damage = new UILabel[icons.sc_ft_Damage.Length];
+		for (int i = 0; i < icons.sc_ft_Damage.Length; i++)
+			icons.Label_Damage[i] = Add<UILabel>("Label_Damage", icons.sc_ft_Damage[i].transform);
+	}
+
+	static void HpList(Transform _parent)
+	{
+		HpList list = Add<HpList>("1_HpBarList", _parent);
+		list.go_SpawnHpbar = new GameObject[] { Resources.Load("Prefab/UI/ui_HpBar") as GameObject, Resources.Load("Prefab/UI/ui_NpcHpBar") as GameObject };
+	}
+#endregion
+
+#region << 맵 >>
+	static void Level()
+	{
+		MapCombineCheck map = Add<MapCombineCheck>("MapCombineCheck", null);
+		for (int i = 0; i < GroupCount; i++)
+		{
+			map.Combine_Obj_List.Add(Group("Combine_Obj@", i, map.transform, true));
+			map.Combine_Wall_List.Add(Group("Combine_Wall@", i, map.transform, true));
+			map.Bg_Coll_List.Add(Group("BG_Coll@", i, map.transform, false));
+			map.Combine_Back_List.Add(Group("Combine_Back@", i, map.transform, true));
+		}
+		map.StarList = new Star[0];
+		map.StarNumList = new int[0];
+		map.FloorBlockList_0.AddRange(FloorBlocks[0]);
+		map.FloorBlockList_1.AddRange(FloorBlocks[1]);
+		map.FloorBlockList_2.AddRange(FloorBlocks[2]);
+		map.FloorBlockList_3.AddRange(FloorBlocks[3]);
+
+		Box(map, "Ground_0", "BG_COLL", -1f, -1f, 24f, 0f);
+		Box(map, "Wall_L", "BG_COLL", -1f, 0f, 0f, 4.5f);
+		Box(map, "Wall_Climb", "CLIMB", 6f, 0f, 7f, 1.5f);
+		Box(map, "Floor_1", "BG_COLL", 7f, 1.3f, 15f, 1.5f);
+		Box(map, "Wall_R", "BG_COLL", 15f, 0f, 16f, 4.5f);
+		PushBox(map, new Vector3(2.4f, 0f, 0f), 0.8f);
+	}
+
+	// The groups MapCombineCheck switches on and off around the player's block (its editor step names them so).
+	static GameObject Group(string _name, int _num, Transform _parent, bool _combine)
+	{
+		GameObject go = Make(_name + _num, _parent, new Vector3(8f * _num, 0f, 0f));
+		go.tag = "GROUP";
+		if (_combine)
+			go.AddComponent<MapCombine>();
+		return go;
+	}
+
+	// A collider on the Bg layer from (x0, y0) to (x1, y1), in the BG_Coll group its x falls in.
+	static BoxCollider Box(MapCombineCheck _map, string _name, string _tag, float _x0, float _y0, float _x1, float _y1)
+	{
+		Vector3 center = new Vector3((_x0 + _x1) * 0.5f, (_y0 + _y1) * 0.5f, 0f);
+		GameObject go = Make(_name, GroupOf(_map, center.x), Vector3.zero);
+		go.transform.position = center;
+		go.tag = _tag;
+		go.layer = LayerMask.NameToLayer("Bg");
+		BoxCollider coll = go.AddComponent<BoxCollider>();
+		coll.size = new Vector3(_x1 - _x0, _y1 - _y0, 2f);
+		return coll;
+	}
+
+	static Transform GroupOf(MapCombineCheck _map, float _x)
+	{
+		return _map.Bg_Coll_List[(int)(_x / 8f) + 2].transform;
+	}
+
+	// PushObj stands on its foot; its collider is the child the player's ray hits.
+	static void PushBox(MapCombineCheck _map, Vector3 _pos, float _size)
+	{
+		PushObj push = Add<PushObj>("PushBox", GroupOf(_map, _pos.x));
+		push.transform.position = _pos;
+		BoxCollider coll = Add<BoxCollider>("PushBox_Coll", push.transform);
+		coll.gameObject.tag = "BG_COLL_PUSH";
+		coll.gameObject.layer = LayerMask.NameToLayer("Bg");
+		coll.center = new Vector3(0f, _size * 0.5f, 0f);
+		coll.size = new Vector3(_size, _size, 2f);
+		push.CollBox = coll;
+		push.tm_Ui_IconPos = Make("tm_Ui_IconPos", push.transform, new Vector3(0f, _size + 0.4f, 0f)).transform;
+	}
+#endregion
+
+#region << 플레이어 >>
+	// Faces right (model front +z): the foot rays sit before and behind it, the hips (Bip001) half way up.
+	static void Player()
+	{
+		GameObject go = Make("Player", null, StartPos);
+		go.tag = "Player";
+		go.layer = LayerMask.NameToLayer("Player");
+		go.transform.rotation = Info.GetRotationDir(DIR.Right);
+		BoxCollider coll = go.AddComponent<BoxCollider>();
+		coll.center = new Vector3(0f, 0.5f, 0f);
+		coll.size = new Vector3(0.3f, 1f, 0.3f);
+
+		UnitPlayer player = go.AddComponent<UnitPlayer>();
+		player.Type = UNITTYPE.Player;
+		player.Dir = DIR.Right;
+		player.Size = new Vector2(0.3f, 1f);
+		player.MoveSpeed_Run = 2.5f;
+		player.sc_UnitAnimation = go.AddComponent<UnitAnimation>();
+		player.JumpCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.3f, 1f), new Keyframe(0.6f, 0f));
+
+		Transform tm = go.transform;
+		Transform bip = Make("Bip001", tm, new Vector3(0f, 0.5f, 0f)).transform;
+		Make("Bip001 Neck", bip, new Vector3(0f, 0.35f, 0f));
+		player.tm_Ray = new Transform[] { Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
+		player.tm_AimPoint = Make("tm_AimPoint", tm, new Vector3(0f, 0.6f, 0.3f)).transform;
+		player.go_fx_Move = Make("go_fx_Move", tm, Vector3.zero);
+	}
+#endregion
+
+#region << 만들기 >>
+	// A root is kept off until the whole scene is built.
+	static GameObject Make(string _name, Transform _parent, Vector3 _localPos)
+	{
+		GameObject go = new GameObject(_name);
+		if (_parent == null)
+		{
+			go.SetActive(false);
+			Roots.Add(go);
+		}
+		else
+		{
+			go.transform.SetParent(_parent, false);
+		}
+		go.transform.localPosition = _localPos;
+		return go;
+	}
+
+	static T Add<T>(string _name, Transform _parent) where T : Component
+	{
+		return Make(_name, _parent, Vector3.zero).AddComponent<T>();
+	}
+
+	static T[] Adds<T>(string _name, Transform _parent, int _count, bool _active) where T : Component
+	{
+		GameObject[] gos = Gos(_name, _parent, _count, _active);
+		T[] list = new T[_count];
+		for (int i = 0; i < _count; i++)
+			list[i] = gos[i].AddComponent<T>();
+		return list;
+	}
+
+	static GameObject[] Gos(string _name, Transform _parent, int _count, bool _active)
+	{
+		GameObject[] list = new GameObject[_count];
+		for (int i = 0; i < _count; i++)
+		{
+			list[i] = Make(_name + "_" + i, _parent, Vector3.zero);
+			list[i].SetActive(_active);
+		}
+		return list;
+	}
+
+	static Transform[] Tms(GameObject[] _gos)
+	{
+		Transform[] list = new Transform[_gos.Length];
+		for (int i = 0; i < _gos.Length; i++)
+			list[i] = _gos[i].transform;
+		return list;
+	}
+#endregion
 }

@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+
+// The stage scene played as the README says: typed key lines in, the player's position and action out.
+public class StageTests : GameTest
+{
+	UnitPlayer Player;
+
+	Vector3 Type(params string[] _lines)
+	{
+		for (int i = 0; i < _lines.Length; i++)
+			Commands.Run(_lines[i]);
+		return Player.transform.position;
+	}
+
+	void AssertAt(float _x, float _y, EnumList.UNITACTION _action, Vector3 _pos)
+	{
+		Assert.Equal(_action, Player.MainState);
+		Assert.InRange(_pos.x, _x - 0.1f, _x + 0.1f);
+		Assert.InRange(_pos.y, _y - 0.01f, _y + 0.01f);
+		Assert.Equal(Info.GetFloorNum(_y), Manager.Instance.GetPlayerFloorNum());
+	}
+
+	[Fact]
+	public void ArrowsRunToTheWallJumpLandsRunningOffTheLedgeFallsAndJumpsClimbTheClimbWall()
+	{
+		Scenes.Register();
+		Commands.Start("Stage");
+		Player = Manager.Instance.sc_Player;
+		AssertAt(11f, 1.5f, EnumList.UNITACTION.idle, Type());
+
+		AssertAt(13.5f, 1.5f, EnumList.UNITACTION.run, Type("hold RightArrow", "frames 60"));
+		Vector3 pos = Type("frames 60", "release RightArrow");
+		AssertAt(14.75f, 1.5f, EnumList.UNITACTION.idle, pos);
+		Assert.InRange(Manager.Instance.go_Camera[0].transform.position.x, pos.x - 0.2f, pos.x + 0.2f);
+
+		Assert.InRange(Type("A", "frames 17").y, 2.4f, 2.6f);
+		AssertAt(14.75f, 1.5f, EnumList.UNITACTION.idle, Type("frames 30"));
+
+		Assert.InRange(Type("hold LeftArrow", "frames 240", "release LeftArrow").y, 0.1f, 1.4f);
+		Assert.Equal(EnumList.UNITACTION.fall, Player.MainState);
+		AssertAt(4.7f, 0f, EnumList.UNITACTION.idle, Type("frames 40"));
+
+		AssertAt(6f, 0f, EnumList.UNITACTION.climb_ing, Type("hold RightArrow", "frames 30"));
+		AssertAt(6.1f, 1.5f, EnumList.UNITACTION.idle, Type("release RightArrow", "A", "frames 30", "A", "frames 30", "A", "frames 40"));
+	}
+}
