@@ -45,6 +45,7 @@ public class MapSelect : MonoBehaviour {
 
     public void Hide()
     {
+        t_ = 0;
         State = EnumList.MAPSELECTSTATE.End;
         Ani.Play("End");
     }

@@ -1,10 +1,14 @@
-// Stand-in for NGUI's UIButton (a Unity UI asset): its normal sprite and colour go to the widget on the same object.
+// Stand-in for NGUI's UIButton (a Unity UI asset): its normal sprite and colour go to the widget on the same object;
+// a click (UICamera's OnClick) calls its onClick list.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
 	string mNormalSprite;
 	Color mDefaultColor = Color.white;
+
+	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	public string normalSprite
 	{
@@ -28,5 +32,10 @@ public class UIButton : MonoBehaviour
 			if (widget != null)
 				widget.color = value;
 		}
+	}
+
+	void OnClick()
+	{
+		EventDelegate.Execute(onClick);
 	}
 }
