@@ -9,5 +9,6 @@ public static class Scenes
 		SceneManager.Register("Map", MapScene.Build);
 		SceneManager.Register("Upgread", UpgreadScene.Build);
 		Prefabs.Register();
+		UpgreadScene.RegisterPrefabs();
 	}
 }

@@ -411,13 +411,13 @@ public class Manager : MonoBehaviour
 		Player_Init(equip);
 		Ui_Init(equip);
 
+		// 좀비 포인트는 플레이 중에 켜질 때 좀비를 낸다.
+		ModeChange(MENU.GamePlay);
 		if (sc_MapCombineCheck != null)
 		{
 			sc_MapCombineCheck.Init();
 			sc_MapCombineCheck.OnGamePlayStart();
 		}
-
-		ModeChange(MENU.GamePlay);
 		CameraAttach();
 	}
 
@@ -729,8 +729,13 @@ public class Manager : MonoBehaviour
 		return PlayerNum;
 	}
 
+	// 업그레이드 화면에서는 더미가 플레이어.
 	public float GetPlayerPosX()
 	{
+		if (sc_Player == null)
+		{
+			sc_Player = FindPlayer();
+		}
 		return sc_Player.Tm.position.x;
 	}
 
@@ -1052,27 +1057,42 @@ public class Manager : MonoBehaviour
 #region << UI >>
 	public void Hp_Init(int _hp)
 	{
-		sc_Ui_InGameInfo.Hp_Init(_hp);
+		if (sc_Ui_InGameInfo != null)
+		{
+			sc_Ui_InGameInfo.Hp_Init(_hp);
+		}
 	}
 
 	public void Hp_Update(int _hp)
 	{
-		sc_Ui_InGameInfo.Hp_Update(_hp);
+		if (sc_Ui_InGameInfo != null)
+		{
+			sc_Ui_InGameInfo.Hp_Update(_hp);
+		}
 	}
 
 	public void Bullet_Init(int _weaponBtnNum, int _count)
 	{
-		sc_Ui_InGameInfo.Bullet_Init(_weaponBtnNum, _count);
+		if (sc_Ui_InGameInfo != null)
+		{
+			sc_Ui_InGameInfo.Bullet_Init(_weaponBtnNum, _count);
+		}
 	}
 
 	public void Bullet_Update(int _weaponBtnNum, int _count)
 	{
-		sc_Ui_InGameInfo.Bullet_Update(_weaponBtnNum, _count);
+		if (sc_Ui_InGameInfo != null)
+		{
+			sc_Ui_InGameInfo.Bullet_Update(_weaponBtnNum, _count);
+		}
 	}
 
 	public void Magazine_Update(int _total, int _current)
 	{
-		sc_Ui_InGameInfo.SetMagazine(_total, _current);
+		if (sc_Ui_InGameInfo != null)
+		{
+			sc_Ui_InGameInfo.SetMagazine(_total, _current);
+		}
 	}
 
 	public void ShowDamageBg()
@@ -1097,7 +1117,10 @@ public class Manager : MonoBehaviour
 
 	public void ui_OnHammerTimer()
 	{
-		sc_Ui_InGameInfo.OnHammerTimer();
+		if (sc_Ui_InGameInfo != null)
+		{
+			sc_Ui_InGameInfo.OnHammerTimer();
+		}
 	}
 
 	public void SetBulletCount_Init(int _weaponBtnNum, int _count)
