@@ -84,7 +84,30 @@ public static class Commands
 		}
 		line += " stars=" + Stars(manager) + " zombies=" + manager.GetZombieCount()
 			+ " money=" + manager.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0);
+		if (player != null && manager.sc_MapCombineCheck != null)
+			line += " zombie=" + NearZombie(manager, player) + Door();
 		return line;
+	}
+
+	// HP and action of the nearest zombie on the player's floor.
+	static string NearZombie(Manager _manager, UnitPlayer _player)
+	{
+		UnitZombie near = null;
+		float x = _player.transform.position.x;
+		for (int i = 0; i < _manager.GetZombieCount(); i++)
+		{
+			UnitZombie zombie = _manager.ZombieList[i];
+			if (zombie.gameObject.activeSelf && zombie.FloorNum == _player.FloorNum
+				&& (near == null || Mathf.Abs(zombie.GetDist(x)) < Mathf.Abs(near.GetDist(x))))
+				near = zombie;
+		}
+		return near == null ? "-" : near.CurrentHp + "/" + near.Hp + "," + near.MainState + "@" + F(near.transform.position.x);
+	}
+
+	static string Door()
+	{
+		LifeObj door = UnityEngine.Object.FindObjectOfType<LifeObj>();
+		return door == null ? string.Empty : " door=" + (door.isOpen() ? "open" : door.CurrentHp + "/" + door.Hp);
 	}
 
 	static string Stars(Manager _manager)

@@ -3,7 +3,9 @@
 // Floor n stands at y = 1.5 n (Info.GetFloorNum). The level, x from left to right:
 //   Wall_L -1..0 | low ground 0..6 of floor 0 with PushBox at 2..2.8 | Wall_Climb 6..7 (CLIMB, its top is floor 1)
 //   | Floor_1 7..15 over an unreachable room of floor 0 | Wall_R 15..16. Ground_0 (floor 0) runs from -1 to 24.
-// The player starts on floor 1 at x 11 facing right; the ledge at x 6 drops to the low ground.
+// The player starts on floor 1 at x 11 facing right; the ledge at x 6 drops to the low ground. On floor 1, a door
+// (LifeObj, 3 HP) in the back wall at x 9; ZombiePoints at x 13.5 (Zombie_000) and 14.5 (Zombie_001, finish mode).
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using EnumList;
@@ -28,6 +30,7 @@ public static class StageScene
 	{
 		Roots.Clear();
 		Manager manager = Manager.Instance;
+		Equip(Environment.GetEnvironmentVariable("EQUIP"));
 		manager.go_Camera = new Camera[] { GameCamera(), null };
 		manager.tm_PosList = new Transform[] { Make("tm_Pos_0", manager.go_Camera[0].transform, new Vector3(-3f, 2f, 10f)).transform };
 
@@ -37,6 +40,7 @@ public static class StageScene
 		manager.go_Camera[1].orthographicSize = 1f;
 		Hud(ui);
 		manager.sc_IconBtnList = Adds<FollowText>("Icon_Btn", ui, 3, false);
+		Icons(manager, ui);
 		IconList(ui);
 		HpList(ui);
 		PoolManager pool = Add<PoolManager>("2_PoolManager", null);
@@ -48,6 +52,24 @@ public static class StageScene
 
 		for (int i = 0; i < Roots.Count; i++)
 			Roots[i].SetActive(true);
+	}
+
+	// EQUIP="gun/gun 2/armor/hammer/item" (item numbers, -1 none): owned and equipped in the save as the gacha and the
+	// upgrade screen would leave them (there is no gacha here); the player takes them at the start.
+	public static void Equip(string _equip)
+	{
+		if (string.IsNullOrEmpty(_equip))
+			return;
+		int[] equip = Info.GetStringToArray(_equip);
+		Manager manager = Manager.Instance;
+		for (int i = 0; i < equip.Length; i++)
+		{
+			int type = i < 2 ? 0 : i;
+			if (equip[i] >= 0 && manager.GetInventory(0, type, equip[i])[0] < 0)
+				manager.SetExpInventoryItem(0, type, equip[i], 0, 0);
+		}
+		manager.SetItemEquipInfo(0, equip);
+		FileSaveLoad.Save_EquipInfo(0, _equip);
 	}
 
 	// Moves the parent CameraPos (Manager.CameraAttach), shakes the camera itself.
@@ -159,6 +181,32 @@ public static class StageScene
 			icons.Label_Damage[i] = Add<UILabel>("Label_Damage", icons.sc_ft_Damage[i].transform);
 	}
 
+	// The coins and bullets that fly to the HUD, the finish icons over a zombie, the mine counts.
+	static void Icons(Manager _manager, Transform _parent)
+	{
+		_manager.sc_MoveMoneyCtl = MoveIcons("MoveMoney", _parent, MoveMoney.TYPE.Money, 3);
+		_manager.sc_MoveBulletList = new MoveMoneyCtl[] { MoveIcons("MoveBullet_0", _parent, MoveMoney.TYPE.Bullet, 1),
+			MoveIcons("MoveBullet_1", _parent, MoveMoney.TYPE.Bullet, 1) };
+		_manager.sc_IconFinish = Adds<FollowText>("Icon_Finish", _parent, 1, false)[0];
+		_manager.sc_IconFinishHint = Adds<FollowText>("Icon_FinishHint", _parent, 1, false)[0];
+		_manager.sc_IconMineCountList = Adds<FollowText>("Icon_MineCount", _parent, 3, false);
+		for (int i = 0; i < _manager.sc_IconMineCountList.Length; i++)
+			Add<UILabel>("Label_MineCount", _manager.sc_IconMineCountList[i].transform);
+	}
+
+	// Each icon flies from where the ctl is shown to the HUD target, then calls the event.
+	static MoveMoneyCtl MoveIcons(string _name, Transform _parent, MoveMoney.TYPE _type, int _count)
+	{
+		MoveMoneyCtl ctl = Add<MoveMoneyCtl>(_name, _parent);
+		ctl.sc_ui_MoveMoneyList = Adds<MoveMoney>("Icon", ctl.transform, _count, false);
+		for (int i = 0; i < _count; i++)
+		{
+			ctl.sc_ui_MoveMoneyList[i].Type = _type;
+			ctl.sc_ui_MoveMoneyList[i].MoveSpeedRange = new Vector2(0.5f, 0.7f);
+		}
+		return ctl;
+	}
+
 	static void HpList(Transform _parent)
 	{
 		HpList list = Add<HpList>("1_HpBarList", _parent);
@@ -190,6 +238,9 @@ public static class StageScene
 		Box(map, "Floor_1", "BG_COLL", 7f, 1.3f, 15f, 1.5f);
 		Box(map, "Wall_R", "BG_COLL", 15f, 0f, 16f, 4.5f);
 		PushBox(map, new Vector3(2.4f, 0f, 0f), 0.8f);
+		Door(map, new Vector3(9f, 1.5f, 0f), 3);
+		ZombiePoint(map, 0, new Vector3(13.5f, 1.5f, 0f));
+		ZombiePoint(map, 1, new Vector3(14.5f, 1.5f, 0f));
 	}
 
 	// The groups MapCombineCheck switches on and off around the player's block (its editor step names them so).
@@ -232,6 +283,31 @@ public static class StageScene
 		coll.size = new Vector3(_size, _size, 2f);
 		push.CollBox = coll;
 		push.tm_Ui_IconPos = Make("tm_Ui_IconPos", push.transform, new Vector3(0f, _size + 0.4f, 0f)).transform;
+	}
+
+	// Spawns Zombie_00<num> through PoolManager when its group is switched on at game start.
+	static void ZombiePoint(MapCombineCheck _map, int _num, Vector3 _pos)
+	{
+		ZombiePoint point = Add<ZombiePoint>("ZombiePoint_" + _num, GroupOf(_map, _pos.x));
+		point.transform.position = _pos;
+		point.gameObject.tag = "BG_COLL";
+		point.ZombieNum = _num;
+		point.tm_SpawnPoint = Make("tm_SpawnPoint", point.transform, Vector3.zero).transform;
+	}
+
+	// A door in the back wall: the hammer's ray into the screen (+z) hits its Trigger box; open, its closed look goes.
+	static void Door(MapCombineCheck _map, Vector3 _pos, int _hp)
+	{
+		LifeObj door = Add<LifeObj>("LifeObj_Door", GroupOf(_map, _pos.x));
+		door.transform.position = _pos;
+		door.Type = LIFEOBJTYPE.Door;
+		door.Hp = _hp;
+		BoxCollider coll = Add<BoxCollider>("LifeObj_Door_Coll", door.transform);
+		coll.gameObject.layer = LayerMask.NameToLayer("Trigger");
+		coll.center = new Vector3(0f, 0.75f, 1f);
+		coll.size = new Vector3(1f, 1.5f, 1f);
+		door.go_CloseList = new GameObject[] { Make("Door_Close", door.transform, Vector3.zero) };
+		door.go_OpenList = new GameObject[] { Make("Door_Open", door.transform, Vector3.zero) };
 	}
 #endregion
 
