@@ -20,6 +20,7 @@ public static class MapScene
 		MapCamera(map, root.transform, top);
 		Stages(map, root.transform);
 		MapInfo(map, ui);
+		OptionMenu.Build(map, ui, top);
 		root.SetActive(true);
 	}
 
@@ -166,7 +167,7 @@ public static class MapScene
 		_info.img_Level3_Star = stars[3];
 	}
 
-	static GameObject Make(string _name, Transform _parent, Vector3 _localPos)
+	internal static GameObject Make(string _name, Transform _parent, Vector3 _localPos)
 	{
 		GameObject go = new GameObject(_name);
 		go.layer = _parent.gameObject.layer;
@@ -182,19 +183,19 @@ public static class MapScene
 		return go;
 	}
 
-	static void Box(GameObject _go, Vector3 _size)
+	internal static void Box(GameObject _go, Vector3 _size)
 	{
 		_go.AddComponent<BoxCollider>().size = _size;
 	}
 
-	static UISprite Sprite(string _name, Transform _parent, Vector3 _localPos)
+	internal static UISprite Sprite(string _name, Transform _parent, Vector3 _localPos)
 	{
 		UISprite sprite = Make(_name, _parent, _localPos).AddComponent<UISprite>();
 		sprite.spriteName = _name;
 		return sprite;
 	}
 
-	static UILabel Label(string _name, Transform _parent, Vector3 _localPos, string _text)
+	internal static UILabel Label(string _name, Transform _parent, Vector3 _localPos, string _text)
 	{
 		UILabel label = Make(_name, _parent, _localPos).AddComponent<UILabel>();
 		label.text = _text;
@@ -202,7 +203,7 @@ public static class MapScene
 	}
 
 	// An NGUI button: sprite, collider and an onClick wired to a script's btn_ method.
-	static UIButton Button(string _name, Transform _parent, Vector3 _localPos, Vector3 _size, EventDelegate.Callback _onClick)
+	internal static UIButton Button(string _name, Transform _parent, Vector3 _localPos, Vector3 _size, EventDelegate.Callback _onClick)
 	{
 		UISprite sprite = Sprite(_name, _parent, _localPos);
 		Box(sprite.gameObject, _size);

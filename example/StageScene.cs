@@ -43,6 +43,7 @@ public static class StageScene
 		Icons(manager, ui);
 		IconList(ui);
 		HpList(ui);
+		PauseMenu.Build(manager, ui);
 		PoolManager pool = Add<PoolManager>("2_PoolManager", null);
 		pool.tm_Unit = Make("tm_Unit", pool.transform, Vector3.zero).transform;
 
