@@ -85,7 +85,7 @@ public static class Commands
 		line += " stars=" + Stars(manager) + " zombies=" + manager.GetZombieCount()
 			+ " money=" + manager.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0);
 		if (player != null && manager.sc_MapCombineCheck != null)
-			line += " zombie=" + NearZombie(manager, player) + Door();
+			line += " zombie=" + NearZombie(manager, player) + Door() + Npcs(manager) + Timer();
 		return line;
 	}
 
@@ -108,6 +108,29 @@ public static class Commands
 	{
 		LifeObj door = UnityEngine.Object.FindObjectOfType<LifeObj>();
 		return door == null ? string.Empty : " door=" + (door.isOpen() ? "open" : door.CurrentHp + "/" + door.Hp);
+	}
+
+	// Each NPC in play (enemy or human): HP/most, action @ x.
+	static string Npcs(Manager _manager)
+	{
+		string line = string.Empty;
+		for (int type = 0; type < 2; type++)
+		{
+			for (int i = 0; i < _manager.GetNpcCount((EnumList.NPCTYPE)type); i++)
+			{
+				UnitNpc npc = _manager.GetNpc((EnumList.NPCTYPE)type, i);
+				line += (line.Length == 0 ? " npc=" : ";") + (EnumList.NPCTYPE)type + ":" + npc.CurrentHp + "/" + npc.Hp
+					+ "," + npc.MainState + "@" + F(npc.transform.position.x);
+			}
+		}
+		return line;
+	}
+
+	// The HUD's countdown while shown.
+	static string Timer()
+	{
+		ui_IngameTimer timer = UnityEngine.Object.FindObjectOfType<ui_IngameTimer>();
+		return timer == null ? string.Empty : " timer=" + timer.Label_Time.text;
 	}
 
 	static string Stars(Manager _manager)

@@ -12,6 +12,7 @@ public static class Prefabs
 		Resources.RegisterPrefab("Prefab/Zombie_000", () => Zombie("Zombie_000", ZOMBIEATTACK.Hand));
 		Resources.RegisterPrefab("Prefab/Zombie_001", () => Zombie("Zombie_001", ZOMBIEATTACK.Hand, ZOMBIETYPE.FinshMode_0));
 		Resources.RegisterPrefab("Prefab/Zombie_002", () => Zombie("Zombie_002", ZOMBIEATTACK.Boom));
+		Resources.RegisterPrefab("Prefab/Zombie_003", () => Zombie("Zombie_003", ZOMBIEATTACK.Jump));
 		Resources.RegisterPrefab("Prefab/SkillMesh_ZombieBoom_01", () => ZombieBoom("SkillMesh_ZombieBoom_01", 2f));
 		Resources.RegisterPrefab("Prefab/SkillMesh_ZombieBoom_02", () => ZombieBoom("SkillMesh_ZombieBoom_02", 3f));
 		Resources.RegisterPrefab("Prefab/Item_Mine_0", Mine);
@@ -64,10 +65,7 @@ public static class Prefabs
 	static GameObject ZombieBoom(string _name, float _size)
 	{
 		GameObject go = new GameObject(_name);
-		Hide hide = go.AddComponent<Hide>();
-		hide.bStart = false;
-		hide.bTime = true;
-		hide.HideTime = 1f;
+		HideAfter(go, 1f);
 		go.layer = LayerMask.NameToLayer("Ignore Raycast");
 		go.AddComponent<BoxCollider>().size = new Vector3(_size, _size, 1f);
 		go.AddComponent<DamageCollBox>().TargetType = UNITTYPE.Player;
@@ -102,6 +100,15 @@ public static class Prefabs
 		GameObject go = new GameObject("Star");
 		go.AddComponent<Star>();
 		return go;
+	}
+
+	// Switched on, it goes off again after _time (Hide).
+	internal static void HideAfter(GameObject _go, float _time)
+	{
+		Hide hide = _go.AddComponent<Hide>();
+		hide.bStart = false;
+		hide.bTime = true;
+		hide.HideTime = _time;
 	}
 
 	static GameObject Child(string _name, Transform _parent, Vector3 _localPos)

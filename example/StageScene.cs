@@ -2,9 +2,15 @@
 // IconList, a small level of BoxColliders grouped under MapCombineCheck, the PlayerStartPoint and the player.
 // Floor n stands at y = 1.5 n (Info.GetFloorNum). The level, x from left to right:
 //   Wall_L -1..0 | low ground 0..6 of floor 0 with PushBox at 2..2.8 | Wall_Climb 6..7 (CLIMB, its top is floor 1)
-//   | Floor_1 7..15 over an unreachable room of floor 0 | Wall_R 15..16. Ground_0 (floor 0) runs from -1 to 24.
+//   | Floor_1 7..15 over a room of floor 0 | Wall_R 15..16 | the end of floor 0 16..23 | Wall_End 23..24.
+//   Ground_0 (floor 0) runs from -1 to 24.
 // The player starts on floor 1 at x 11 facing right; the ledge at x 6 drops to the low ground. On floor 1, a door
-// (LifeObj, 3 HP) in the back wall at x 9; ZombiePoints at x 13.5 (Zombie_000) and 14.5 (Zombie_001, finish mode).
+// (LifeObj, 3 HP) in the back wall at x 9; ZombiePoints at x 13.5 (Zombie_000) and 14.5 (Zombie_001, finish mode);
+// 20 s after the start (a 5 s countdown on the HUD) LifeObj_Spawn_0 lets out Zombie_000, 003 (jump) and 002 (boom)
+// at x 8.2..8.8. Floor_1's piece 7..8 is a hatch (LifeObj HammerDown, 1 HP) into the room below; landing there lets
+// out the star zombie at x 13.5; ZS_EventBoom (its area x 10..11) blasts x 12..15 and then takes Wall_R's foot (below
+// floor 1) away. Past it a friendly NPC (x 17), a zombie (19.5), the stage's end (ZS_EventEnd, x 21..22) and an enemy
+// NPC (22.5). Two cash boxes (x 10, 18), one shown.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,14 +22,15 @@ public static class StageScene
 
 	// Written into the scene by MapCombineCheck's editor step (OnBlockCheck) for this level: (start x, end x) a block.
 	static readonly Vector2[][] FloorBlocks = new Vector2[][] {
-		new Vector2[] { new Vector2(0f, 7.07f), new Vector2(7.07f, 16.07f), new Vector2(16.07f, 100f) },
-		new Vector2[] { new Vector2(0f, 16.07f), new Vector2(16.07f, 100f) },
-		new Vector2[] { new Vector2(0f, 16.07f), new Vector2(16.07f, 100f) },
+		new Vector2[] { new Vector2(0f, 7.07f), new Vector2(7.07f, 16.07f), new Vector2(16.07f, 24.07f), new Vector2(24.07f, 100f) },
+		new Vector2[] { new Vector2(0f, 16.07f), new Vector2(16.07f, 24.07f), new Vector2(24.07f, 100f) },
+		new Vector2[] { new Vector2(0f, 16.07f), new Vector2(16.07f, 24.07f), new Vector2(24.07f, 100f) },
 		new Vector2[] { new Vector2(0f, 100f) } };
 
 	const int GroupCount = 5;
 
 	static List<GameObject> Roots = new List<GameObject>();
+	static ui_IngameTimer Timer;
 
 	// Objects are built inactive and wired, then switched on together: Awake sees the fields set, as on a scene load.
 	public static void Build()
@@ -107,6 +114,9 @@ public static class StageScene
 		ui.Label_CashCount = Add<UILabel>("Label_CashCount", tm);
 		ui.go_img_DamageBg = Make("img_DamageBg", tm, Vector3.zero);
 		ui.go_img_DamageBg.SetActive(false);
+		Timer = Add<ui_IngameTimer>("ui_IngameTimer", tm);
+		Timer.Label_Time = Add<UILabel>("Label_Time", Timer.transform);
+		Timer.gameObject.SetActive(false);
 
 		ui.sc_ft_FadeOut = Add<FollowText>("FadeOut", tm);
 		ui.Label_FadeOut_Lv = Adds<UILabel>("Label_FadeOut_Lv", ui.sc_ft_FadeOut.transform, 2, true);
@@ -226,8 +236,6 @@ public static class StageScene
 			map.Bg_Coll_List.Add(Group("BG_Coll@", i, map.transform, false));
 			map.Combine_Back_List.Add(Group("Combine_Back@", i, map.transform, true));
 		}
-		map.StarList = new Star[0];
-		map.StarNumList = new int[0];
 		map.FloorBlockList_0.AddRange(FloorBlocks[0]);
 		map.FloorBlockList_1.AddRange(FloorBlocks[1]);
 		map.FloorBlockList_2.AddRange(FloorBlocks[2]);
@@ -236,12 +244,50 @@ public static class StageScene
 		Box(map, "Ground_0", "BG_COLL", -1f, -1f, 24f, 0f);
 		Box(map, "Wall_L", "BG_COLL", -1f, 0f, 0f, 4.5f);
 		Box(map, "Wall_Climb", "CLIMB", 6f, 0f, 7f, 1.5f);
-		Box(map, "Floor_1", "BG_COLL", 7f, 1.3f, 15f, 1.5f);
-		Box(map, "Wall_R", "BG_COLL", 15f, 0f, 16f, 4.5f);
+		Box(map, "Floor_1", "BG_COLL", 8f, 1.3f, 15f, 1.5f);
+		Box(map, "Wall_R", "BG_COLL", 15f, 1.3f, 16f, 4.5f);
+		Box(map, "Wall_End", "BG_COLL", 23f, 0f, 24f, 4.5f);
 		PushBox(map, new Vector3(2.4f, 0f, 0f), 0.8f);
-		Door(map, new Vector3(9f, 1.5f, 0f), 3);
+		LifeObj(map, "LifeObj_Door", LIFEOBJTYPE.Door, new Vector3(9f, 1.5f, 0f), 3, null);
 		ZombiePoint(map, 0, new Vector3(13.5f, 1.5f, 0f));
 		ZombiePoint(map, 1, new Vector3(14.5f, 1.5f, 0f));
+		Room(map);
+		End(map);
+	}
+
+	// Zombies let out 20 s after the start by the hatch into the room, where the blast and the star zombie are.
+	static void Room(MapCombineCheck _map)
+	{
+		GameObject hatch = Box(_map, "Floor_1_Hatch", "BG_COLL", 7f, 1.3f, 8f, 1.5f).gameObject;
+		LifeObj(_map, "LifeObj_Hatch", LIFEOBJTYPE.HammerDown, new Vector3(7.5f, 1.5f, 0f), 1, hatch);
+
+		ZS_EventSpawn spawn = Spawn(_map, "LifeObj_Spawn_0", EVENTTRIGGER.Start, 8f, 1.5f, 9f, 3f,
+			ZombiePoint(_map, 0, new Vector3(8.2f, 1.5f, 0f)), ZombiePoint(_map, 3, new Vector3(8.5f, 1.5f, 0f)),
+			ZombiePoint(_map, 2, new Vector3(8.8f, 1.5f, 0f)));
+		spawn.EventDelayTime = 15f;
+		spawn.EventStartTime = 5f;
+		spawn.sc_Timer = Timer;
+
+		ZombiePoint star = ZombiePoint(_map, 0, new Vector3(13.5f, 0f, 0f));
+		_map.StarList = new Star[] { star.gameObject.AddComponent<Star>() };
+		_map.StarNumList = new int[] { 0 };
+		Spawn(_map, "LifeObj_Spawn_1", EVENTTRIGGER.Speed, 7f, 0f, 9.5f, 1.3f, star);
+		Blast(_map, Box(_map, "Wall_R_Foot", "BG_COLL", 15f, 0f, 16f, 1.3f).gameObject);
+	}
+
+	// Past Wall_R's foot: NPCs, a zombie and the stage's end; a cash box here and one in the room.
+	static void End(MapCombineCheck _map)
+	{
+		Npc(_map, "Npc_Human", new Vector3(17f, 0f, 0f), false);
+		ZombiePoint(_map, 0, new Vector3(19.5f, 0f, 0f));
+		Area<ZS_EventEnd>(_map, "ZS_EventEnd", 21f, 0f, 22f, 1.5f).CompareFloor = true;
+		Npc(_map, "Npc_Enemy", new Vector3(22.5f, 0f, 0f), true);
+		for (int i = 0; i < 2; i++)
+		{
+			Trigger_CashBox box = Add<Trigger_CashBox>("Trigger_CashBox_" + i, GroupOf(_map, 10f + 8f * i));
+			box.transform.position = new Vector3(10f + 8f * i, 0f, 0f);
+			_map.CashBoxList.Add(box);
+		}
 	}
 
 	// The groups MapCombineCheck switches on and off around the player's block (its editor step names them so).
@@ -286,58 +332,151 @@ public static class StageScene
 		push.tm_Ui_IconPos = Make("tm_Ui_IconPos", push.transform, new Vector3(0f, _size + 0.4f, 0f)).transform;
 	}
 
-	// Spawns Zombie_00<num> through PoolManager when its group is switched on at game start.
-	static void ZombiePoint(MapCombineCheck _map, int _num, Vector3 _pos)
+	// Spawns Zombie_00<num> through PoolManager when it is switched on in play (its group shown, or its event gone off).
+	static ZombiePoint ZombiePoint(MapCombineCheck _map, int _num, Vector3 _pos)
 	{
 		ZombiePoint point = Add<ZombiePoint>("ZombiePoint_" + _num, GroupOf(_map, _pos.x));
 		point.transform.position = _pos;
 		point.gameObject.tag = "BG_COLL";
 		point.ZombieNum = _num;
 		point.tm_SpawnPoint = Make("tm_SpawnPoint", point.transform, Vector3.zero).transform;
+		return point;
 	}
 
-	// A door in the back wall: the hammer's ray into the screen (+z) hits its Trigger box; open, its closed look goes.
-	static void Door(MapCombineCheck _map, Vector3 _pos, int _hp)
+	// A LifeObj the hammer's ray into the screen (+z) finds by its Trigger box (a door in the back wall, a hatch in the
+	// floor ...); open, its closed part goes (its look, or the collider it is) and its open look shows.
+	static void LifeObj(MapCombineCheck _map, string _name, LIFEOBJTYPE _type, Vector3 _pos, int _hp, GameObject _close)
 	{
-		LifeObj door = Add<LifeObj>("LifeObj_Door", GroupOf(_map, _pos.x));
-		door.transform.position = _pos;
-		door.Type = LIFEOBJTYPE.Door;
-		door.Hp = _hp;
-		BoxCollider coll = Add<BoxCollider>("LifeObj_Door_Coll", door.transform);
+		LifeObj obj = Add<LifeObj>(_name, GroupOf(_map, _pos.x));
+		obj.transform.position = _pos;
+		obj.Type = _type;
+		obj.Hp = _hp;
+		BoxCollider coll = Add<BoxCollider>(_name + "_Coll", obj.transform);
 		coll.gameObject.layer = LayerMask.NameToLayer("Trigger");
 		coll.center = new Vector3(0f, 0.75f, 1f);
 		coll.size = new Vector3(1f, 1.5f, 1f);
-		door.go_CloseList = new GameObject[] { Make("Door_Close", door.transform, Vector3.zero) };
-		door.go_OpenList = new GameObject[] { Make("Door_Open", door.transform, Vector3.zero) };
+		obj.go_CloseList = new GameObject[] { _close != null ? _close : Make(_name + "_Close", obj.transform, Vector3.zero) };
+		obj.go_OpenList = new GameObject[] { Make(_name + "_Open", obj.transform, Vector3.zero) };
+	}
+
+	// An event's area from (x0, y0) to (x1, y1), only read by the event (Ignore Raycast); its floor is the area's.
+	static T Area<T>(MapCombineCheck _map, string _name, float _x0, float _y0, float _x1, float _y1) where T : Component
+	{
+		BoxCollider coll = Box(_map, _name, "BG_COLL", _x0, _y0, _x1, _y1);
+		coll.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+		T area = coll.gameObject.AddComponent<T>();
+		if (area is ZS_Event)
+			(area as ZS_Event).CollCheckBox = coll;
+		return area;
+	}
+
+	// Its ZombiePoints stay off until it goes off: at a time after the start, or with the player in its area.
+	static ZS_EventSpawn Spawn(MapCombineCheck _map, string _name, EVENTTRIGGER _trigger, float _x0, float _y0, float _x1,
+		float _y1, params ZombiePoint[] _points)
+	{
+		ZS_EventSpawn spawn = Area<ZS_EventSpawn>(_map, _name, _x0, _y0, _x1, _y1);
+		spawn.Trigger = _trigger;
+		spawn.CompareFloor = true;
+		spawn.go_ZombiePointList = new GameObject[_points.Length];
+		for (int i = 0; i < _points.Length; i++)
+		{
+			spawn.go_ZombiePointList[i] = _points[i].gameObject;
+			_points[i].gameObject.SetActive(false);
+		}
+		return spawn;
+	}
+
+	// ZS_EventBoom, its "ready" clip playing: 1 s after the player comes into its area (x 10..11 of the room) it goes
+	// off ("boom") over x 12..15: its hit fx hurts the player in its box, its DeathCollBox kills the zombies in its box
+	// for 0.5 s, the camera shakes, and a second later the wall it holds is gone.
+	static void Blast(MapCombineCheck _map, GameObject _wall)
+	{
+		ZS_EventBoom boom = Area<ZS_EventBoom>(_map, "ZS_EventBoom", 10f, 0f, 11f, 1.3f);
+		boom.CollCheckBox = boom.GetComponent<BoxCollider>();
+		boom.AnimationPlay = true;
+		boom.sc_Ani = boom.gameObject.AddComponent<Animation>();
+		boom.sc_Ani.AddClip(new AnimationClip(), "ready");
+		boom.sc_Ani.AddClip(new AnimationClip(), "boom");
+		CheckTimer timer = new CheckTimer();
+		timer.TimeList = new float[] { 1f };
+		timer.DeathCollBoxLifeTime = 0.5f;
+		timer.CameraShakeTimeList = new float[] { 0f };
+		timer.CameraShakePower = new CAMERASHAKE[] { CAMERASHAKE.strong };
+		boom.CT_CollderHideTime = timer;
+		boom.go_BoxCollderList = new GameObject[] { _wall };
+
+		Vector3 pos = new Vector3(13.5f, 0.65f, 0f);
+		boom.tm_FxPos = Make("tm_FxPos", boom.transform, Vector3.zero).transform;
+		boom.tm_FxPos.position = pos;
+		boom.sc_DeathCollBox = new DeathCollBox[] { HitBox<DeathCollBox>("DeathCollBox", boom.transform, pos) };
+		DamageCollBox hit = HitBox<DamageCollBox>("fx_Boom", boom.transform, pos);
+		hit.TargetType = UNITTYPE.Player;
+		hit.Power = new int[] { 10, 20 };
+		Prefabs.HideAfter(hit.gameObject, 1f);
+		hit.gameObject.SetActive(false);
+		boom.go_HitFx = hit.gameObject;
+		boom.ShowHitFx = true;
+	}
+
+	// A box read by its script (DeathCollBox, DamageCollBox: 3 wide, the room's height) at _pos.
+	static T HitBox<T>(string _name, Transform _parent, Vector3 _pos) where T : Component
+	{
+		GameObject go = Make(_name, _parent, Vector3.zero);
+		go.transform.position = _pos;
+		go.layer = LayerMask.NameToLayer("Ignore Raycast");
+		go.AddComponent<BoxCollider>().size = new Vector3(3f, 1.3f, 1f);
+		return go.AddComponent<T>();
 	}
 #endregion
 
 #region << 플레이어 >>
-	// Faces right (model front +z): the foot rays sit before and behind it, the hips (Bip001) half way up.
 	static void Player()
 	{
-		GameObject go = Make("Player", null, StartPos);
-		go.tag = "Player";
-		go.layer = LayerMask.NameToLayer("Player");
-		go.transform.rotation = Info.GetRotationDir(DIR.Right);
+		Body<UnitPlayer>("Player", null, StartPos, DIR.Right, "Human", "Player").Type = UNITTYPE.Player;
+	}
+
+	// UnitNpc with UnitNpcInfo's stats and ItemAttach: a friendly one (Human) follows the player and shoots zombies;
+	// an enemy one (Enemy) goes for the player or a friendly NPC on its floor once the player is within 5, and shoots.
+	static void Npc(MapCombineCheck _map, string _name, Vector3 _pos, bool _enemy)
+	{
+		UnitNpc npc = Body<UnitNpc>(_name, GroupOf(_map, _pos.x), _pos, _enemy ? DIR.Left : DIR.Right,
+			_enemy ? "Enemy" : "Human", "Npc");
+		npc.Type = UNITTYPE.Npc;
+		npc.bEnemy = _enemy;
+		npc.MoveType = _enemy ? DIR.None : DIR.Follow;
+		npc.gameObject.AddComponent<ItemAttach>();
+		UnitNpcInfo info = npc.gameObject.AddComponent<UnitNpcInfo>();
+		info.Attack = true;
+		info.EquipItem = new int[] { 2 };
+	}
+
+	// A person, its box from the feet up, model front +z: the foot rays before and behind it, the hips (Bip001) half
+	// way up, the hand the gun fires from (tm_AimPoint). The player is tagged Human, as an enemy NPC's aim wants.
+	static T Body<T>(string _name, Transform _parent, Vector3 _pos, DIR _dir, string _tag, string _layer) where T : UnitPlayer
+	{
+		GameObject go = Make(_name, _parent, Vector3.zero);
+		go.transform.position = _pos;
+		go.tag = _tag;
+		go.layer = LayerMask.NameToLayer(_layer);
+		go.transform.rotation = Info.GetRotationDir(_dir);
 		BoxCollider coll = go.AddComponent<BoxCollider>();
 		coll.center = new Vector3(0f, 0.5f, 0f);
 		coll.size = new Vector3(0.3f, 1f, 0.3f);
 
-		UnitPlayer player = go.AddComponent<UnitPlayer>();
-		player.Type = UNITTYPE.Player;
-		player.Dir = DIR.Right;
-		player.Size = new Vector2(0.3f, 1f);
-		player.MoveSpeed_Run = 2.5f;
-		player.sc_UnitAnimation = go.AddComponent<UnitAnimation>();
-		player.JumpCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.3f, 1f), new Keyframe(0.6f, 0f));
+		T unit = go.AddComponent<T>();
+		unit.Dir = _dir;
+		unit.Size = new Vector2(0.3f, 1f);
+		unit.MoveSpeed_Run = 2.5f;
+		unit.sc_UnitAnimation = go.AddComponent<UnitAnimation>();
+		unit.JumpCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.3f, 1f), new Keyframe(0.6f, 0f));
 
 		Transform tm = go.transform;
 		Transform bip = Make("Bip001", tm, new Vector3(0f, 0.5f, 0f)).transform;
 		Make("Bip001 Neck", bip, new Vector3(0f, 0.35f, 0f));
-		player.tm_Ray = new Transform[] { Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
-		player.tm_AimPoint = Make("tm_AimPoint", tm, new Vector3(0f, 0.6f, 0.3f)).transform;
-		player.go_fx_Move = Make("go_fx_Move", tm, Vector3.zero);
+		unit.tm_Ray = new Transform[] { Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
+		unit.tm_AimPoint = Make("tm_AimPoint", tm, new Vector3(0f, 0.6f, 0.3f)).transform;
+		unit.go_fx_Move = Make("go_fx_Move", tm, Vector3.zero);
+		return unit;
 	}
 #endregion
 

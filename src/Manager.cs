@@ -355,9 +355,29 @@ public class Manager : MonoBehaviour
 		StartCoroutine(IE_GoMenu(3f));
 	}
 
+	// 엔피씨도 UnitPlayer.Death 로 여기에 온다 : 플레이어가 살아 있으면 게임 오버가 아니고, 죽은 엔피씨는 좀비처럼 사라진다.
 	public void YouDie()
 	{
+		if (sc_Player != null && sc_Player.isLife())
+		{
+			HideDeadNpc();
+			return;
+		}
 		StartCoroutine(IE_GoMenu(3f));
+	}
+
+	void HideDeadNpc()
+	{
+		for (int type = 0; type < NpcList.Length; type++)
+		{
+			for (int i = 0; i < NpcList[type].Count; i++)
+			{
+				if (!NpcList[type][i].isLife())
+				{
+					NpcList[type][i].gameObject.SetActive(false);
+				}
+			}
+		}
 	}
 
 	IEnumerator IE_GoMenu(float _delay)
@@ -406,8 +426,8 @@ public class Manager : MonoBehaviour
 		sc_InGameInfo.ItemKey_Init();
 
 		sc_Player.Tm.position = _pos;
-		sc_Player.SetUnitPos(_pos);
 		sc_Player.Init();
+		sc_Player.SetUnitPos(_pos);
 		Player_Init(equip);
 		Ui_Init(equip);
 
@@ -1063,9 +1083,10 @@ public class Manager : MonoBehaviour
 		}
 	}
 
+	// HUD 에는 플레이어의 체력만 (엔피씨의 UnitPlayer.Death 도 여기로 온다).
 	public void Hp_Update(int _hp)
 	{
-		if (sc_Ui_InGameInfo != null)
+		if (sc_Ui_InGameInfo != null && (sc_Player == null || sc_Player.CurrentHp == _hp))
 		{
 			sc_Ui_InGameInfo.Hp_Update(_hp);
 		}

@@ -1,0 +1,95 @@
+using UnityEngine;
+using Xunit;
+using EnumList;
+
+// The stage's zombies, events, star, clear and death typed as the README says: 20 s after the start zombies come out
+// at x 8.2..8.8 of floor 1; the hatch at x 7.5 (one hammer blow) drops the player into the room below, where the star
+// zombie stands at x 13.5 and ZS_EventBoom (set off at x 10..11) blasts x 12..15 and then opens Wall_R's foot; the
+// stage's end is at x 21..22.
+public class StageEventTests : GameTest
+{
+	UnitPlayer Player;
+
+	void Start()
+	{
+		Scenes.Register();
+		Commands.Start("Stage");
+		Player = Manager.Instance.sc_Player;
+	}
+
+	void Type(params string[] _lines)
+	{
+		for (int i = 0; i < _lines.Length; i++)
+			Commands.Run(_lines[i]);
+	}
+
+	UnitZombie RoomZombie()
+	{
+		foreach (UnitZombie zombie in Manager.Instance.ZombieList)
+			if (zombie.FloorNum == 0 && zombie.transform.position.x < 15f)
+				return zombie;
+		return null;
+	}
+
+	[Fact]
+	public void WaitingLetsTheZombiesOutAndTheyHurtThePlayerOnTheHud()
+	{
+		Start();
+		Type("frames 1190");
+		Assert.Equal(2, Manager.Instance.GetZombieCount());
+		Assert.Equal(100, Player.CurrentHp);
+		Type("frames 240");
+		Assert.True(Player.CurrentHp < 100);
+		Assert.Equal(Player.CurrentHp + " / 100", Manager.Instance.sc_Ui_InGameInfo.Label_HpAmount.text);
+	}
+
+	[Fact]
+	public void TheBlastKillsTheZombieStandingInItsBox()
+	{
+		Start();
+		Type("hold LeftArrow", "frames 83", "release LeftArrow", "E", "frames 90", "hold RightArrow", "frames 66", "release RightArrow");
+		UnitZombie zombie = RoomZombie();
+		Assert.Equal(40, zombie.CurrentHp);
+		Assert.InRange(zombie.transform.position.x, 12f, 15f);
+		Type("frames 60");
+		Assert.False(zombie.gameObject.activeSelf);
+		Assert.Equal(UNITACTION.death, zombie.MainState);
+		Assert.Equal(100, Player.CurrentHp);
+	}
+
+	[Fact]
+	public void TheStarTakenAndTheEndReachedClearTheStageAndTheStarStaysSaved()
+	{
+		Start();
+		Type("hold LeftArrow", "frames 83", "release LeftArrow", "E", "frames 90", "hold RightArrow", "frames 250");
+		Assert.True(Manager.Instance.GetStageTmpStar(0));
+		Assert.True(Manager.Instance.sc_Ui_InGameInfo.go_img_StarList[0].activeSelf);
+		Type("frames 100", "release RightArrow");
+		Assert.Equal(MENU.StageComplete, Manager.Instance.GetMode());
+		float x = Player.transform.position.x;
+		Type("frames 10");
+		Assert.True(Player.transform.position.x > x);
+		Type("frames 180");
+		Assert.Equal(MENU.Stage, Manager.Instance.GetMode());
+		Assert.True(Manager.Instance.sc_Player == null);
+
+		Engine.Reset();
+		Start();
+		Assert.True(Manager.Instance.GetStageTmpStar(0));
+		Assert.True(Manager.Instance.sc_Ui_InGameInfo.go_img_StarList[0].activeSelf);
+	}
+
+	[Fact]
+	public void LeftToTheZombiesThePlayerDiesAndTheGameGoesBackToTheMap()
+	{
+		Start();
+		Type("frames 1200");
+		for (int i = 0; i < 30 && Player.isLife(); i++)
+			Type("frames 60");
+		Assert.Equal(UNITACTION.death, Player.MainState);
+		Assert.Equal(MENU.GamePlay, Manager.Instance.GetMode());
+		Type("frames 185");
+		Assert.Equal(MENU.Stage, Manager.Instance.GetMode());
+		Assert.True(Manager.Instance.sc_Player == null);
+	}
+}
