@@ -85,8 +85,36 @@ public static class Commands
 		line += " stars=" + Stars(manager) + " zombies=" + manager.GetZombieCount()
 			+ " money=" + manager.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0);
 		if (player != null && manager.sc_MapCombineCheck != null)
-			line += " zombie=" + NearZombie(manager, player) + Door() + Npcs(manager) + Timer();
+			line += " zombie=" + NearZombie(manager, player) + Door() + Npcs(manager) + Timer() + Hud(manager) + Lamps(manager);
 		return line;
+	}
+
+	// The HUD's helpers shown: coins flying to the money count, their hit fx, the NPC's speech bubble, the gun load gauge
+	// (its fill), the key icon over its door (its screen point).
+	static string Hud(Manager _manager)
+	{
+		string line = string.Empty;
+		if (_manager.sc_MoveMoneyCtl.sc_ui_MoveMoneyList[0].gameObject.activeInHierarchy) line += ",coins";
+		if (GameObject.Find("fx_MoneyHit(Clone)") != null) line += ",hit";
+		if (_manager.sc_SpeechBubbleList[0].tm_Img.gameObject.activeInHierarchy) line += ",bubble";
+		Icon_GunLoad load = UnityEngine.Object.FindObjectOfType<Icon_GunLoad>();
+		if (load != null) line += ",load " + F(load.img_Amount.fillAmount);
+		Icon_ItemKey key = UnityEngine.Object.FindObjectOfType<Icon_ItemKey>();
+		if (key != null)
+		{
+			Vector3 pos = _manager.go_Camera[1].WorldToScreenPoint(key.transform.position);
+			line += ",key@" + pos.x.ToString("0") + "," + pos.y.ToString("0");
+		}
+		return " hud=" + (line.Length == 0 ? "-" : line.Substring(1));
+	}
+
+	// The lamps (x,y), "off" while their group is.
+	static string Lamps(Manager _manager)
+	{
+		string line = string.Empty;
+		foreach (IngameLightPos lamp in _manager.sc_MapCombineCheck.GetComponentsInChildren<IngameLightPos>(true))
+			line += ";" + F(lamp.transform.position.x) + "," + F(lamp.transform.position.y) + (lamp.gameObject.activeInHierarchy ? "" : " off");
+		return " lamps=" + line.Substring(1);
 	}
 
 	// HP and action of the nearest zombie on the player's floor.

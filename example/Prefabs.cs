@@ -18,6 +18,7 @@ public static class Prefabs
 		Resources.RegisterPrefab("Prefab/Item_Mine_0", Mine);
 		Resources.RegisterPrefab("Prefab/Item_Boom_1", Boom);
 		Resources.RegisterPrefab("Prefab/Star", Star);
+		Resources.RegisterPrefab("Prefab/fx_boom01", BoomFx);
 	}
 
 	// A bar that follows its unit: the gauge sprite and the FollowText that places it.
@@ -94,6 +95,19 @@ public static class Prefabs
 		return go;
 	}
 
+	// A blast (the mine's, the shell's), turned and sized a little differently each time it is shown.
+	static GameObject BoomFx()
+	{
+		GameObject go = new GameObject("fx_boom01");
+		RandomRotation rot = go.AddComponent<RandomRotation>();
+		rot.Z = true;
+		rot.RotZ_Lmit = new Vector2(0f, 360f);
+		RandomSize size = go.AddComponent<RandomSize>();
+		size.StartSize = Vector3.one * 1.5f;
+		size.Limit = new Vector2(-0.1f, 0.1f);
+		return go;
+	}
+
 	// The star a zombie carries (PoolManager.go_SpawnStar).
 	static GameObject Star()
 	{
@@ -103,12 +117,13 @@ public static class Prefabs
 	}
 
 	// Switched on, it goes off again after _time (Hide).
-	internal static void HideAfter(GameObject _go, float _time)
+	internal static Hide HideAfter(GameObject _go, float _time)
 	{
 		Hide hide = _go.AddComponent<Hide>();
 		hide.bStart = false;
 		hide.bTime = true;
 		hide.HideTime = _time;
+		return hide;
 	}
 
 	static GameObject Child(string _name, Transform _parent, Vector3 _localPos)

@@ -10,7 +10,8 @@
 // at x 8.2..8.8. Floor_1's piece 7..8 is a hatch (LifeObj HammerDown, 1 HP) into the room below; landing there lets
 // out the star zombie at x 13.5; ZS_EventBoom (its area x 10..11) blasts x 12..15 and then takes Wall_R's foot (below
 // floor 1) away. Past it a friendly NPC (x 17), a zombie (19.5), the stage's end (ZS_EventEnd, x 21..22) and an enemy
-// NPC (22.5). Two cash boxes (x 10, 18), one shown.
+// NPC (22.5). Two cash boxes (x 10, 18), one shown. A key door at x 4 of the low ground (its key icon over it on the HUD),
+// lamps at x 12 (floor 1) and 19 (floor 0); the background follows the camera.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,6 +32,7 @@ public static class StageScene
 
 	static List<GameObject> Roots = new List<GameObject>();
 	static ui_IngameTimer Timer;
+	static Icon_ItemKey KeyIcon;
 
 	// Objects are built inactive and wired, then switched on together: Awake sees the fields set, as on a scene load.
 	public static void Build()
@@ -40,6 +42,9 @@ public static class StageScene
 		Equip(Environment.GetEnvironmentVariable("EQUIP"));
 		manager.go_Camera = new Camera[] { GameCamera(), null };
 		manager.tm_PosList = new Transform[] { Make("tm_Pos_0", manager.go_Camera[0].transform, new Vector3(-3f, 2f, 10f)).transform };
+		Background(manager.go_Camera[0].transform.parent);
+		if (UnityEngine.Object.FindObjectOfType<XInput>() == null)
+			Add<XInput>("9_XInput", null).gameObject.AddComponent<DontDestroyGameObject>();
 
 		Transform ui = Make("UI Root", null, new Vector3(0f, -100f, 0f)).transform;
 		ui.localScale = Vector3.one * (2f / Screen.height);
@@ -80,15 +85,32 @@ public static class StageScene
 		FileSaveLoad.Save_EquipInfo(0, _equip);
 	}
 
-	// Moves the parent CameraPos (Manager.CameraAttach), shakes the camera itself.
+	// Moves the parent CameraPos (Manager.CameraAttach), shakes the camera itself about its parent (ObjectShake).
 	static Camera GameCamera()
 	{
-		Transform pos = Make("CameraPos", null, StartPos).transform;
+		Transform pos = Make("CameraPos", null, StartPos + new Vector3(0f, 0f, -10f)).transform;
 		Camera cam = Add<Camera>("Camera_Game", pos);
-		cam.transform.localPosition = new Vector3(0f, 0f, -10f);
 		cam.orthographicSize = 3f;
 		cam.gameObject.tag = "MainCamera";
 		return cam;
+	}
+
+	// Behind the level, following the camera (Link); IngameBgColor gives its material the stage's colours, a colour above
+	// and one below each stage in the info_StageColor asset (Info/StageColor).
+	static void Background(Transform _camera)
+	{
+		GameObject go = Make("Bg_Color", null, Vector3.zero);
+		go.AddComponent<Renderer>();
+		IngameBgColor bg = go.AddComponent<IngameBgColor>();
+		bg.info_ColorList = Resources.Load<info_StageColor>("Info/StageColor");
+		int n = Info.GetLoadSceneNum(Manager.Instance.GetCurrentStageNum()) % bg.info_ColorList.Color_Up.Count;
+		bg.Set = true;
+		bg.MainColor = bg.info_ColorList.Color_Up[n];
+		bg.FogColor = bg.info_ColorList.Color_Down[n];
+		Link link = go.AddComponent<Link>();
+		link.tm_Target = _camera;
+		link.Attach_Pos = true;
+		link.OffSetPostion = new Vector3(0f, 0f, 20f);
 	}
 
 #region << HUD >>
@@ -111,9 +133,13 @@ public static class StageScene
 		ui.Label_StageNum = Add<UILabel>("Label_StageNum", star);
 		ui.Label_StageLevel = Add<UILabel>("Label_StageLevel", star);
 		ui.Label_MoneyCount = Add<UILabel>("Label_MoneyCount", tm);
+		ui.Label_MoneyCount.transform.localPosition = new Vector3(520f, 320f, 0f);
 		ui.Label_CashCount = Add<UILabel>("Label_CashCount", tm);
 		ui.go_img_DamageBg = Make("img_DamageBg", tm, Vector3.zero);
 		ui.go_img_DamageBg.SetActive(false);
+		ui_NguiScreenScale scale = ui.go_img_DamageBg.AddComponent<ui_NguiScreenScale>();
+		scale.Cam = Manager.Instance.go_Camera[1];
+		scale.Scale = new Vector2(1f, 16f / 9f);
 		Timer = Add<ui_IngameTimer>("ui_IngameTimer", tm);
 		Timer.Label_Time = Add<UILabel>("Label_Time", Timer.transform);
 		Timer.gameObject.SetActive(false);
@@ -125,7 +151,7 @@ public static class StageScene
 
 		Buttons(ui, Make("Btn", tm, new Vector3(500f, -250f, 0f)).transform);
 
-		ui.go_Img_Npc02 = Make("img_Npc02", tm, Vector3.zero);
+		ui.go_Img_Npc02 = Make("img_Npc02", tm, new Vector3(-560f, -220f, 0f));
 		ui.go_Img_Npc02_Move = Make("img_Npc02_Move", tm, Vector3.zero);
 		ui.go_Img_Gacha = Make("img_Gacha", tm, Vector3.zero);
 		ui.go_Img_Gacha_Move = Make("img_Gacha_Move", tm, Vector3.zero);
@@ -167,6 +193,9 @@ public static class StageScene
 		_ui.go_img_Jump = Make("img_Jump", _tm, Vector3.zero);
 		_ui.go_btn_Key = Make("btn_Key", _tm, Vector3.zero);
 		_ui.go_btn_Pause = Make("btn_Pause", _tm, Vector3.zero);
+		ui_NguiPos pos = _ui.go_btn_Pause.AddComponent<ui_NguiPos>();
+		pos.Cam = Manager.Instance.go_Camera[1];
+		pos.Pos = new Vector2(0.95f, 0.92f);
 	}
 
 	// The bullet count over the player's head, and the damage numbers.
@@ -185,6 +214,7 @@ public static class StageScene
 		count.go_HammerGunLoad = Make("HammerGunLoad", count.tm_ShakeTarget, Vector3.zero);
 		count.img_HammerGunLoadAmount = Add<UISprite>("img_HammerGunLoadAmount", count.go_HammerGunLoad.transform);
 		icons.sc_ui_BulletCount = count;
+		Manager.Instance.sc_IconGunLoad = GunLoad(count.transform);
 
 		icons.sc_ft_Damage = Adds<FollowText>("Icon_Damage", icons.transform, 5, false);
 		icons.Label_Damage = new UILabel[icons.sc_ft_Damage.Length];
@@ -192,10 +222,21 @@ public static class StageScene
 			icons.Label_Damage[i] = Add<UILabel>("Label_Damage", icons.sc_ft_Damage[i].transform);
 	}
 
-	// The coins and bullets that fly to the HUD, the finish icons over a zombie, the mine counts.
+	// Beside the bullet count over the player: a gauge that fills while a slow gun loads (Manager.ShowIconGunLoad), on
+	// the side he faces, then hides.
+	static Icon_GunLoad GunLoad(Transform _parent)
+	{
+		Icon_GunLoad load = Adds<Icon_GunLoad>("Icon_GunLoad", _parent, 1, false)[0];
+		load.img_Amount = Add<UISprite>("img_Amount", load.transform);
+		return load;
+	}
+
+	// The coins and bullets that fly to the HUD, the finish icons over a zombie, the mine counts, the HUD NPC's speech
+	// bubble, the key icon over a key door.
 	static void Icons(Manager _manager, Transform _parent)
 	{
 		_manager.sc_MoveMoneyCtl = MoveIcons("MoveMoney", _parent, MoveMoney.TYPE.Money, 3);
+		HitFx(_manager.sc_MoveMoneyCtl);
 		_manager.sc_MoveBulletList = new MoveMoneyCtl[] { MoveIcons("MoveBullet_0", _parent, MoveMoney.TYPE.Bullet, 1),
 			MoveIcons("MoveBullet_1", _parent, MoveMoney.TYPE.Bullet, 1) };
 		_manager.sc_IconFinish = Adds<FollowText>("Icon_Finish", _parent, 1, false)[0];
@@ -203,6 +244,42 @@ public static class StageScene
 		_manager.sc_IconMineCountList = Adds<FollowText>("Icon_MineCount", _parent, 3, false);
 		for (int i = 0; i < _manager.sc_IconMineCountList.Length; i++)
 			Add<UILabel>("Label_MineCount", _manager.sc_IconMineCountList[i].transform);
+		_manager.sc_SpeechBubbleList = new SpeechBubble[] { Bubble(_parent) };
+		KeyIcon = ItemKey(_parent);
+	}
+
+	// Where a coin reaches the HUD, a flash (a copy of this) that destroys itself after 0.5 s of real time (Hide).
+	static void HitFx(MoveMoneyCtl _ctl)
+	{
+		GameObject fx = Make("fx_MoneyHit", _ctl.transform, Vector3.zero);
+		fx.SetActive(false);
+		Hide hide = Prefabs.HideAfter(fx, 0.5f);
+		hide.bDestroy = true;
+		hide.bRealTime = true;
+		for (int i = 0; i < _ctl.sc_ui_MoveMoneyList.Length; i++)
+			_ctl.sc_ui_MoveMoneyList[i].go_Fx = fx;
+	}
+
+	// A picture a TALK under a tail up or down (tm_Dir), placed on the HUD by Show_Ui. Built on with nothing in it shown,
+	// so its FollowText has started before the first Show_Ui; it hides itself after 3 s.
+	static SpeechBubble Bubble(Transform _parent)
+	{
+		SpeechBubble bubble = Add<SpeechBubble>("SpeechBubble", _parent);
+		bubble.sc_FollowText = bubble.gameObject.AddComponent<FollowText>();
+		bubble.tm_Dir = Tms(Gos("tm_Dir", bubble.transform, 2, false));
+		bubble.tm_Img = Make("tm_Img", bubble.tm_Dir[0], Vector3.zero).transform;
+		bubble.go_Img = Gos("img_Talk", bubble.tm_Img, Enum.GetValues(typeof(TALK)).Length, false);
+		return bubble;
+	}
+
+	// A picture a key (go_ImgList), turning (go_ImgRot), held by its FollowText over the door that takes the key.
+	static Icon_ItemKey ItemKey(Transform _parent)
+	{
+		Icon_ItemKey icon = Adds<Icon_ItemKey>("Icon_ItemKey", _parent, 1, false)[0];
+		icon.sc_FollowText = icon.gameObject.AddComponent<FollowText>();
+		icon.go_ImgRot = Make("img_Rot", icon.transform, Vector3.zero);
+		icon.go_ImgList = Gos("img_Key", icon.transform, Enum.GetValues(typeof(TRIGGERITEMKEY)).Length, false);
+		return icon;
 	}
 
 	// Each icon flies from where the ctl is shown to the HUD target, then calls the event.
@@ -234,7 +311,7 @@ public static class StageScene
 			map.Combine_Obj_List.Add(Group("Combine_Obj@", i, map.transform, true));
 			map.Combine_Wall_List.Add(Group("Combine_Wall@", i, map.transform, true));
 			map.Bg_Coll_List.Add(Group("BG_Coll@", i, map.transform, false));
-			map.Combine_Back_List.Add(Group("Combine_Back@", i, map.transform, true));
+			map.Combine_Back_List.Add(Lit(Group("Combine_Back@", i, map.transform, true)));
 		}
 		map.FloorBlockList_0.AddRange(FloorBlocks[0]);
 		map.FloorBlockList_1.AddRange(FloorBlocks[1]);
@@ -249,6 +326,9 @@ public static class StageScene
 		Box(map, "Wall_End", "BG_COLL", 23f, 0f, 24f, 4.5f);
 		PushBox(map, new Vector3(2.4f, 0f, 0f), 0.8f);
 		LifeObj(map, "LifeObj_Door", LIFEOBJTYPE.Door, new Vector3(9f, 1.5f, 0f), 3, null);
+		LifeObj(map, "LifeObj_KeyDoor", LIFEOBJTYPE.Key, new Vector3(4f, 0f, 0f), 1, null).sc_Icon_ItemKey = KeyIcon;
+		Lamp(map, IngameLightPos.TYPE.Light_0, 0, new Vector3(12f, 2.3f, 0f));
+		Lamp(map, IngameLightPos.TYPE.Light_3, 3, new Vector3(19f, 0.5f, 0f));
 		ZombiePoint(map, 0, new Vector3(13.5f, 1.5f, 0f));
 		ZombiePoint(map, 1, new Vector3(14.5f, 1.5f, 0f));
 		Room(map);
@@ -345,7 +425,7 @@ public static class StageScene
 
 	// A LifeObj the hammer's ray into the screen (+z) finds by its Trigger box (a door in the back wall, a hatch in the
 	// floor ...); open, its closed part goes (its look, or the collider it is) and its open look shows.
-	static void LifeObj(MapCombineCheck _map, string _name, LIFEOBJTYPE _type, Vector3 _pos, int _hp, GameObject _close)
+	static LifeObj LifeObj(MapCombineCheck _map, string _name, LIFEOBJTYPE _type, Vector3 _pos, int _hp, GameObject _close)
 	{
 		LifeObj obj = Add<LifeObj>(_name, GroupOf(_map, _pos.x));
 		obj.transform.position = _pos;
@@ -357,6 +437,27 @@ public static class StageScene
 		coll.size = new Vector3(1f, 1.5f, 1f);
 		obj.go_CloseList = new GameObject[] { _close != null ? _close : Make(_name + "_Close", obj.transform, Vector3.zero) };
 		obj.go_OpenList = new GameObject[] { Make(_name + "_Open", obj.transform, Vector3.zero) };
+		return obj;
+	}
+
+	// The back walls' material, lit around the player: LightValue gives it his position.
+	static GameObject Lit(GameObject _go)
+	{
+		_go.AddComponent<Renderer>();
+		_go.AddComponent<LightValue>().Light = true;
+		return _go;
+	}
+
+	// A lamp set near its floor: IngameLightPos puts it at its type's height over the floor, and IngameLightFx shows its
+	// light (fx_Light_<n> from PoolManager) at its foot while the lamp's group is on.
+	static void Lamp(MapCombineCheck _map, IngameLightPos.TYPE _type, int _light, Vector3 _pos)
+	{
+		IngameLightPos lamp = Add<IngameLightPos>("Lamp_" + _type, GroupOf(_map, _pos.x));
+		lamp.transform.position = _pos;
+		lamp.Type = _type;
+		IngameLightFx fx = lamp.gameObject.AddComponent<IngameLightFx>();
+		fx.LightNum = _light;
+		fx.tm_AttachPoint = Make("tm_AttachPoint", lamp.transform, new Vector3(0f, -0.3f, 0f)).transform;
 	}
 
 	// An event's area from (x0, y0) to (x1, y1), only read by the event (Ignore Raycast); its floor is the area's.
@@ -404,6 +505,7 @@ public static class StageScene
 		timer.CameraShakePower = new CAMERASHAKE[] { CAMERASHAKE.strong };
 		boom.CT_CollderHideTime = timer;
 		boom.go_BoxCollderList = new GameObject[] { _wall };
+		boom.gameObject.AddComponent<RunEvent>();
 
 		Vector3 pos = new Vector3(13.5f, 0.65f, 0f);
 		boom.tm_FxPos = Make("tm_FxPos", boom.transform, Vector3.zero).transform;

@@ -12,6 +12,9 @@ public class LifeObj : MonoBehaviour
 	public GameObject[] go_CloseList = new GameObject[0];
 	public GameObject[] go_OpenList = new GameObject[0];
 
+	// 열쇠 문 : 닫혀 있는 동안 필요한 열쇠 아이콘이 문 위에 뜬다.
+	public Icon_ItemKey sc_Icon_ItemKey;
+
 	bool bOpen;
 
 	void Awake()
@@ -19,6 +22,12 @@ public class LifeObj : MonoBehaviour
 		CurrentHp = Hp;
 		bOpen = false;
 		ui_StateUpdate();
+	}
+
+	void OnEnable()
+	{
+		if (Type == LIFEOBJTYPE.Key && !bOpen && sc_Icon_ItemKey != null)
+			sc_Icon_ItemKey.Show(ItemKey, go_CloseList[0].transform);
 	}
 
 	public float GetPosX()

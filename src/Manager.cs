@@ -60,6 +60,7 @@ public class Manager : MonoBehaviour
 	public ui_IngameBulletCount sc_ui_BulletCount;
 	public MoveMoneyCtl sc_MoveMoneyCtl;
 	public MoveMoneyCtl[] sc_MoveBulletList;
+	public Icon_GunLoad sc_IconGunLoad;
 	public SpeechBubble[] sc_SpeechBubbleList;
 	public FollowText[] sc_IconBtnList;
 	public FollowText[] sc_IconMineCountList;
@@ -1165,6 +1166,12 @@ public class Manager : MonoBehaviour
 		if (sc_ui_BulletCount != null)
 		{
 			sc_ui_BulletCount.Bullet_GunLoad(_tm, _sizeY, _count, _weaponBtnNum, _time);
+		}
+		// 유닛이 보는 쪽에 장전 게이지.
+		if (sc_IconGunLoad != null)
+		{
+			sc_IconGunLoad.gameObject.SetActive(true);
+			sc_IconGunLoad.Show(_tm.GetComponent<UnitBase>().Dir, _time);
 		}
 	}
 

@@ -13,6 +13,8 @@ namespace UnityEngine
             get { return Engine.DataPath; }
         }
 
+        // Always true: the host only plays. There is no editor, so the editor's side of the scripts (Application.isPlaying
+        // false: Snap, the [ExecuteInEditMode] branches; OnDrawGizmos of DrawGizmos, Edit_ScreenShot's shots) never runs here.
         public static bool isPlaying
         {
             get { return true; }
