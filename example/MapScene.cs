@@ -26,10 +26,10 @@ public static class MapScene
 
 	static Transform UiRoot(Transform _parent)
 	{
-		GameObject root = Make("UI Root", _parent, new Vector3(0f, 100f, 0f));
+		GameObject root = Parts.Make("UI Root", _parent, new Vector3(0f, 100f, 0f));
 		root.layer = UiLayer;
 		root.transform.localScale = Vector3.one * (2f / 720f);
-		Camera camera = Make("Camera", root.transform, new Vector3(0f, 0f, -100f)).AddComponent<Camera>();
+		Camera camera = Parts.UiMake("Camera", root.transform, new Vector3(0f, 0f, -100f)).AddComponent<Camera>();
 		camera.orthographicSize = 1f;
 		camera.depth = 1f;
 		camera.gameObject.AddComponent<UICamera>().eventReceiverMask = 1 << UiLayer;
@@ -38,16 +38,16 @@ public static class MapScene
 
 	static void MapCamera(Menu_MeshStageNum _map, Transform _parent, GameObject _top)
 	{
-		TouchCamera touch = Make("MapCamera", _parent, Vector3.zero).AddComponent<TouchCamera>();
-		touch.sc_Camera = Make("Camera", touch.transform, new Vector3(0f, 10f, 0f)).AddComponent<Camera>();
+		TouchCamera touch = Parts.Make("MapCamera", _parent, Vector3.zero).AddComponent<TouchCamera>();
+		touch.sc_Camera = Parts.Make("Camera", touch.transform, new Vector3(0f, 10f, 0f)).AddComponent<Camera>();
 		touch.sc_Camera.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
 		touch.sc_Camera.gameObject.AddComponent<UICamera>();
 		touch.sc_Menu_TweenPos = new Menu_TweenPos[] { _top.GetComponent<Menu_TweenPos>() };
 		_map.sc_TouchCamera = touch;
 
-		GameObject ground = Make("Ground", _parent, new Vector3(49f, 0f, 0f));
+		GameObject ground = Parts.Make("Ground", _parent, new Vector3(49f, 0f, 0f));
 		ground.tag = "MENU_MAP";
-		Box(ground, new Vector3(400f, 0.1f, 200f));
+		Parts.Box(ground, new Vector3(400f, 0.1f, 200f));
 	}
 
 	static void Stages(Menu_MeshStageNum _map, Transform _parent)
@@ -67,24 +67,24 @@ public static class MapScene
 	// A stage (or cutscene) button as the prefab lays it out: circle, number, lock/open marks, a clear star a level.
 	static ui_StageBtn StageBtn(string _name, Transform _parent, Vector3 _pos, string _num)
 	{
-		GameObject go = Make(_name, _parent, _pos);
-		Box(go, new Vector3(1f, 0.2f, 1f));
+		GameObject go = Parts.UiMake(_name, _parent, _pos);
+		Parts.Box(go, new Vector3(1f, 0.2f, 1f));
 		ui_StageBtn btn = go.AddComponent<ui_StageBtn>();
 		EventDelegate.Add(go.AddComponent<UIButton>().onClick, btn.btn_Click);
-		btn.img_Circle = Sprite("img_Circle", go.transform, Vector3.zero);
-		btn.Label_Num = Label("Label_Num", go.transform, Vector3.zero, _num);
-		btn.go_img_Select = Sprite("img_Select", go.transform, Vector3.zero).gameObject;
+		btn.img_Circle = Parts.Sprite("img_Circle", go.transform, Vector3.zero);
+		btn.Label_Num = Parts.Label("Label_Num", go.transform, Vector3.zero, _num);
+		btn.go_img_Select = Parts.Sprite("img_Select", go.transform, Vector3.zero).gameObject;
 		btn.go_img_Select.SetActive(false);
-		btn.go_State = new GameObject[] { Sprite("img_Lock", go.transform, Vector3.zero).gameObject, Sprite("img_Open", go.transform, Vector3.zero).gameObject };
+		btn.go_State = new GameObject[] { Parts.Sprite("img_Lock", go.transform, Vector3.zero).gameObject, Parts.Sprite("img_Open", go.transform, Vector3.zero).gameObject };
 		btn.go_State[1].SetActive(false);
-		btn.go_StarParent = Make("StarParent", go.transform, new Vector3(0f, 0f, -0.6f));
+		btn.go_StarParent = Parts.UiMake("StarParent", go.transform, new Vector3(0f, 0f, -0.6f));
 		btn.go_ClearStar = new GameObject[Info.StageLvCount];
 		for (int i = 0; i < Info.StageLvCount; i++)
 		{
-			Transform slot = Make("Star_" + i, btn.go_StarParent.transform, new Vector3(i * 0.3f - 0.15f, 0f, 0f)).transform;
-			btn.go_ClearStar[i] = Sprite("img_ClearStar", slot, Vector3.zero).gameObject;
+			Transform slot = Parts.UiMake("Star_" + i, btn.go_StarParent.transform, new Vector3(i * 0.3f - 0.15f, 0f, 0f)).transform;
+			btn.go_ClearStar[i] = Parts.Sprite("img_ClearStar", slot, Vector3.zero).gameObject;
 		}
-		btn.go_img_Cutscene = Sprite("img_Cutscene", go.transform, Vector3.zero).gameObject;
+		btn.go_img_Cutscene = Parts.Sprite("img_Cutscene", go.transform, Vector3.zero).gameObject;
 		btn.Depth_0 = new UISprite[] { btn.img_Circle };
 		btn.Depth_1 = new UISprite[] { btn.go_State[0].GetComponent<UISprite>(), btn.go_State[1].GetComponent<UISprite>() };
 		return btn;
@@ -93,19 +93,19 @@ public static class MapScene
 	// The star count and the upgrade button, moved out of the way while the map is dragged.
 	static GameObject TopBar(Menu_MeshStageNum _map, Transform _ui)
 	{
-		GameObject top = UiMake("Top", _ui, Vector3.zero);
+		GameObject top = Parts.UiMake("Top", _ui, Vector3.zero);
 		Menu_TweenPos tween = top.AddComponent<Menu_TweenPos>();
 		tween.StartPos = new Vector3(0f, 310f, 0f);
 		tween.EndPos = new Vector3(0f, 450f, 0f);
-		_map.Label_StarCount = Label("Label_StarCount", top.transform, new Vector3(-500f, 0f, 0f), "0");
-		Button("btn_Upgread", top.transform, new Vector3(500f, 0f, 0f), new Vector3(160f, 60f, 1f), _map.btn_GoUpgread);
+		_map.Label_StarCount = Parts.Label("Label_StarCount", top.transform, new Vector3(-500f, 0f, 0f), "0");
+		Parts.Button("btn_Upgread", top.transform, new Vector3(500f, 0f, 0f), new Vector3(160f, 60f, 1f), _map.btn_GoUpgread);
 		return top;
 	}
 
 	// The stage info: a row a level (stars, lock, select), start and close; MapSelect animates it in and out.
 	static void MapInfo(Menu_MeshStageNum _map, Transform _ui)
 	{
-		GameObject go = UiMake("MapInfo", _ui, Vector3.zero);
+		GameObject go = Parts.UiMake("MapInfo", _ui, Vector3.zero);
 		go.SetActive(false);
 		Animation ani = go.AddComponent<Animation>();
 		ani.AddClip(new AnimationClip { length = 0.7f }, "Start");
@@ -117,17 +117,17 @@ public static class MapScene
 		_map.sc_MapInfo = info;
 
 		LevelRows(_map, info, go.transform);
-		Button("btn_Start", go.transform, new Vector3(150f, -200f, 0f), new Vector3(200f, 80f, 1f), _map.btn_StageStart);
-		Button("btn_Close", go.transform, new Vector3(280f, 200f, 0f), new Vector3(60f, 60f, 1f), _map.btn_Close);
+		Parts.Button("btn_Start", go.transform, new Vector3(150f, -200f, 0f), new Vector3(200f, 80f, 1f), _map.btn_StageStart);
+		Parts.Button("btn_Close", go.transform, new Vector3(280f, 200f, 0f), new Vector3(60f, 60f, 1f), _map.btn_Close);
 
 		info.tm_StarPos = _map.Label_StarCount.transform;
 		info.sc_MoveStar = new MoveStar[6];
 		for (int i = 0; i < info.sc_MoveStar.Length; i++)
 		{
-			GameObject star = Sprite("MoveStar_" + i, go.transform, Vector3.zero).gameObject;
+			GameObject star = Parts.Sprite("MoveStar_" + i, go.transform, Vector3.zero).gameObject;
 			star.SetActive(false);
 			info.sc_MoveStar[i] = star.AddComponent<MoveStar>();
-			info.sc_MoveStar[i].go_Fx = UiMake("fx", star.transform, Vector3.zero);
+			info.sc_MoveStar[i].go_Fx = Parts.UiMake("fx", star.transform, Vector3.zero);
 		}
 	}
 
@@ -144,72 +144,27 @@ public static class MapScene
 		for (int lv = 0; lv < count; lv++)
 		{
 			int level = lv;
-			UIButton row = Button("Level_" + lv, _parent, new Vector3(-80f, 120f - lv * 90f, 0f), new Vector3(400f, 80f, 1f), delegate { _map.btn_SelectLevel(level); });
+			UIButton row = Parts.Button("Level_" + lv, _parent, new Vector3(-80f, 120f - lv * 90f, 0f), new Vector3(400f, 80f, 1f), delegate { _map.btn_SelectLevel(level); });
 			Transform tm = row.transform;
 			row.gameObject.SetActive(false);
 			_info.go_ui_Level[lv] = row.gameObject;
 			_info.img_Bg[lv] = row.GetComponent<UISprite>();
-			_info.go_img_Select[lv] = Sprite("img_Select", tm, Vector3.zero).gameObject;
-			_info.go_img_Lock[lv] = Sprite("img_Lock", tm, new Vector3(-150f, 0f, 0f)).gameObject;
-			_info.go_img_LockOff[lv] = Sprite("img_LockOff", tm, new Vector3(-150f, 0f, 0f)).gameObject;
-			_info.Label_CM[lv] = Label("Label_CM", tm, new Vector3(-60f, 0f, 0f), "Lv " + (lv + 1));
+			_info.go_img_Select[lv] = Parts.Sprite("img_Select", tm, Vector3.zero).gameObject;
+			_info.go_img_Lock[lv] = Parts.Sprite("img_Lock", tm, new Vector3(-150f, 0f, 0f)).gameObject;
+			_info.go_img_LockOff[lv] = Parts.Sprite("img_LockOff", tm, new Vector3(-150f, 0f, 0f)).gameObject;
+			_info.Label_CM[lv] = Parts.Label("Label_CM", tm, new Vector3(-60f, 0f, 0f), "Lv " + (lv + 1));
 			stars[lv] = new UISprite[3];
 			for (int i = 0; i < 3; i++)
 			{
-				stars[lv][i] = Sprite("img_Star_" + i, tm, new Vector3(50f + i * 50f, 0f, 0f));
+				stars[lv][i] = Parts.Sprite("img_Star_" + i, tm, new Vector3(50f + i * 50f, 0f, 0f));
 				if (lv == 1)
-					Sprite("img_Star", stars[lv][i].transform, new Vector3(0f, 20f, 0f));
+					Parts.Sprite("img_Star", stars[lv][i].transform, new Vector3(0f, 20f, 0f));
 			}
 		}
 		_info.img_Level0_Star = stars[0];
 		_info.img_Level1_Star = stars[1];
 		_info.img_Level2_Star = stars[2];
 		_info.img_Level3_Star = stars[3];
-	}
-
-	internal static GameObject Make(string _name, Transform _parent, Vector3 _localPos)
-	{
-		GameObject go = new GameObject(_name);
-		go.layer = _parent.gameObject.layer;
-		go.transform.SetParent(_parent, false);
-		go.transform.localPosition = _localPos;
-		return go;
-	}
-
-	static GameObject UiMake(string _name, Transform _parent, Vector3 _localPos)
-	{
-		GameObject go = Make(_name, _parent, _localPos);
-		go.layer = UiLayer;
-		return go;
-	}
-
-	internal static void Box(GameObject _go, Vector3 _size)
-	{
-		_go.AddComponent<BoxCollider>().size = _size;
-	}
-
-	internal static UISprite Sprite(string _name, Transform _parent, Vector3 _localPos)
-	{
-		UISprite sprite = Make(_name, _parent, _localPos).AddComponent<UISprite>();
-		sprite.spriteName = _name;
-		return sprite;
-	}
-
-	internal static UILabel Label(string _name, Transform _parent, Vector3 _localPos, string _text)
-	{
-		UILabel label = Make(_name, _parent, _localPos).AddComponent<UILabel>();
-		label.text = _text;
-		return label;
-	}
-
-	// An NGUI button: sprite, collider and an onClick wired to a script's btn_ method.
-	internal static UIButton Button(string _name, Transform _parent, Vector3 _localPos, Vector3 _size, EventDelegate.Callback _onClick)
-	{
-		UISprite sprite = Sprite(_name, _parent, _localPos);
-		Box(sprite.gameObject, _size);
-		UIButton button = sprite.gameObject.AddComponent<UIButton>();
-		EventDelegate.Add(button.onClick, _onClick);
-		return button;
 	}
 
 	// What the map shows, for the typed commands: the camera, the stages open (state, cleared level), the stage info.

@@ -19,10 +19,10 @@ public static class OptionMenu
 		Menu menu = Hints(_ui, _top.transform.Find("btn_Upgread"));
 		Menu_Option option = Option(menu, _ui, _top);
 		menu.sc_Review = Review(_ui, _map.sc_TouchCamera.sc_Camera.transform);
-		UIButton btn = MapScene.Button("btn_Option", _top.transform, new Vector3(320f, 0f, 0f), new Vector3(160f, 60f, 1f), option.Open);
+		UIButton btn = Parts.Button("btn_Option", _top.transform, new Vector3(320f, 0f, 0f), new Vector3(160f, 60f, 1f), option.Open);
 		Text("Label", btn.transform, Vector3.zero, 3);
 		Fps(_ui);
-		View view = MapScene.Make("OptionView", _ui, Vector3.zero).AddComponent<View>();
+		View view = Parts.UiMake("OptionView", _ui, Vector3.zero).AddComponent<View>();
 		view.option = option;
 		view.review = menu.sc_Review;
 	}
@@ -30,10 +30,10 @@ public static class OptionMenu
 	// The start hint over the stage to play (until one is cleared), the upgrade alarm and the upgrade hint (below stage 3).
 	static Menu Hints(Transform _ui, Transform _upgread)
 	{
-		Menu menu = MapScene.Make("Menu", _ui, Vector3.zero).AddComponent<Menu>();
-		menu.go_Tuto_Start = MapScene.Sprite("img_Tuto_Start", menu.transform, new Vector3(0f, 60f, 0f)).gameObject;
-		menu.go_Alram_Upgread = MapScene.Sprite("img_Alram_Upgread", _upgread, new Vector3(70f, 20f, 0f)).gameObject;
-		ui_Tuto tuto = MapScene.Sprite("img_Tuto_Upgread", _upgread, new Vector3(0f, -60f, 0f)).gameObject.AddComponent<ui_Tuto>();
+		Menu menu = Parts.UiMake("Menu", _ui, Vector3.zero).AddComponent<Menu>();
+		menu.go_Tuto_Start = Parts.Sprite("img_Tuto_Start", menu.transform, new Vector3(0f, 60f, 0f)).gameObject;
+		menu.go_Alram_Upgread = Parts.Sprite("img_Alram_Upgread", _upgread, new Vector3(70f, 20f, 0f)).gameObject;
+		ui_Tuto tuto = Parts.Sprite("img_Tuto_Upgread", _upgread, new Vector3(0f, -60f, 0f)).gameObject.AddComponent<ui_Tuto>();
 		tuto.Type = ui_Tuto.TYPE.MaxStageHide;
 		tuto.Value = 3;
 		return menu;
@@ -42,9 +42,9 @@ public static class OptionMenu
 	// ui_Root: the top bar, hidden while the window (over the map, its backdrop takes the clicks) is open.
 	static Menu_Option Option(Menu _menu, Transform _ui, GameObject _top)
 	{
-		GameObject go = MapScene.Sprite("Menu_Option", _ui, new Vector3(0f, 0f, -10f)).gameObject;
+		GameObject go = Parts.Sprite("Menu_Option", _ui, new Vector3(0f, 0f, -10f)).gameObject;
 		go.SetActive(false);
-		MapScene.Box(go, new Vector3(1280f, 720f, 1f));
+		Parts.Box(go, new Vector3(1280f, 720f, 1f));
 		Menu_Option option = go.AddComponent<Menu_Option>();
 		option.ui_Root = new GameObject[] { _top, go };
 		option.sc_Menu = _menu;
@@ -53,9 +53,9 @@ public static class OptionMenu
 		for (int i = 0; i < MenuText.Length; i++)
 		{
 			option.Label_MenuList[i] = Text("Label_Menu_" + i, go.transform, new Vector3(0f, 150f - i * 100f, 0f), MenuText[i]);
-			option.go_img_MenuArrow[i] = MapScene.Sprite("img_MenuArrow", option.Label_MenuList[i].transform, new Vector3(-200f, 0f, 0f)).gameObject;
+			option.go_img_MenuArrow[i] = Parts.Sprite("img_MenuArrow", option.Label_MenuList[i].transform, new Vector3(-200f, 0f, 0f)).gameObject;
 		}
-		OptionRows(option, MapScene.Sprite("OptionList", go.transform, Vector3.zero).transform);
+		OptionRows(option, Parts.Sprite("OptionList", go.transform, Vector3.zero).transform);
 		CtlHint("Keys", go.transform, new Vector3(0f, -330f, 0f), "A_B", "A_E");
 		return option;
 	}
@@ -70,15 +70,15 @@ public static class OptionMenu
 		_option.go_OptionCtlList = new GameObject[row.Length];
 		for (int i = 0; i < row.Length; i++)
 		{
-			_option.img_OptionList[i] = MapScene.Sprite("Option_" + i, _list, new Vector3(0f, 240f - i * 80f, 0f));
+			_option.img_OptionList[i] = Parts.Sprite("Option_" + i, _list, new Vector3(0f, 240f - i * 80f, 0f));
 			row[i] = _option.img_OptionList[i].transform;
-			_option.go_OptionCtlList[i] = MapScene.Sprite("img_LeftRight", row[i], new Vector3(150f, 0f, 0f)).gameObject;
+			_option.go_OptionCtlList[i] = Parts.Sprite("img_LeftRight", row[i], new Vector3(150f, 0f, 0f)).gameObject;
 			Text("Label_Name", row[i], new Vector3(-250f, 0f, 0f), OptionText[i]);
 		}
 		_option.Label_Screen = Labels(row[0], ScreenNames);
-		_option.Label_Resolution = MapScene.Label("Label_Resolution", row[1], new Vector3(150f, 0f, 0f), "");
+		_option.Label_Resolution = Parts.Label("Label_Resolution", row[1], new Vector3(150f, 0f, 0f), "");
 		_option.img_Resolution = Sprites("img_Resolution", row[1], 7);
-		_option.img_ControllerType = new UISprite[] { MapScene.Sprite("Pad", row[2], Vector3.zero), MapScene.Sprite("Keyboard", row[2], new Vector3(100f, 0f, 0f)) };
+		_option.img_ControllerType = new UISprite[] { Parts.Sprite("Pad", row[2], Vector3.zero), Parts.Sprite("Keyboard", row[2], new Vector3(100f, 0f, 0f)) };
 		_option.img_Gauge_Sound = Sprites("img_Gauge", row[3], 10);
 		_option.img_Gauge_Bgm = Sprites("img_Gauge", row[4], 10);
 		_option.Label_Language = Labels(row[5], Languages);
@@ -94,22 +94,22 @@ public static class OptionMenu
 	// go_EffectCamera: the map's effect camera, off while the prompt is up.
 	static Menu_Review Review(Transform _ui, Transform _mapCamera)
 	{
-		GameObject go = MapScene.Make("Menu_Review", _ui, new Vector3(0f, 0f, -20f));
+		GameObject go = Parts.UiMake("Menu_Review", _ui, new Vector3(0f, 0f, -20f));
 		go.SetActive(false);
-		MapScene.Box(MapScene.Sprite("img_Bg", go.transform, new Vector3(0f, 0f, 5f)).gameObject, new Vector3(1280f, 720f, 1f));
+		Parts.Box(Parts.Sprite("img_Bg", go.transform, new Vector3(0f, 0f, 5f)).gameObject, new Vector3(1280f, 720f, 1f));
 		Menu_Review review = go.AddComponent<Menu_Review>();
-		review.go_EffectCamera = MapScene.Make("Camera_Effect", _mapCamera, Vector3.zero);
+		review.go_EffectCamera = Parts.UiMake("Camera_Effect", _mapCamera, Vector3.zero);
 		review.go_EffectCamera.AddComponent<Camera>();
 		Text("Label_Title", go.transform, new Vector3(0f, 100f, 0f), 19);
-		Text("Label", MapScene.Button("btn_Review", go.transform, new Vector3(-120f, -100f, 0f), new Vector3(200f, 80f, 1f), review.btn_Review).transform, Vector3.zero, 19);
-		Text("Label", MapScene.Button("btn_Close", go.transform, new Vector3(120f, -100f, 0f), new Vector3(200f, 80f, 1f), review.btn_Close).transform, Vector3.zero, 20);
+		Text("Label", Parts.Button("btn_Review", go.transform, new Vector3(-120f, -100f, 0f), new Vector3(200f, 80f, 1f), review.btn_Review).transform, Vector3.zero, 19);
+		Text("Label", Parts.Button("btn_Close", go.transform, new Vector3(120f, -100f, 0f), new Vector3(200f, 80f, 1f), review.btn_Close).transform, Vector3.zero, 20);
 		return review;
 	}
 
 	// A label that reads its text from the Text_Language sheet in the chosen language.
 	internal static UILabel Text(string _name, Transform _parent, Vector3 _localPos, int _textNum)
 	{
-		UILabel label = MapScene.Label(_name, _parent, _localPos, "");
+		UILabel label = Parts.Label(_name, _parent, _localPos, "");
 		label.gameObject.AddComponent<ui_NguiText_Localization>().TextNum = _textNum;
 		return label;
 	}
@@ -117,16 +117,16 @@ public static class OptionMenu
 	// A key hint: the pad's key and the keyboard's; the one Manager.CtlTypeNum names is shown (0 pad, 1 keyboard).
 	internal static ui_CtlTypeChange CtlHint(string _name, Transform _parent, Vector3 _localPos, string _pad, string _key)
 	{
-		ui_CtlTypeChange ctl = MapScene.Make(_name, _parent, _localPos).AddComponent<ui_CtlTypeChange>();
-		ctl.go_CtlList = new GameObject[] { MapScene.Sprite("img_Pad_" + _pad, ctl.transform, Vector3.zero).gameObject,
-			MapScene.Sprite("img_Key_" + _key, ctl.transform, Vector3.zero).gameObject };
+		ui_CtlTypeChange ctl = Parts.UiMake(_name, _parent, _localPos).AddComponent<ui_CtlTypeChange>();
+		ctl.go_CtlList = new GameObject[] { Parts.Sprite("img_Pad_" + _pad, ctl.transform, Vector3.zero).gameObject,
+			Parts.Sprite("img_Key_" + _key, ctl.transform, Vector3.zero).gameObject };
 		return ctl;
 	}
 
 	// The frame rate in the corner, only in TESTMODE (Etc_Fps hides itself otherwise).
 	internal static void Fps(Transform _ui)
 	{
-		Etc_Fps fps = MapScene.Make("Etc_Fps", _ui, new Vector3(-600f, -340f, 0f)).AddComponent<Etc_Fps>();
+		Etc_Fps fps = Parts.UiMake("Etc_Fps", _ui, new Vector3(-600f, -340f, 0f)).AddComponent<Etc_Fps>();
 		fps.Label_Fps = fps.gameObject.AddComponent<UILabel>();
 	}
 
@@ -134,7 +134,7 @@ public static class OptionMenu
 	{
 		UISprite[] list = new UISprite[_count];
 		for (int i = 0; i < _count; i++)
-			list[i] = MapScene.Sprite(_name + "_" + i, _parent, new Vector3(100f + i * 30f, 0f, 0f));
+			list[i] = Parts.Sprite(_name + "_" + i, _parent, new Vector3(100f + i * 30f, 0f, 0f));
 		return list;
 	}
 
@@ -142,7 +142,7 @@ public static class OptionMenu
 	{
 		UILabel[] list = new UILabel[_texts.Length];
 		for (int i = 0; i < _texts.Length; i++)
-			list[i] = MapScene.Label("Label_" + i, _parent, new Vector3(100f + i * 120f, 0f, 0f), _texts[i]);
+			list[i] = Parts.Label("Label_" + i, _parent, new Vector3(100f + i * 120f, 0f, 0f), _texts[i]);
 		return list;
 	}
 
@@ -179,23 +179,17 @@ public static class OptionMenu
 	}
 
 	// The menus as text, a line whenever they change: the menu rows or the option rows (> the chosen one), the key hint.
-	class View : MonoBehaviour
+	class View : TextView
 	{
 		public Menu_Option option;
 		public Menu_Review review;
 		const string Closed = "menu: closed";
-		string last = Closed;
 
-		void LateUpdate()
+		View() : base(Closed)
 		{
-			string line = Line();
-			if (line == last)
-				return;
-			last = line;
-			Debug.Log(line);
 		}
 
-		string Line()
+		protected override string Line()
 		{
 			if (review.gameObject.activeSelf)
 				return "review: open | btn_Review 520,260 | btn_Close 760,260";

@@ -16,12 +16,12 @@ public static class PauseMenu
 	// The pause object starts inactive, where FindObjectOfType does not look: the Manager is given it here.
 	public static void Build(Manager _manager, Transform _ui)
 	{
-		InGamePause pause = MapScene.Make("InGamePause", _ui, Vector3.zero).AddComponent<InGamePause>();
+		InGamePause pause = Parts.UiMake("InGamePause", _ui, Vector3.zero).AddComponent<InGamePause>();
 		pause.gameObject.SetActive(false);
 		pause.sc_Blur = _manager.go_Camera[0].gameObject.AddComponent<BlurOptimized>();
 		pause.sc_Blur.enabled = false;
 		ui_InGameInfo hud = _ui.Find("ui_InGameInfo").GetComponent<ui_InGameInfo>();
-		GameObject window = MapScene.Sprite("Window", pause.transform, Vector3.zero).gameObject;
+		GameObject window = Parts.Sprite("Window", pause.transform, Vector3.zero).gameObject;
 		window.SetActive(false);
 		pause.go_UiRoot = new GameObject[] { hud.go_btn_Pause, window };
 		Buttons(pause, window.transform);
@@ -29,9 +29,9 @@ public static class PauseMenu
 
 		ui_CtlTypeChange key = OptionMenu.CtlHint("img_Key_GunChange", hud.go_BtnGunChange.transform, new Vector3(0f, 60f, 0f), "Y", "W");
 		key.gameObject.AddComponent<ui_Tuto>().Type = ui_Tuto.TYPE.GunChange;
-		MapScene.Sprite("img_Tuto_NewGun", hud.go_BtnGunChange.transform, new Vector3(40f, 40f, 0f)).gameObject.AddComponent<ui_Tuto>().Type = ui_Tuto.TYPE.NewGun;
+		Parts.Sprite("img_Tuto_NewGun", hud.go_BtnGunChange.transform, new Vector3(40f, 40f, 0f)).gameObject.AddComponent<ui_Tuto>().Type = ui_Tuto.TYPE.NewGun;
 		OptionMenu.Fps(_ui);
-		MapScene.Make("PauseView", _ui, Vector3.zero).AddComponent<View>().pause = pause;
+		Parts.UiMake("PauseView", _ui, Vector3.zero).AddComponent<View>().pause = pause;
 	}
 
 	static void Buttons(InGamePause _pause, Transform _window)
@@ -40,10 +40,10 @@ public static class PauseMenu
 		_pause.go_BtnIcon = new GameObject[Rows.Length];
 		for (int i = 0; i < Rows.Length; i++)
 		{
-			UISprite btn = MapScene.Sprite("btn_" + Rows[i], _window, new Vector3(0f, 150f - i * 100f, 0f));
+			UISprite btn = Parts.Sprite("btn_" + Rows[i], _window, new Vector3(0f, 150f - i * 100f, 0f));
 			OptionMenu.Text("Label", btn.transform, Vector3.zero, RowText[i]);
 			_pause.go_BtnList[i] = btn.gameObject;
-			_pause.go_BtnIcon[i] = MapScene.Sprite("img_Select", btn.transform, new Vector3(-200f, 0f, 0f)).gameObject;
+			_pause.go_BtnIcon[i] = Parts.Sprite("img_Select", btn.transform, new Vector3(-200f, 0f, 0f)).gameObject;
 			_pause.ImgList.Add(new ListImg { Img = new UISprite[] { btn } });
 			_pause.BtnTypeList.Add(Rows[i]);
 		}
@@ -52,21 +52,15 @@ public static class PauseMenu
 	}
 
 	// The pause screen as text, a line whenever it changes: time scale, blur, the rows (> the chosen one) and gauges.
-	class View : MonoBehaviour
+	class View : TextView
 	{
 		public InGamePause pause;
-		string last = "pause: closed time=1";
 
-		void LateUpdate()
+		View() : base("pause: closed time=1")
 		{
-			string line = Line();
-			if (line == last)
-				return;
-			last = line;
-			Debug.Log(line);
 		}
 
-		string Line()
+		protected override string Line()
 		{
 			string time = "time=" + Time.timeScale.ToString(CultureInfo.InvariantCulture);
 			if (!pause.go_UiRoot[1].activeInHierarchy)

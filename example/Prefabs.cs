@@ -27,7 +27,7 @@ public static class Prefabs
 		GameObject go = new GameObject("ui_HpBar");
 		ui_HpBar bar = go.AddComponent<ui_HpBar>();
 		bar.sc_FollowText = go.AddComponent<FollowText>();
-		bar.img_Hp = Child("img_Hp", go.transform, Vector3.zero).AddComponent<UISprite>();
+		bar.img_Hp = Parts.Make("img_Hp", go.transform, Vector3.zero).AddComponent<UISprite>();
 		return go;
 	}
 
@@ -53,9 +53,9 @@ public static class Prefabs
 		zombie.sc_UnitAnimation = go.AddComponent<UnitAnimation>();
 
 		Transform tm = go.transform;
-		Child("Bip001 Neck", Child("Bip001", tm, new Vector3(0f, 0.6f, 0f)).transform, new Vector3(0f, 0.45f, 0f));
-		zombie.tm_Ray = new Transform[] { Child("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Child("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
-		GameObject attack = Child("tm_AttackPoint", tm, new Vector3(0f, 0.6f, 0.5f));
+		Parts.Make("Bip001 Neck", Parts.Make("Bip001", tm, new Vector3(0f, 0.6f, 0f)).transform, new Vector3(0f, 0.45f, 0f));
+		zombie.tm_Ray = new Transform[] { Parts.Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Parts.Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
+		GameObject attack = Parts.Make("tm_AttackPoint", tm, new Vector3(0f, 0.6f, 0.5f));
 		attack.layer = LayerMask.NameToLayer("Ignore Raycast");
 		attack.AddComponent<BoxCollider>().size = new Vector3(0.8f, 1f, 0.5f);
 		zombie.tm_AttackPoint = attack.transform;
@@ -83,7 +83,7 @@ public static class Prefabs
 		Item_Mine mine = go.AddComponent<Item_Mine>();
 		mine.CollCheckBox = coll;
 		mine.Fx_Boom = "fx_boom01";
-		mine.tm_UiPos = Child("tm_UiPos", go.transform, new Vector3(0f, 0.6f, 0f)).transform;
+		mine.tm_UiPos = Parts.Make("tm_UiPos", go.transform, new Vector3(0f, 0.6f, 0f)).transform;
 		return go;
 	}
 
@@ -124,13 +124,5 @@ public static class Prefabs
 		hide.bTime = true;
 		hide.HideTime = _time;
 		return hide;
-	}
-
-	static GameObject Child(string _name, Transform _parent, Vector3 _localPos)
-	{
-		GameObject go = new GameObject(_name);
-		go.transform.SetParent(_parent, false);
-		go.transform.localPosition = _localPos;
-		return go;
 	}
 }

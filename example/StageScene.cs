@@ -41,14 +41,14 @@ public static class StageScene
 		Manager manager = Manager.Instance;
 		Equip(Environment.GetEnvironmentVariable("EQUIP"));
 		manager.go_Camera = new Camera[] { GameCamera(), null };
-		manager.tm_PosList = new Transform[] { Make("tm_Pos_0", manager.go_Camera[0].transform, new Vector3(-3f, 2f, 10f)).transform };
+		manager.tm_PosList = new Transform[] { Parts.Make("tm_Pos_0", manager.go_Camera[0].transform, new Vector3(-3f, 2f, 10f)).transform };
 		Background(manager.go_Camera[0].transform.parent);
 		if (UnityEngine.Object.FindObjectOfType<XInput>() == null)
-			Add<XInput>("9_XInput", null).gameObject.AddComponent<DontDestroyGameObject>();
+			Root<XInput>("9_XInput").gameObject.AddComponent<DontDestroyGameObject>();
 
-		Transform ui = Make("UI Root", null, new Vector3(0f, -100f, 0f)).transform;
+		Transform ui = Root("UI Root", new Vector3(0f, -100f, 0f)).transform;
 		ui.localScale = Vector3.one * (2f / Screen.height);
-		manager.go_Camera[1] = Add<Camera>("Camera_UI", ui);
+		manager.go_Camera[1] = Parts.Add<Camera>("Camera_UI", ui);
 		manager.go_Camera[1].orthographicSize = 1f;
 		Hud(ui);
 		manager.sc_IconBtnList = Adds<FollowText>("Icon_Btn", ui, 3, false);
@@ -56,12 +56,12 @@ public static class StageScene
 		IconList(ui);
 		HpList(ui);
 		PauseMenu.Build(manager, ui);
-		PoolManager pool = Add<PoolManager>("2_PoolManager", null);
-		pool.tm_Unit = Make("tm_Unit", pool.transform, Vector3.zero).transform;
+		PoolManager pool = Root<PoolManager>("2_PoolManager");
+		pool.tm_Unit = Parts.Make("tm_Unit", pool.transform, Vector3.zero).transform;
 
 		Level();
 		Player();
-		Add<PlayerStartPoint>("PlayerStartPoint", null).transform.position = StartPos;
+		Root<PlayerStartPoint>("PlayerStartPoint").transform.position = StartPos;
 
 		for (int i = 0; i < Roots.Count; i++)
 			Roots[i].SetActive(true);
@@ -88,8 +88,8 @@ public static class StageScene
 	// Moves the parent CameraPos (Manager.CameraAttach), shakes the camera itself about its parent (ObjectShake).
 	static Camera GameCamera()
 	{
-		Transform pos = Make("CameraPos", null, StartPos + new Vector3(0f, 0f, -10f)).transform;
-		Camera cam = Add<Camera>("Camera_Game", pos);
+		Transform pos = Root("CameraPos", StartPos + new Vector3(0f, 0f, -10f)).transform;
+		Camera cam = Parts.Add<Camera>("Camera_Game", pos);
 		cam.orthographicSize = 3f;
 		cam.gameObject.tag = "MainCamera";
 		return cam;
@@ -99,7 +99,7 @@ public static class StageScene
 	// and one below each stage in the info_StageColor asset (Info/StageColor).
 	static void Background(Transform _camera)
 	{
-		GameObject go = Make("Bg_Color", null, Vector3.zero);
+		GameObject go = Root("Bg_Color", Vector3.zero);
 		go.AddComponent<Renderer>();
 		IngameBgColor bg = go.AddComponent<IngameBgColor>();
 		bg.info_ColorList = Resources.Load<info_StageColor>("Info/StageColor");
@@ -116,45 +116,45 @@ public static class StageScene
 #region << HUD >>
 	static void Hud(Transform _parent)
 	{
-		ui_InGameInfo ui = Add<ui_InGameInfo>("ui_InGameInfo", _parent);
+		ui_InGameInfo ui = Parts.Add<ui_InGameInfo>("ui_InGameInfo", _parent);
 		Transform tm = ui.transform;
 
-		ui.tm_img_Hp = Make("img_Hp", tm, new Vector3(-600f, 320f, 0f)).transform;
-		ui.img_Hp = Add<UISprite>("img_HpGauge", ui.tm_img_Hp);
-		ui.img_HpBg = Add<UISprite>("img_HpBg", ui.tm_img_Hp);
-		ui.Label_HpAmount = Add<UILabel>("Label_HpAmount", ui.tm_img_Hp);
+		ui.tm_img_Hp = Parts.Make("img_Hp", tm, new Vector3(-600f, 320f, 0f)).transform;
+		ui.img_Hp = Parts.Add<UISprite>("img_HpGauge", ui.tm_img_Hp);
+		ui.img_HpBg = Parts.Add<UISprite>("img_HpBg", ui.tm_img_Hp);
+		ui.Label_HpAmount = Parts.Add<UILabel>("Label_HpAmount", ui.tm_img_Hp);
 
-		Gun(ui, Make("img_Gun", tm, new Vector3(-600f, 280f, 0f)).transform);
+		Gun(ui, Parts.Make("img_Gun", tm, new Vector3(-600f, 280f, 0f)).transform);
 
-		Transform star = Make("Star", tm, new Vector3(0f, 320f, 0f)).transform;
+		Transform star = Parts.Make("Star", tm, new Vector3(0f, 320f, 0f)).transform;
 		ui.go_img_StarList = Gos("img_Star", star, 3, true);
 		ui.go_img_StarDubleBgList = Gos("img_StarDubleBg", star, 3, false);
 		ui.go_img_StarDubleList = Gos("img_StarDuble", star, 3, false);
-		ui.Label_StageNum = Add<UILabel>("Label_StageNum", star);
-		ui.Label_StageLevel = Add<UILabel>("Label_StageLevel", star);
-		ui.Label_MoneyCount = Add<UILabel>("Label_MoneyCount", tm);
+		ui.Label_StageNum = Parts.Add<UILabel>("Label_StageNum", star);
+		ui.Label_StageLevel = Parts.Add<UILabel>("Label_StageLevel", star);
+		ui.Label_MoneyCount = Parts.Add<UILabel>("Label_MoneyCount", tm);
 		ui.Label_MoneyCount.transform.localPosition = new Vector3(520f, 320f, 0f);
-		ui.Label_CashCount = Add<UILabel>("Label_CashCount", tm);
-		ui.go_img_DamageBg = Make("img_DamageBg", tm, Vector3.zero);
+		ui.Label_CashCount = Parts.Add<UILabel>("Label_CashCount", tm);
+		ui.go_img_DamageBg = Parts.Make("img_DamageBg", tm, Vector3.zero);
 		ui.go_img_DamageBg.SetActive(false);
 		ui_NguiScreenScale scale = ui.go_img_DamageBg.AddComponent<ui_NguiScreenScale>();
 		scale.Cam = Manager.Instance.go_Camera[1];
 		scale.Scale = new Vector2(1f, 16f / 9f);
-		Timer = Add<ui_IngameTimer>("ui_IngameTimer", tm);
-		Timer.Label_Time = Add<UILabel>("Label_Time", Timer.transform);
+		Timer = Parts.Add<ui_IngameTimer>("ui_IngameTimer", tm);
+		Timer.Label_Time = Parts.Add<UILabel>("Label_Time", Timer.transform);
 		Timer.gameObject.SetActive(false);
 
-		ui.sc_ft_FadeOut = Add<FollowText>("FadeOut", tm);
+		ui.sc_ft_FadeOut = Parts.Add<FollowText>("FadeOut", tm);
 		ui.Label_FadeOut_Lv = Adds<UILabel>("Label_FadeOut_Lv", ui.sc_ft_FadeOut.transform, 2, true);
 		ui.Label_FadeOut_Stage = Adds<UILabel>("Label_FadeOut_Stage", ui.sc_ft_FadeOut.transform, 2, true);
 		ui.sc_ft_FadeOut.gameObject.SetActive(false);
 
-		Buttons(ui, Make("Btn", tm, new Vector3(500f, -250f, 0f)).transform);
+		Buttons(ui, Parts.Make("Btn", tm, new Vector3(500f, -250f, 0f)).transform);
 
-		ui.go_Img_Npc02 = Make("img_Npc02", tm, new Vector3(-560f, -220f, 0f));
-		ui.go_Img_Npc02_Move = Make("img_Npc02_Move", tm, Vector3.zero);
-		ui.go_Img_Gacha = Make("img_Gacha", tm, Vector3.zero);
-		ui.go_Img_Gacha_Move = Make("img_Gacha_Move", tm, Vector3.zero);
+		ui.go_Img_Npc02 = Parts.Make("img_Npc02", tm, new Vector3(-560f, -220f, 0f));
+		ui.go_Img_Npc02_Move = Parts.Make("img_Npc02_Move", tm, Vector3.zero);
+		ui.go_Img_Gacha = Parts.Make("img_Gacha", tm, Vector3.zero);
+		ui.go_Img_Gacha_Move = Parts.Make("img_Gacha_Move", tm, Vector3.zero);
 	}
 
 	// Two gauges, each with its start and end point for the bullet fx.
@@ -169,11 +169,11 @@ public static class StageScene
 		for (int i = 0; i < 2; i++)
 		{
 			Transform gauge = _ui.go_BulletGauge[i].transform;
-			_ui.img_BulletEnergy[i] = Add<UISprite>("img_BulletEnergy", gauge);
-			_ui.img_BulletEnergyBg[i] = Add<UISprite>("img_BulletEnergyBg", gauge);
-			_ui.Label_BulletAmount[i] = Add<UILabel>("Label_BulletAmount", gauge);
-			_ui.tm_BulletFxPos[i * 2] = Make("tm_BulletFxPos_Start", gauge, Vector3.zero).transform;
-			_ui.tm_BulletFxPos[i * 2 + 1] = Make("tm_BulletFxPos_End", gauge, Vector3.zero).transform;
+			_ui.img_BulletEnergy[i] = Parts.Add<UISprite>("img_BulletEnergy", gauge);
+			_ui.img_BulletEnergyBg[i] = Parts.Add<UISprite>("img_BulletEnergyBg", gauge);
+			_ui.Label_BulletAmount[i] = Parts.Add<UILabel>("Label_BulletAmount", gauge);
+			_ui.tm_BulletFxPos[i * 2] = Parts.Make("tm_BulletFxPos_Start", gauge, Vector3.zero).transform;
+			_ui.tm_BulletFxPos[i * 2 + 1] = Parts.Make("tm_BulletFxPos_End", gauge, Vector3.zero).transform;
 		}
 		_ui.tm_fx_BulletList = Tms(Gos("fx_Bullet", _tm, 4, false));
 		_ui.img_MagazineList = Adds<UISprite>("img_Magazine", _tm, 5, true);
@@ -186,13 +186,13 @@ public static class StageScene
 		_ui.go_img_Gun = Gos("img_Gun", _tm, 2, true);
 		_ui.go_BtnAttack_1 = Gos("btn_Attack_1", _tm, 1, true);
 		_ui.go_BtnAttack_2 = Gos("btn_Attack_2", _tm, 1, true);
-		_ui.go_BtnGunChange = Make("btn_GunChange", _tm, Vector3.zero);
-		_ui.go_BtnItem = Make("btn_Item", _tm, Vector3.zero);
-		_ui.img_ItemAmount = Add<UISprite>("img_ItemAmount", _ui.go_BtnItem.transform);
-		_ui.img_HammerAmount = Add<UISprite>("img_HammerAmount", _tm);
-		_ui.go_img_Jump = Make("img_Jump", _tm, Vector3.zero);
-		_ui.go_btn_Key = Make("btn_Key", _tm, Vector3.zero);
-		_ui.go_btn_Pause = Make("btn_Pause", _tm, Vector3.zero);
+		_ui.go_BtnGunChange = Parts.Make("btn_GunChange", _tm, Vector3.zero);
+		_ui.go_BtnItem = Parts.Make("btn_Item", _tm, Vector3.zero);
+		_ui.img_ItemAmount = Parts.Add<UISprite>("img_ItemAmount", _ui.go_BtnItem.transform);
+		_ui.img_HammerAmount = Parts.Add<UISprite>("img_HammerAmount", _tm);
+		_ui.go_img_Jump = Parts.Make("img_Jump", _tm, Vector3.zero);
+		_ui.go_btn_Key = Parts.Make("btn_Key", _tm, Vector3.zero);
+		_ui.go_btn_Pause = Parts.Make("btn_Pause", _tm, Vector3.zero);
 		ui_NguiPos pos = _ui.go_btn_Pause.AddComponent<ui_NguiPos>();
 		pos.Cam = Manager.Instance.go_Camera[1];
 		pos.Pos = new Vector2(0.95f, 0.92f);
@@ -201,25 +201,25 @@ public static class StageScene
 	// The bullet count over the player's head, and the damage numbers.
 	static void IconList(Transform _parent)
 	{
-		IconList icons = Add<IconList>("IconList", _parent);
-		ui_IngameBulletCount count = Add<ui_IngameBulletCount>("ui_BulletCount", icons.transform);
+		IconList icons = Parts.Add<IconList>("IconList", _parent);
+		ui_IngameBulletCount count = Parts.Add<ui_IngameBulletCount>("ui_BulletCount", icons.transform);
 		Transform tm = count.transform;
 		count.sc_FollowText = count.gameObject.AddComponent<FollowText>();
 		count.sc_TweenScale = count.gameObject.AddComponent<TweenScale>();
-		count.tm_ShakeTarget = Make("Shake", tm, Vector3.zero).transform;
-		count.Label_CurrentCount = Add<UILabel>("Label_CurrentCount", count.tm_ShakeTarget);
-		count.Label_TotalCount = Add<UILabel>("Label_TotalCount", count.tm_ShakeTarget);
-		count.img_CurrentCount = Add<UISprite>("img_CurrentCount", count.tm_ShakeTarget);
-		count.img_GunLoadAmount = Add<UISprite>("img_GunLoadAmount", count.tm_ShakeTarget);
-		count.go_HammerGunLoad = Make("HammerGunLoad", count.tm_ShakeTarget, Vector3.zero);
-		count.img_HammerGunLoadAmount = Add<UISprite>("img_HammerGunLoadAmount", count.go_HammerGunLoad.transform);
+		count.tm_ShakeTarget = Parts.Make("Shake", tm, Vector3.zero).transform;
+		count.Label_CurrentCount = Parts.Add<UILabel>("Label_CurrentCount", count.tm_ShakeTarget);
+		count.Label_TotalCount = Parts.Add<UILabel>("Label_TotalCount", count.tm_ShakeTarget);
+		count.img_CurrentCount = Parts.Add<UISprite>("img_CurrentCount", count.tm_ShakeTarget);
+		count.img_GunLoadAmount = Parts.Add<UISprite>("img_GunLoadAmount", count.tm_ShakeTarget);
+		count.go_HammerGunLoad = Parts.Make("HammerGunLoad", count.tm_ShakeTarget, Vector3.zero);
+		count.img_HammerGunLoadAmount = Parts.Add<UISprite>("img_HammerGunLoadAmount", count.go_HammerGunLoad.transform);
 		icons.sc_ui_BulletCount = count;
 		Manager.Instance.sc_IconGunLoad = GunLoad(count.transform);
 
 		icons.sc_ft_Damage = Adds<FollowText>("Icon_Damage", icons.transform, 5, false);
 		icons.Label_Damage = new UILabel[icons.sc_ft_Damage.Length];
 		for (int i = 0; i < icons.sc_ft_Damage.Length; i++)
-			icons.Label_Damage[i] = Add<UILabel>("Label_Damage", icons.sc_ft_Damage[i].transform);
+			icons.Label_Damage[i] = Parts.Add<UILabel>("Label_Damage", icons.sc_ft_Damage[i].transform);
 	}
 
 	// Beside the bullet count over the player: a gauge that fills while a slow gun loads (Manager.ShowIconGunLoad), on
@@ -227,7 +227,7 @@ public static class StageScene
 	static Icon_GunLoad GunLoad(Transform _parent)
 	{
 		Icon_GunLoad load = Adds<Icon_GunLoad>("Icon_GunLoad", _parent, 1, false)[0];
-		load.img_Amount = Add<UISprite>("img_Amount", load.transform);
+		load.img_Amount = Parts.Add<UISprite>("img_Amount", load.transform);
 		return load;
 	}
 
@@ -243,7 +243,7 @@ public static class StageScene
 		_manager.sc_IconFinishHint = Adds<FollowText>("Icon_FinishHint", _parent, 1, false)[0];
 		_manager.sc_IconMineCountList = Adds<FollowText>("Icon_MineCount", _parent, 3, false);
 		for (int i = 0; i < _manager.sc_IconMineCountList.Length; i++)
-			Add<UILabel>("Label_MineCount", _manager.sc_IconMineCountList[i].transform);
+			Parts.Add<UILabel>("Label_MineCount", _manager.sc_IconMineCountList[i].transform);
 		_manager.sc_SpeechBubbleList = new SpeechBubble[] { Bubble(_parent) };
 		KeyIcon = ItemKey(_parent);
 	}
@@ -251,7 +251,7 @@ public static class StageScene
 	// Where a coin reaches the HUD, a flash (a copy of this) that destroys itself after 0.5 s of real time (Hide).
 	static void HitFx(MoveMoneyCtl _ctl)
 	{
-		GameObject fx = Make("fx_MoneyHit", _ctl.transform, Vector3.zero);
+		GameObject fx = Parts.Make("fx_MoneyHit", _ctl.transform, Vector3.zero);
 		fx.SetActive(false);
 		Hide hide = Prefabs.HideAfter(fx, 0.5f);
 		hide.bDestroy = true;
@@ -264,10 +264,10 @@ public static class StageScene
 	// so its FollowText has started before the first Show_Ui; it hides itself after 3 s.
 	static SpeechBubble Bubble(Transform _parent)
 	{
-		SpeechBubble bubble = Add<SpeechBubble>("SpeechBubble", _parent);
+		SpeechBubble bubble = Parts.Add<SpeechBubble>("SpeechBubble", _parent);
 		bubble.sc_FollowText = bubble.gameObject.AddComponent<FollowText>();
 		bubble.tm_Dir = Tms(Gos("tm_Dir", bubble.transform, 2, false));
-		bubble.tm_Img = Make("tm_Img", bubble.tm_Dir[0], Vector3.zero).transform;
+		bubble.tm_Img = Parts.Make("tm_Img", bubble.tm_Dir[0], Vector3.zero).transform;
 		bubble.go_Img = Gos("img_Talk", bubble.tm_Img, Enum.GetValues(typeof(TALK)).Length, false);
 		return bubble;
 	}
@@ -277,7 +277,7 @@ public static class StageScene
 	{
 		Icon_ItemKey icon = Adds<Icon_ItemKey>("Icon_ItemKey", _parent, 1, false)[0];
 		icon.sc_FollowText = icon.gameObject.AddComponent<FollowText>();
-		icon.go_ImgRot = Make("img_Rot", icon.transform, Vector3.zero);
+		icon.go_ImgRot = Parts.Make("img_Rot", icon.transform, Vector3.zero);
 		icon.go_ImgList = Gos("img_Key", icon.transform, Enum.GetValues(typeof(TRIGGERITEMKEY)).Length, false);
 		return icon;
 	}
@@ -285,7 +285,7 @@ public static class StageScene
 	// Each icon flies from where the ctl is shown to the HUD target, then calls the event.
 	static MoveMoneyCtl MoveIcons(string _name, Transform _parent, MoveMoney.TYPE _type, int _count)
 	{
-		MoveMoneyCtl ctl = Add<MoveMoneyCtl>(_name, _parent);
+		MoveMoneyCtl ctl = Parts.Add<MoveMoneyCtl>(_name, _parent);
 		ctl.sc_ui_MoveMoneyList = Adds<MoveMoney>("Icon", ctl.transform, _count, false);
 		for (int i = 0; i < _count; i++)
 		{
@@ -297,7 +297,7 @@ public static class StageScene
 
 	static void HpList(Transform _parent)
 	{
-		HpList list = Add<HpList>("1_HpBarList", _parent);
+		HpList list = Parts.Add<HpList>("1_HpBarList", _parent);
 		list.go_SpawnHpbar = new GameObject[] { Resources.Load("Prefab/UI/ui_HpBar") as GameObject, Resources.Load("Prefab/UI/ui_NpcHpBar") as GameObject };
 	}
 #endregion
@@ -305,7 +305,7 @@ public static class StageScene
 #region << 맵 >>
 	static void Level()
 	{
-		MapCombineCheck map = Add<MapCombineCheck>("MapCombineCheck", null);
+		MapCombineCheck map = Root<MapCombineCheck>("MapCombineCheck");
 		for (int i = 0; i < GroupCount; i++)
 		{
 			map.Combine_Obj_List.Add(Group("Combine_Obj@", i, map.transform, true));
@@ -364,7 +364,7 @@ public static class StageScene
 		Npc(_map, "Npc_Enemy", new Vector3(22.5f, 0f, 0f), true);
 		for (int i = 0; i < 2; i++)
 		{
-			Trigger_CashBox box = Add<Trigger_CashBox>("Trigger_CashBox_" + i, GroupOf(_map, 10f + 8f * i));
+			Trigger_CashBox box = Parts.Add<Trigger_CashBox>("Trigger_CashBox_" + i, GroupOf(_map, 10f + 8f * i));
 			box.transform.position = new Vector3(10f + 8f * i, 0f, 0f);
 			_map.CashBoxList.Add(box);
 		}
@@ -373,7 +373,7 @@ public static class StageScene
 	// The groups MapCombineCheck switches on and off around the player's block (its editor step names them so).
 	static GameObject Group(string _name, int _num, Transform _parent, bool _combine)
 	{
-		GameObject go = Make(_name + _num, _parent, new Vector3(8f * _num, 0f, 0f));
+		GameObject go = Parts.Make(_name + _num, _parent, new Vector3(8f * _num, 0f, 0f));
 		go.tag = "GROUP";
 		if (_combine)
 			go.AddComponent<MapCombine>();
@@ -384,7 +384,7 @@ public static class StageScene
 	static BoxCollider Box(MapCombineCheck _map, string _name, string _tag, float _x0, float _y0, float _x1, float _y1)
 	{
 		Vector3 center = new Vector3((_x0 + _x1) * 0.5f, (_y0 + _y1) * 0.5f, 0f);
-		GameObject go = Make(_name, GroupOf(_map, center.x), Vector3.zero);
+		GameObject go = Parts.Make(_name, GroupOf(_map, center.x), Vector3.zero);
 		go.transform.position = center;
 		go.tag = _tag;
 		go.layer = LayerMask.NameToLayer("Bg");
@@ -401,25 +401,25 @@ public static class StageScene
 	// PushObj stands on its foot; its collider is the child the player's ray hits.
 	static void PushBox(MapCombineCheck _map, Vector3 _pos, float _size)
 	{
-		PushObj push = Add<PushObj>("PushBox", GroupOf(_map, _pos.x));
+		PushObj push = Parts.Add<PushObj>("PushBox", GroupOf(_map, _pos.x));
 		push.transform.position = _pos;
-		BoxCollider coll = Add<BoxCollider>("PushBox_Coll", push.transform);
+		BoxCollider coll = Parts.Add<BoxCollider>("PushBox_Coll", push.transform);
 		coll.gameObject.tag = "BG_COLL_PUSH";
 		coll.gameObject.layer = LayerMask.NameToLayer("Bg");
 		coll.center = new Vector3(0f, _size * 0.5f, 0f);
 		coll.size = new Vector3(_size, _size, 2f);
 		push.CollBox = coll;
-		push.tm_Ui_IconPos = Make("tm_Ui_IconPos", push.transform, new Vector3(0f, _size + 0.4f, 0f)).transform;
+		push.tm_Ui_IconPos = Parts.Make("tm_Ui_IconPos", push.transform, new Vector3(0f, _size + 0.4f, 0f)).transform;
 	}
 
 	// Spawns Zombie_00<num> through PoolManager when it is switched on in play (its group shown, or its event gone off).
 	static ZombiePoint ZombiePoint(MapCombineCheck _map, int _num, Vector3 _pos)
 	{
-		ZombiePoint point = Add<ZombiePoint>("ZombiePoint_" + _num, GroupOf(_map, _pos.x));
+		ZombiePoint point = Parts.Add<ZombiePoint>("ZombiePoint_" + _num, GroupOf(_map, _pos.x));
 		point.transform.position = _pos;
 		point.gameObject.tag = "BG_COLL";
 		point.ZombieNum = _num;
-		point.tm_SpawnPoint = Make("tm_SpawnPoint", point.transform, Vector3.zero).transform;
+		point.tm_SpawnPoint = Parts.Make("tm_SpawnPoint", point.transform, Vector3.zero).transform;
 		return point;
 	}
 
@@ -427,16 +427,16 @@ public static class StageScene
 	// floor ...); open, its closed part goes (its look, or the collider it is) and its open look shows.
 	static LifeObj LifeObj(MapCombineCheck _map, string _name, LIFEOBJTYPE _type, Vector3 _pos, int _hp, GameObject _close)
 	{
-		LifeObj obj = Add<LifeObj>(_name, GroupOf(_map, _pos.x));
+		LifeObj obj = Parts.Add<LifeObj>(_name, GroupOf(_map, _pos.x));
 		obj.transform.position = _pos;
 		obj.Type = _type;
 		obj.Hp = _hp;
-		BoxCollider coll = Add<BoxCollider>(_name + "_Coll", obj.transform);
+		BoxCollider coll = Parts.Add<BoxCollider>(_name + "_Coll", obj.transform);
 		coll.gameObject.layer = LayerMask.NameToLayer("Trigger");
 		coll.center = new Vector3(0f, 0.75f, 1f);
 		coll.size = new Vector3(1f, 1.5f, 1f);
-		obj.go_CloseList = new GameObject[] { _close != null ? _close : Make(_name + "_Close", obj.transform, Vector3.zero) };
-		obj.go_OpenList = new GameObject[] { Make(_name + "_Open", obj.transform, Vector3.zero) };
+		obj.go_CloseList = new GameObject[] { _close != null ? _close : Parts.Make(_name + "_Close", obj.transform, Vector3.zero) };
+		obj.go_OpenList = new GameObject[] { Parts.Make(_name + "_Open", obj.transform, Vector3.zero) };
 		return obj;
 	}
 
@@ -452,12 +452,12 @@ public static class StageScene
 	// light (fx_Light_<n> from PoolManager) at its foot while the lamp's group is on.
 	static void Lamp(MapCombineCheck _map, IngameLightPos.TYPE _type, int _light, Vector3 _pos)
 	{
-		IngameLightPos lamp = Add<IngameLightPos>("Lamp_" + _type, GroupOf(_map, _pos.x));
+		IngameLightPos lamp = Parts.Add<IngameLightPos>("Lamp_" + _type, GroupOf(_map, _pos.x));
 		lamp.transform.position = _pos;
 		lamp.Type = _type;
 		IngameLightFx fx = lamp.gameObject.AddComponent<IngameLightFx>();
 		fx.LightNum = _light;
-		fx.tm_AttachPoint = Make("tm_AttachPoint", lamp.transform, new Vector3(0f, -0.3f, 0f)).transform;
+		fx.tm_AttachPoint = Parts.Make("tm_AttachPoint", lamp.transform, new Vector3(0f, -0.3f, 0f)).transform;
 	}
 
 	// An event's area from (x0, y0) to (x1, y1), only read by the event (Ignore Raycast); its floor is the area's.
@@ -508,7 +508,7 @@ public static class StageScene
 		boom.gameObject.AddComponent<RunEvent>();
 
 		Vector3 pos = new Vector3(13.5f, 0.65f, 0f);
-		boom.tm_FxPos = Make("tm_FxPos", boom.transform, Vector3.zero).transform;
+		boom.tm_FxPos = Parts.Make("tm_FxPos", boom.transform, Vector3.zero).transform;
 		boom.tm_FxPos.position = pos;
 		boom.sc_DeathCollBox = new DeathCollBox[] { HitBox<DeathCollBox>("DeathCollBox", boom.transform, pos) };
 		DamageCollBox hit = HitBox<DamageCollBox>("fx_Boom", boom.transform, pos);
@@ -523,7 +523,7 @@ public static class StageScene
 	// A box read by its script (DeathCollBox, DamageCollBox: 3 wide, the room's height) at _pos.
 	static T HitBox<T>(string _name, Transform _parent, Vector3 _pos) where T : Component
 	{
-		GameObject go = Make(_name, _parent, Vector3.zero);
+		GameObject go = Parts.Make(_name, _parent, Vector3.zero);
 		go.transform.position = _pos;
 		go.layer = LayerMask.NameToLayer("Ignore Raycast");
 		go.AddComponent<BoxCollider>().size = new Vector3(3f, 1.3f, 1f);
@@ -556,7 +556,7 @@ public static class StageScene
 	// way up, the hand the gun fires from (tm_AimPoint). The player is tagged Human, as an enemy NPC's aim wants.
 	static T Body<T>(string _name, Transform _parent, Vector3 _pos, DIR _dir, string _tag, string _layer) where T : UnitPlayer
 	{
-		GameObject go = Make(_name, _parent, Vector3.zero);
+		GameObject go = _parent == null ? Root(_name, Vector3.zero) : Parts.Make(_name, _parent);
 		go.transform.position = _pos;
 		go.tag = _tag;
 		go.layer = LayerMask.NameToLayer(_layer);
@@ -573,36 +573,28 @@ public static class StageScene
 		unit.JumpCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.3f, 1f), new Keyframe(0.6f, 0f));
 
 		Transform tm = go.transform;
-		Transform bip = Make("Bip001", tm, new Vector3(0f, 0.5f, 0f)).transform;
-		Make("Bip001 Neck", bip, new Vector3(0f, 0.35f, 0f));
-		unit.tm_Ray = new Transform[] { Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
-		unit.tm_AimPoint = Make("tm_AimPoint", tm, new Vector3(0f, 0.6f, 0.3f)).transform;
-		unit.go_fx_Move = Make("go_fx_Move", tm, Vector3.zero);
+		Transform bip = Parts.Make("Bip001", tm, new Vector3(0f, 0.5f, 0f)).transform;
+		Parts.Make("Bip001 Neck", bip, new Vector3(0f, 0.35f, 0f));
+		unit.tm_Ray = new Transform[] { Parts.Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Parts.Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
+		unit.tm_AimPoint = Parts.Make("tm_AimPoint", tm, new Vector3(0f, 0.6f, 0.3f)).transform;
+		unit.go_fx_Move = Parts.Make("go_fx_Move", tm, Vector3.zero);
 		return unit;
 	}
 #endregion
 
 #region << 만들기 >>
 	// A root is kept off until the whole scene is built.
-	static GameObject Make(string _name, Transform _parent, Vector3 _localPos)
+	static GameObject Root(string _name, Vector3 _pos)
 	{
-		GameObject go = new GameObject(_name);
-		if (_parent == null)
-		{
-			go.SetActive(false);
-			Roots.Add(go);
-		}
-		else
-		{
-			go.transform.SetParent(_parent, false);
-		}
-		go.transform.localPosition = _localPos;
+		GameObject go = Parts.Make(_name, null, _pos);
+		go.SetActive(false);
+		Roots.Add(go);
 		return go;
 	}
 
-	static T Add<T>(string _name, Transform _parent) where T : Component
+	static T Root<T>(string _name) where T : Component
 	{
-		return Make(_name, _parent, Vector3.zero).AddComponent<T>();
+		return Root(_name, Vector3.zero).AddComponent<T>();
 	}
 
 	static T[] Adds<T>(string _name, Transform _parent, int _count, bool _active) where T : Component
@@ -619,7 +611,7 @@ public static class StageScene
 		GameObject[] list = new GameObject[_count];
 		for (int i = 0; i < _count; i++)
 		{
-			list[i] = Make(_name + "_" + i, _parent, Vector3.zero);
+			list[i] = Parts.Make(_name + "_" + i, _parent, Vector3.zero);
 			list[i].SetActive(_active);
 		}
 		return list;

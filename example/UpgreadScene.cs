@@ -17,9 +17,9 @@ public static class UpgreadScene
 		Transform tm = root.transform;
 		up_Manager up = root.AddComponent<up_Manager>();
 		TypeButtons(up, tm);
-		up.tm_Star = Make("Star", tm).transform;
-		up.Label_StarCount = Label("Label_StarCount", up.tm_Star);
-		up.Label_MoneyCount = Label("Label_MoneyCount", tm);
+		up.tm_Star = Parts.Make("Star", tm).transform;
+		up.Label_StarCount = Parts.Label("Label_StarCount", up.tm_Star);
+		up.Label_MoneyCount = Parts.Label("Label_MoneyCount", tm);
 		UpgreadBars(up, tm);
 		up.sc_up_Inventroy = Inventory(up, tm);
 		up.sc_IconList = Icons(tm);
@@ -51,8 +51,8 @@ public static class UpgreadScene
 		DummyPlayer player = go.AddComponent<DummyPlayer>();
 		player.Size = new Vector2(0.4f, 1.2f);
 		player.sc_UnitAnimation = go.AddComponent<UnitAnimation>();
-		Make("Bip001 Neck", Make("Bip001", tm, new Vector3(0f, 0.6f, 0f)).transform, new Vector3(0f, 0.5f, 0f));
-		player.tm_AimPoint = Make("Bip001 L Finger0", tm, new Vector3(0.2f, 0.9f, 0f)).transform;
+		Parts.Make("Bip001 Neck", Parts.Make("Bip001", tm, new Vector3(0f, 0.6f, 0f)).transform, new Vector3(0f, 0.5f, 0f));
+		player.tm_AimPoint = Parts.Make("Bip001 L Finger0", tm, new Vector3(0.2f, 0.9f, 0f)).transform;
 		ItemAttach attach = go.AddComponent<ItemAttach>();
 		attach.go_GunList = Gos("Gun", tm, Info.GetInvenItemCount((int)EnumList.INVENTYPE.Weapon_0));
 		attach.go_HammerList = Gos("Hammer", tm, Info.GetInvenItemCount((int)EnumList.INVENTYPE.Hammer));
@@ -71,7 +71,7 @@ public static class UpgreadScene
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.center = new Vector3(0f, 0.7f, 0f);
 		box.size = new Vector3(0.4f, 1.4f, 1f);
-		Make("tm_StumPos", go.transform, new Vector3(0f, 1.2f, 0f));
+		Parts.Make("tm_StumPos", go.transform, new Vector3(0f, 1.2f, 0f));
 		return go;
 	}
 
@@ -91,19 +91,19 @@ public static class UpgreadScene
 		{
 			int n = i - 1;
 			bool item = n >= 0 && n < Info.EquipCount;
-			UISprite btn = Add<UISprite>("btn_" + TypeName[i] + (item ? "@" + n : ""), _tm);
+			UISprite btn = Parts.Add<UISprite>("btn_" + TypeName[i] + (item ? "@" + n : ""), _tm);
 			Transform tm = btn.transform;
-			Add<UISprite>("img_Bg", tm);
-			_up.go_Ctl_Inven[i] = Make("Ctl", tm);
+			Parts.Add<UISprite>("img_Bg", tm);
+			_up.go_Ctl_Inven[i] = Parts.Make("Ctl", tm);
 			_up.tm_btn_Scale[i] = tm;
 			_up.img_btn_Color[i] = new ListImg();
 			_up.img_btn_Color[i].Img = new UISprite[] { btn };
 			if (!item)
 				continue;
 			_up.tm_UpgreadTypeBtnList[n] = tm;
-			_up.img_ItemColor[n] = Add<UISprite>("img_Color", tm);
-			_up.Label_EquipItemStat0_List[n] = Label("Label_Stat@0", tm);
-			_up.Label_EquipItemStat1_List[n] = Label("Label_Stat@1", tm);
+			_up.img_ItemColor[n] = Parts.Add<UISprite>("img_Color", tm);
+			_up.Label_EquipItemStat0_List[n] = Parts.Label("Label_Stat@0", tm);
+			_up.Label_EquipItemStat1_List[n] = Parts.Label("Label_Stat@1", tm);
 		}
 	}
 
@@ -114,7 +114,7 @@ public static class UpgreadScene
 		up_UpgreadBar[][] bars = new up_UpgreadBar[Info.InvenTypeCount][];
 		for (int i = 0; i < bars.Length; i++)
 		{
-			_up.go_UpgreadBarList[i] = Make("UpgreadBar@" + i, _tm);
+			_up.go_UpgreadBarList[i] = Parts.Make("UpgreadBar@" + i, _tm);
 			bars[i] = new up_UpgreadBar[] { Bar(_up, _up.go_UpgreadBarList[i].transform, 0), Bar(_up, _up.go_UpgreadBarList[i].transform, 1) };
 		}
 		_up.sc_UpgreadBar_Gun = bars[0];
@@ -125,44 +125,44 @@ public static class UpgreadScene
 
 	static up_UpgreadBar Bar(up_Manager _up, Transform _parent, int _n)
 	{
-		up_UpgreadBar bar = Add<up_UpgreadBar>("UpgreadBar@" + _n, _parent);
+		up_UpgreadBar bar = Parts.Add<up_UpgreadBar>("UpgreadBar@" + _n, _parent);
 		Transform tm = bar.transform;
 		bar.sc_up_Manager = _up;
 		bar.UpgreadTypeNum = _n;
-		bar.Label_UpgreadName = Label("Label_UpgreadName", tm);
-		bar.img_UpgreadIcon = Add<UISprite>("img_UpgreadIcon", tm);
-		bar.Label_CurrentLv = Label("Label_CurrentLv", tm);
-		bar.Label_CurrentValue = Label("Label_CurrentValue", tm);
-		bar.Label_NextLv = Label("Label_NextLv", tm);
-		bar.Label_NextValue = Label("Label_NextValue", tm);
-		bar.Label_Price = Label("Label_Price", tm);
-		bar.go_Fx = Make("fx_Upgread", tm);
-		bar.go_btn_Upgread = new GameObject[] { Make("btn_Up", tm), Make("btn_Down", tm) };
+		bar.Label_UpgreadName = Parts.Label("Label_UpgreadName", tm);
+		bar.img_UpgreadIcon = Parts.Add<UISprite>("img_UpgreadIcon", tm);
+		bar.Label_CurrentLv = Parts.Label("Label_CurrentLv", tm);
+		bar.Label_CurrentValue = Parts.Label("Label_CurrentValue", tm);
+		bar.Label_NextLv = Parts.Label("Label_NextLv", tm);
+		bar.Label_NextValue = Parts.Label("Label_NextValue", tm);
+		bar.Label_Price = Parts.Label("Label_Price", tm);
+		bar.go_Fx = Parts.Make("fx_Upgread", tm);
+		bar.go_btn_Upgread = new GameObject[] { Parts.Make("btn_Up", tm), Parts.Make("btn_Down", tm) };
 		return bar;
 	}
 
 	static up_Inventory Inventory(up_Manager _up, Transform _tm)
 	{
-		up_Inventory inven = Add<up_Inventory>("Inventory", _tm);
+		up_Inventory inven = Parts.Add<up_Inventory>("Inventory", _tm);
 		Transform tm = inven.transform;
 		inven.sc_up_Manager = _up;
 		inven.tm_StartPos = tm;
-		inven.sc_up_ItemLvInfo = Add<up_ItemLvInfo>("ItemLvInfo", tm);
-		inven.sc_up_ItemLvInfo.Label_ItemLv = Label("Label_ItemLv", inven.sc_up_ItemLvInfo.transform);
-		inven.sc_up_ItemLvInfo.Label_LvStat = Labels("Label_LvStat", inven.sc_up_ItemLvInfo.transform, 2);
+		inven.sc_up_ItemLvInfo = Parts.Add<up_ItemLvInfo>("ItemLvInfo", tm);
+		inven.sc_up_ItemLvInfo.Label_ItemLv = Parts.Label("Label_ItemLv", inven.sc_up_ItemLvInfo.transform);
+		inven.sc_up_ItemLvInfo.Label_LvStat = Parts.Labels("Label_LvStat", inven.sc_up_ItemLvInfo.transform, 2);
 		_up.go_btn_ItemList = new GameObject[7];
 		for (int i = 0; i < _up.go_btn_ItemList.Length; i++)
 		{
-			up_Item item = Add<up_Item>("Item@" + i, tm);
+			up_Item item = Parts.Add<up_Item>("Item@" + i, tm);
 			Transform itemTm = item.transform;
-			item.ItemLv = Label("Label_Lv", itemTm);
-			item.ItemStarUseCount = Label("Label_StarUseCount", itemTm);
-			UISprite img = Add<UISprite>("btn_Item@" + i, itemTm);
+			item.ItemLv = Parts.Label("Label_Lv", itemTm);
+			item.ItemStarUseCount = Parts.Label("Label_StarUseCount", itemTm);
+			UISprite img = Parts.Add<UISprite>("btn_Item@" + i, itemTm);
 			item.ItemImgList = img.gameObject.AddComponent<UIButton>();
-			item.go_img_Hide = Make("img_Hide", itemTm);
-			item.ItemBgList = Add<UISprite>("img_Bg", itemTm);
-			item.img_Color = Add<UISprite>("img_Color", itemTm);
-			item.go_Ctl = Make("Ctl", itemTm);
+			item.go_img_Hide = Parts.Make("img_Hide", itemTm);
+			item.ItemBgList = Parts.Add<UISprite>("img_Bg", itemTm);
+			item.img_Color = Parts.Add<UISprite>("img_Color", itemTm);
+			item.go_Ctl = Parts.Make("Ctl", itemTm);
 			inven.ItemList.Add(item);
 			_up.go_btn_ItemList[i] = img.gameObject;
 		}
@@ -171,7 +171,7 @@ public static class UpgreadScene
 
 	static IconList Icons(Transform _tm)
 	{
-		IconList icons = Add<IconList>("IconList", _tm);
+		IconList icons = Parts.Add<IconList>("IconList", _tm);
 		icons.Label_Damage = FollowLabels("Damage", icons.transform, 5);
 		icons.sc_ft_Damage = new FollowText[icons.Label_Damage.Length];
 		for (int i = 0; i < icons.sc_ft_Damage.Length; i++)
@@ -181,14 +181,14 @@ public static class UpgreadScene
 
 	static up_DamagePlotter Plotter(Transform _tm)
 	{
-		up_DamagePlotter plotter = Add<up_DamagePlotter>("DamagePlotter", _tm);
+		up_DamagePlotter plotter = Parts.Add<up_DamagePlotter>("DamagePlotter", _tm);
 		plotter.Label_InfoList = FollowLabels("Info", plotter.transform, 3);
 		plotter.sc_followText_Info = new FollowText[plotter.Label_InfoList.Length];
 		plotter.Img_InfoList = new UISprite[plotter.Label_InfoList.Length];
 		for (int i = 0; i < plotter.Label_InfoList.Length; i++)
 		{
 			plotter.sc_followText_Info[i] = plotter.Label_InfoList[i].GetComponent<FollowText>();
-			plotter.Img_InfoList[i] = Add<UISprite>("img_Info", plotter.Label_InfoList[i].transform);
+			plotter.Img_InfoList[i] = Parts.Add<UISprite>("img_Info", plotter.Label_InfoList[i].transform);
 		}
 		plotter.Label_Time = FollowLabels("Time", plotter.transform, 1)[0];
 		plotter.sc_followText_Time = plotter.Label_Time.GetComponent<FollowText>();
@@ -200,19 +200,19 @@ public static class UpgreadScene
 		MoveStar[] stars = new MoveStar[3];
 		for (int i = 0; i < stars.Length; i++)
 		{
-			stars[i] = Add<MoveStar>("MoveStar@" + i, _tm);
-			stars[i].go_Fx = Make("fx_Star", stars[i].transform);
+			stars[i] = Parts.Add<MoveStar>("MoveStar@" + i, _tm);
+			stars[i].go_Fx = Parts.Make("fx_Star", stars[i].transform);
 		}
 		return stars;
 	}
 
 	static up_Reset StarReset(Transform _tm)
 	{
-		up_Reset reset = Add<up_Reset>("StarReset", _tm);
+		up_Reset reset = Parts.Add<up_Reset>("StarReset", _tm);
 		Transform tm = reset.transform;
-		reset.Label_MoneyCount = Label("Label_MoneyCount", tm);
-		reset.Label_Price = Label("Label_Price", tm);
-		reset.Label_AdTime = Label("Label_AdTime", tm);
+		reset.Label_MoneyCount = Parts.Label("Label_MoneyCount", tm);
+		reset.Label_Price = Parts.Label("Label_Price", tm);
+		reset.Label_AdTime = Parts.Label("Label_AdTime", tm);
 		int count = ResetName.Length;
 		reset.go_InvenList = new GameObject[count];
 		reset.img_CheckList = new UISprite[count];
@@ -221,15 +221,15 @@ public static class UpgreadScene
 		reset.go_img_InvenSelectList = new GameObject[count];
 		for (int i = 0; i < count; i++)
 		{
-			Transform inven = Make("Inven_" + ResetName[i] + "@" + i, tm).transform;
+			Transform inven = Parts.Make("Inven_" + ResetName[i] + "@" + i, tm).transform;
 			reset.go_InvenList[i] = inven.gameObject;
-			reset.img_CheckList[i] = Add<UISprite>("img_Check", inven);
-			reset.img_ItemBgList[i] = Add<UISprite>("img_Bg", inven);
-			reset.Label_UseStarList[i] = Label("Label_UseStar", inven);
-			reset.go_img_InvenSelectList[i] = Make("img_Select", inven);
+			reset.img_CheckList[i] = Parts.Add<UISprite>("img_Check", inven);
+			reset.img_ItemBgList[i] = Parts.Add<UISprite>("img_Bg", inven);
+			reset.Label_UseStarList[i] = Parts.Label("Label_UseStar", inven);
+			reset.go_img_InvenSelectList[i] = Parts.Make("img_Select", inven);
 		}
-		reset.img_Btn_Bg = new UISprite[] { Add<UISprite>("btn_Video", tm), Add<UISprite>("btn_Cash", tm) };
-		reset.go_img_ResetSelect = Make("img_ResetSelect", tm);
+		reset.img_Btn_Bg = new UISprite[] { Parts.Add<UISprite>("btn_Video", tm), Parts.Add<UISprite>("btn_Cash", tm) };
+		reset.go_img_ResetSelect = Parts.Make("img_ResetSelect", tm);
 		reset.go_TutoList = Gos("Tuto", tm, count);
 		reset.gameObject.SetActive(false);
 		return reset;
@@ -246,9 +246,9 @@ public static class UpgreadScene
 		dummy.sc_DummyZombie = new DummyZombie[5];
 		dummy.tm_PosList = new Transform[5];
 		for (int i = 0; i < dummy.tm_PosList.Length; i++)
-			dummy.tm_PosList[i] = Make("tm_Pos@" + i, tm).transform;
+			dummy.tm_PosList[i] = Parts.Make("tm_Pos@" + i, tm).transform;
 		dummy.tm_ZombiePosList = new Transform[] { Points("tm_ZombiePos_Gun", tm, 1.5f, 2.2f, 2.9f), Points("tm_ZombiePos_Hammer", tm, -0.6f, 0.6f) };
-		GameObject ground = Make("Ground", tm, new Vector3(0f, -0.5f, 0f));
+		GameObject ground = Parts.Make("Ground", tm, new Vector3(0f, -0.5f, 0f));
 		ground.layer = LayerMask.NameToLayer("Bg");
 		ground.AddComponent<BoxCollider>().size = new Vector3(20f, 1f, 2f);
 		return dummy;
@@ -256,72 +256,41 @@ public static class UpgreadScene
 
 	static Transform Points(string _name, Transform _parent, params float[] _x)
 	{
-		Transform tm = Make(_name, _parent).transform;
+		Transform tm = Parts.Make(_name, _parent).transform;
 		for (int i = 0; i < _x.Length; i++)
-			Make("Pos@" + i, tm, new Vector3(_x[i], 0f, 0f));
+			Parts.Make("Pos@" + i, tm, new Vector3(_x[i], 0f, 0f));
 		return tm;
 	}
 
 	// Nothing in the scripts opens the item level bar (the gacha screen does): it waits hidden for its Init.
 	static gacha_ShowItemBar ItemBar(Transform _tm)
 	{
-		gacha_ShowItemBar bar = Add<gacha_ShowItemBar>("ItemBar", _tm);
+		gacha_ShowItemBar bar = Parts.Add<gacha_ShowItemBar>("ItemBar", _tm);
 		Transform tm = bar.transform;
-		bar.Lable_ItemLv = Label("Lable_ItemLv", tm);
-		bar.img_UpgreadType = new UISprite[] { Add<UISprite>("img_UpgreadType@0", tm), Add<UISprite>("img_UpgreadType@1", tm) };
-		bar.Label_Stat = Labels("Label_Stat", tm, 2);
-		bar.Label_StatLv = Labels("Label_StatLv", tm, 2);
-		bar.img_ItemType = Add<UISprite>("img_ItemType", tm);
-		bar.img_Item = Add<UISprite>("img_Item", tm);
-		bar.img_Exp = Add<UISprite>("img_Exp", tm);
-		bar.tm_fx_ExpPos = Make("tm_fx_ExpPos", tm, new Vector3(200f, 0f, 0f)).transform;
-		bar.go_fx_Exp = Make("fx_Exp", tm);
+		bar.Lable_ItemLv = Parts.Label("Lable_ItemLv", tm);
+		bar.img_UpgreadType = new UISprite[] { Parts.Add<UISprite>("img_UpgreadType@0", tm), Parts.Add<UISprite>("img_UpgreadType@1", tm) };
+		bar.Label_Stat = Parts.Labels("Label_Stat", tm, 2);
+		bar.Label_StatLv = Parts.Labels("Label_StatLv", tm, 2);
+		bar.img_ItemType = Parts.Add<UISprite>("img_ItemType", tm);
+		bar.img_Item = Parts.Add<UISprite>("img_Item", tm);
+		bar.img_Exp = Parts.Add<UISprite>("img_Exp", tm);
+		bar.tm_fx_ExpPos = Parts.Make("tm_fx_ExpPos", tm, new Vector3(200f, 0f, 0f)).transform;
+		bar.go_fx_Exp = Parts.Make("fx_Exp", tm);
 		bar.go_LvUp_ShowList = new GameObject[0];
-		bar.img_ItemColor = Add<UISprite>("img_ItemColor", tm);
-		bar.Label_Money = Label("Label_Money", tm);
-		bar.sc_gacha_CashExp = Add<gacha_CashExp>("CashExp", tm);
-		bar.sc_gacha_CashExp.Label_Price = Label("Label_Price", bar.sc_gacha_CashExp.transform);
-		bar.sc_gacha_CashExp.Label_CashCount = Label("Label_CashCount", bar.sc_gacha_CashExp.transform);
+		bar.img_ItemColor = Parts.Add<UISprite>("img_ItemColor", tm);
+		bar.Label_Money = Parts.Label("Label_Money", tm);
+		bar.sc_gacha_CashExp = Parts.Add<gacha_CashExp>("CashExp", tm);
+		bar.sc_gacha_CashExp.Label_Price = Parts.Label("Label_Price", bar.sc_gacha_CashExp.transform);
+		bar.sc_gacha_CashExp.Label_CashCount = Parts.Label("Label_CashCount", bar.sc_gacha_CashExp.transform);
 		bar.sc_gacha_CashExp.Hide();
 		bar.Hide();
 		return bar;
 	}
 
-	static GameObject Make(string _name, Transform _parent)
-	{
-		return Make(_name, _parent, Vector3.zero);
-	}
-
-	static GameObject Make(string _name, Transform _parent, Vector3 _localPos)
-	{
-		GameObject go = new GameObject(_name);
-		go.transform.parent = _parent;
-		go.transform.localPosition = _localPos;
-		return go;
-	}
-
-	static T Add<T>(string _name, Transform _parent) where T : Component
-	{
-		return Make(_name, _parent).AddComponent<T>();
-	}
-
-	static UILabel Label(string _name, Transform _parent)
-	{
-		return Add<UILabel>(_name, _parent);
-	}
-
-	static UILabel[] Labels(string _name, Transform _parent, int _count)
-	{
-		UILabel[] labels = new UILabel[_count];
-		for (int i = 0; i < _count; i++)
-			labels[i] = Label(_name + "@" + i, _parent);
-		return labels;
-	}
-
 	// A label that follows a point of the game world (damage numbers, the dummy's info).
 	static UILabel[] FollowLabels(string _name, Transform _parent, int _count)
 	{
-		UILabel[] labels = Labels(_name, _parent, _count);
+		UILabel[] labels = Parts.Labels(_name, _parent, _count);
 		for (int i = 0; i < _count; i++)
 			labels[i].gameObject.AddComponent<FollowText>();
 		return labels;
@@ -333,29 +302,19 @@ public static class UpgreadScene
 		GameObject[] list = new GameObject[_count];
 		for (int i = 0; i < _count; i++)
 		{
-			list[i] = Make(_name + "@" + i, _parent);
+			list[i] = Parts.Make(_name + "@" + i, _parent);
 			list[i].SetActive(false);
 		}
 		return list;
 	}
 
 	// The screen as text: the chosen type and item, the stars, the bars (Q/W), the dummy's numbers, the open windows.
-	class View : MonoBehaviour
+	class View : TextView
 	{
 		public up_Manager up;
 		public gacha_ShowItemBar bar;
-		string last;
 
-		void LateUpdate()
-		{
-			string line = Line();
-			if (line == last)
-				return;
-			last = line;
-			Debug.Log(line);
-		}
-
-		string Line()
+		protected override string Line()
 		{
 			int type = Selected();
 			int[] equip = Manager.Instance.GetItemEquipInfo(0);
