@@ -35,11 +35,6 @@ namespace UnityEngine
             return clips.ContainsKey(animation);
         }
 
-        public void Stop()
-        {
-            playing = null;
-        }
-
         public bool IsPlaying(string name)
         {
             return playing == name && isPlaying;

@@ -25,11 +25,6 @@ namespace UnityEngine
             get { return SystemLanguage.English; }
         }
 
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.LinuxPlayer; }
-        }
-
         public static void OpenURL(string url)
         {
             Debug.Log("OpenURL: " + url);

@@ -20,9 +20,4 @@ namespace UnityEngine
     public sealed class HideInInspector : Attribute
     {
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
 }

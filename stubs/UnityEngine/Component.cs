@@ -27,12 +27,6 @@ namespace UnityEngine
             set { gameObject_.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject_.tag; }
-            set { gameObject_.tag = value; }
-        }
-
         public bool CompareTag(string tag)
         {
             return gameObject_.tag == tag;
@@ -43,24 +37,9 @@ namespace UnityEngine
             return gameObject_.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject_.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObject_.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return gameObject_.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return gameObject_.GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -95,11 +74,6 @@ namespace UnityEngine
                 enabled_ = value;
                 EnabledChanged();
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabled_ && !destroyed && gameObject.activeInHierarchy; }
         }
 
         internal virtual void EnabledChanged()

@@ -18,10 +18,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -72,11 +68,6 @@ namespace UnityEngine
             activeSelf_ = value;
             if (was != activeInHierarchy)
                 ActivateTree(!was);
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
         }
 
         // Calls Awake/OnEnable or OnDisable on this object and the children whose state follows it.
@@ -154,11 +145,6 @@ namespace UnityEngine
         {
             T[] found = GetComponentsInChildren<T>(false);
             return found.Length > 0 ? found[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)

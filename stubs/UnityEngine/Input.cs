@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         private static HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static HashSet<KeyCode> down = new HashSet<KeyCode>();
-        private static HashSet<KeyCode> up = new HashSet<KeyCode>();
         private static bool[] mouseHeld = new bool[3];
         private static bool[] mouseDown = new bool[3];
         private static bool[] mouseUp = new bool[3];
@@ -29,11 +28,6 @@ namespace UnityEngine
             return down.Contains(key);
         }
 
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return up.Contains(key);
-        }
-
         public static bool GetMouseButton(int button)
         {
             return button >= 0 && button < 3 && mouseHeld[button];
@@ -53,8 +47,8 @@ namespace UnityEngine
         {
             if (isDown && held.Add(key))
                 down.Add(key);
-            else if (!isDown && held.Remove(key))
-                up.Add(key);
+            else if (!isDown)
+                held.Remove(key);
         }
 
         internal static void SetMouse(int button, bool isDown)
@@ -72,7 +66,6 @@ namespace UnityEngine
         internal static void ClearEdges()
         {
             down.Clear();
-            up.Clear();
             for (int i = 0; i < 3; i++)
             {
                 mouseDown[i] = false;

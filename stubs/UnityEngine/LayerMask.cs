@@ -20,14 +20,6 @@ namespace UnityEngine
             return -1;
         }
 
-        public static string LayerToName(int layer)
-        {
-            string name;
-            if (Layers().TryGetValue(layer, out name))
-                return name;
-            return "";
-        }
-
         static Dictionary<int, string> Layers()
         {
             if (layers != null)

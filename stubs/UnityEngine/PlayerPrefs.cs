@@ -1,4 +1,4 @@
-// Stand-in for Unity's PlayerPrefs (the engine cannot be had here): ints, floats and strings by key in PlayerPrefs.json in the data folder, written on every change.
+// Stand-in for Unity's PlayerPrefs (the engine cannot be had here): ints by key in PlayerPrefs.json in the data folder, written on every change.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -10,8 +10,6 @@ namespace UnityEngine
         private sealed class Store
         {
             public Dictionary<string, int> Ints = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats = new Dictionary<string, float>();
-            public Dictionary<string, string> Strings = new Dictionary<string, string>();
         }
 
         private static JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
@@ -50,62 +48,7 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            DeleteQuiet(key);
             Data.Ints[key] = value;
-            Save();
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            float v;
-            return Data.Floats.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            DeleteQuiet(key);
-            Data.Floats[key] = value;
-            Save();
-        }
-
-        public static string GetString(string key)
-        {
-            return GetString(key, "");
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            string v;
-            return Data.Strings.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            DeleteQuiet(key);
-            Data.Strings[key] = value;
-            Save();
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            DeleteQuiet(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            storePath = FilePath;
             Save();
         }
 
@@ -118,13 +61,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             store = null;
-        }
-
-        private static void DeleteQuiet(string key)
-        {
-            Data.Ints.Remove(key);
-            Data.Floats.Remove(key);
-            Data.Strings.Remove(key);
         }
     }
 }

@@ -30,11 +30,6 @@ namespace UnityEngine
             return Range(min, max);
         }
 
-        public static int RandomRange(int min, int max)
-        {
-            return Range(min, max);
-        }
-
         public static Vector3 insideUnitSphere
         {
             get

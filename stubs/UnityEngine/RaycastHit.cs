@@ -19,11 +19,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
 
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
-
         public static implicit operator bool(RaycastHit2D hit)
         {
             return hit.collider != null;

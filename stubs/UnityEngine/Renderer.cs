@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material m_SharedMaterial;
         bool m_Instanced;
 
@@ -43,10 +42,6 @@ namespace UnityEngine
     {
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
         Dictionary<string, float> floats = new Dictionary<string, float>();
-
-        public Material()
-        {
-        }
 
         public Material(Material source)
         {

@@ -17,19 +17,10 @@ namespace UnityEngine
         private string text_ = "";
         private string error_;
 
-        public WWW(string url) : this(url, null)
-        {
-        }
-
         // POST with the form's fields (application/x-www-form-urlencoded) when a form is given, else GET.
         public WWW(string url, WWWForm form)
         {
             Task.Run(() => Send(url, form));
-        }
-
-        public bool isDone
-        {
-            get { return isDone_; }
         }
 
         public string text
@@ -112,11 +103,6 @@ namespace UnityEngine
         public void AddField(string fieldName, string value)
         {
             fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
         }
     }
 }
