@@ -46,31 +46,12 @@ public static class Stat
 		return _lv;
 	}
 
-	static float GetValue(float[] _list, int _lv)
+	// 레벨 번호의 값. 목록이 없으면 기본값, 목록을 넘는 레벨은 마지막 값.
+	static T GetValue<T>(T[] _list, int _lv)
 	{
 		if (_list == null || _list.Length == 0)
 		{
-			return 0;
-		}
-
-		return _list[GetLvNum(_list.Length, _lv)];
-	}
-
-	static int GetValue(int[] _list, int _lv)
-	{
-		if (_list == null || _list.Length == 0)
-		{
-			return 0;
-		}
-
-		return _list[GetLvNum(_list.Length, _lv)];
-	}
-
-	static Vector2 GetValue(Vector2[] _list, int _lv)
-	{
-		if (_list == null || _list.Length == 0)
-		{
-			return Vector2.zero;
+			return default(T);
 		}
 
 		return _list[GetLvNum(_list.Length, _lv)];
