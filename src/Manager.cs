@@ -1155,9 +1155,9 @@ public class Manager : MonoBehaviour
 
 	public void ShowIconBulletCount(Transform _tm, float _sizeY, int _count, int _weaponBtnNum)
 	{
-		if (sc_ui_BulletCount != null)
+		if (sc_IconList != null)
 		{
-			sc_ui_BulletCount.BulletCount_Update(_tm, _sizeY, _count, _weaponBtnNum);
+			sc_IconList.ShowIconBulletCount(_tm, _sizeY, _count, _weaponBtnNum);
 		}
 	}
 
@@ -1177,25 +1177,25 @@ public class Manager : MonoBehaviour
 
 	public void HideIconGunLoad()
 	{
-		if (sc_ui_BulletCount != null)
+		if (sc_IconList != null)
 		{
-			sc_ui_BulletCount.gameObject.SetActive(false);
+			sc_IconList.HideIconGunLoad();
 		}
 	}
 
 	public void SetHammerGunLoad_Init(bool _state)
 	{
-		if (sc_ui_BulletCount != null)
+		if (sc_IconList != null)
 		{
-			sc_ui_BulletCount.SetHammerGunLoad_Init(_state);
+			sc_IconList.SetHammerGunLoad_Init(_state);
 		}
 	}
 
 	public void SetHammerGunLoad(int _amount)
 	{
-		if (sc_ui_BulletCount != null)
+		if (sc_IconList != null)
 		{
-			sc_ui_BulletCount.SetHammerGunLoad(_amount);
+			sc_IconList.SetHammerGunLoad(_amount);
 		}
 	}
 
