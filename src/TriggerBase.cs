@@ -35,12 +35,6 @@ public class TriggerBase : MonoBehaviour
 
 	public bool GetAreaEnter(Vector2 _pos)
 	{
-		if (_pos.x < StartAreaPos.x || _pos.x > EndAreaPos.x)
-			return false;
-
-		if (_pos.y < StartAreaPos.y || _pos.y > EndAreaPos.y)
-			return false;
-
-		return true;
+		return Info.GetBoxColl(StartAreaPos, EndAreaPos, _pos, _pos);
 	}
 }
