@@ -62,9 +62,4 @@ public class UnitAnimation : MonoBehaviour
 		if (Ani == null)
 			Ani = GetComponentInChildren<Animation>();
 	}
-
-	public string GetCurrentAni()
-	{
-		return CurrentAni[0];
-	}
 }
