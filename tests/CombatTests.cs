@@ -12,23 +12,13 @@ public class CombatTests : GameTest
 	UnitZombie Zombie;
 	ui_InGameInfo Ui;
 
-	// Equips as the README's EQUIP does (the items owned, the equip info saved), then (re)starts the stage.
 	void Start(string _equip)
 	{
+		StartStage(_equip);
 		Manager manager = Manager.Instance;
-		StageScene.Equip(_equip);
-		Scenes.Register();
-		manager.StageStart(0, 0);
-		Engine.Run(2);
 		Player = manager.sc_Player;
 		Zombie = manager.ZombieList[0];
 		Ui = manager.sc_Ui_InGameInfo;
-	}
-
-	void Type(params string[] _lines)
-	{
-		for (int i = 0; i < _lines.Length; i++)
-			Commands.Run(_lines[i]);
 	}
 
 	[Fact]

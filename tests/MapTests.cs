@@ -12,7 +12,6 @@ public class MapTests : GameTest
 
 	Menu_MeshStageNum LoadMap()
 	{
-		Scenes.Register();
 		SceneManager.Register("Stage", delegate { Loaded.Add("Stage"); StageScene.Build(); });
 		SceneManager.Register("Upgread", delegate { Loaded.Add("Upgread"); UpgreadScene.Build(); });
 		Commands.Start("Map");

@@ -16,7 +16,6 @@ public class MenuTests : GameTest
 
 	static InGamePause StartStageAndPause()
 	{
-		Scenes.Register();
 		Commands.Start("Stage");
 		Key(KeyCode.Escape);
 		return Manager.Instance.sc_InGamePause;
@@ -51,7 +50,6 @@ public class MenuTests : GameTest
 	[Fact]
 	public void OptionsChangeTheControllerAndTheLanguageOfTheLabelsAndTheNextRunKeepsThem()
 	{
-		Scenes.Register();
 		Commands.Start("Map");
 		Mouse.Click(960, 670);
 		Engine.Run(8);
@@ -69,7 +67,6 @@ public class MenuTests : GameTest
 		Assert.Equal("语言", GameObject.Find("Option_5").transform.Find("Label_Name").GetComponent<UILabel>().text);
 
 		Engine.Reset();
-		Scenes.Register();
 		Commands.Start("Map");
 		Assert.Equal(1, Manager.Instance.CtlTypeNum);
 		Assert.Equal("选项", GameObject.Find("btn_Option").GetComponentInChildren<UILabel>().text);
@@ -78,7 +75,6 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheReviewPromptOpensOnTheTwelfthMapOpenOnlyAndItsButtonOpensTheStore()
 	{
-		Scenes.Register();
 		for (int i = 1; i <= 12; i++)
 		{
 			Commands.Start("Map");

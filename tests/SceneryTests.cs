@@ -10,17 +10,8 @@ public class SceneryTests : GameTest
 
 	void Start(string _equip)
 	{
+		StartStage(_equip);
 		Manager = Manager.Instance;
-		StageScene.Equip(_equip);
-		Scenes.Register();
-		Manager.StageStart(0, 0);
-		Engine.Run(2);
-	}
-
-	void Type(params string[] _lines)
-	{
-		for (int i = 0; i < _lines.Length; i++)
-			Commands.Run(_lines[i]);
 	}
 
 	T Wait<T>(int _frames) where T : Object

@@ -12,15 +12,8 @@ public class StageEventTests : GameTest
 
 	void Start()
 	{
-		Scenes.Register();
 		Commands.Start("Stage");
 		Player = Manager.Instance.sc_Player;
-	}
-
-	void Type(params string[] _lines)
-	{
-		for (int i = 0; i < _lines.Length; i++)
-			Commands.Run(_lines[i]);
 	}
 
 	UnitZombie RoomZombie()

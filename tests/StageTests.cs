@@ -6,10 +6,9 @@ public class StageTests : GameTest
 {
 	UnitPlayer Player;
 
-	Vector3 Type(params string[] _lines)
+	Vector3 Walk(params string[] _lines)
 	{
-		for (int i = 0; i < _lines.Length; i++)
-			Commands.Run(_lines[i]);
+		Type(_lines);
 		return Player.transform.position;
 	}
 
@@ -24,24 +23,23 @@ public class StageTests : GameTest
 	[Fact]
 	public void ArrowsRunToTheWallJumpLandsRunningOffTheLedgeFallsAndJumpsClimbTheClimbWall()
 	{
-		Scenes.Register();
 		Commands.Start("Stage");
 		Player = Manager.Instance.sc_Player;
-		AssertAt(11f, 1.5f, EnumList.UNITACTION.idle, Type());
+		AssertAt(11f, 1.5f, EnumList.UNITACTION.idle, Walk());
 
-		AssertAt(13.5f, 1.5f, EnumList.UNITACTION.run, Type("hold RightArrow", "frames 60"));
-		Vector3 pos = Type("frames 60", "release RightArrow");
+		AssertAt(13.5f, 1.5f, EnumList.UNITACTION.run, Walk("hold RightArrow", "frames 60"));
+		Vector3 pos = Walk("frames 60", "release RightArrow");
 		AssertAt(14.75f, 1.5f, EnumList.UNITACTION.idle, pos);
 		Assert.InRange(Manager.Instance.go_Camera[0].transform.position.x, pos.x - 0.2f, pos.x + 0.2f);
 
-		Assert.InRange(Type("A", "frames 17").y, 2.4f, 2.6f);
-		AssertAt(14.75f, 1.5f, EnumList.UNITACTION.idle, Type("frames 30"));
+		Assert.InRange(Walk("A", "frames 17").y, 2.4f, 2.6f);
+		AssertAt(14.75f, 1.5f, EnumList.UNITACTION.idle, Walk("frames 30"));
 
-		Assert.InRange(Type("hold LeftArrow", "frames 240", "release LeftArrow").y, 0.1f, 1.4f);
+		Assert.InRange(Walk("hold LeftArrow", "frames 240", "release LeftArrow").y, 0.1f, 1.4f);
 		Assert.Equal(EnumList.UNITACTION.fall, Player.MainState);
-		AssertAt(4.7f, 0f, EnumList.UNITACTION.idle, Type("frames 40"));
+		AssertAt(4.7f, 0f, EnumList.UNITACTION.idle, Walk("frames 40"));
 
-		AssertAt(6f, 0f, EnumList.UNITACTION.climb_ing, Type("hold RightArrow", "frames 30"));
-		AssertAt(6.1f, 1.5f, EnumList.UNITACTION.idle, Type("release RightArrow", "A", "frames 30", "A", "frames 30", "A", "frames 40"));
+		AssertAt(6f, 0f, EnumList.UNITACTION.climb_ing, Walk("hold RightArrow", "frames 30"));
+		AssertAt(6.1f, 1.5f, EnumList.UNITACTION.idle, Walk("release RightArrow", "A", "frames 30", "A", "frames 30", "A", "frames 40"));
 	}
 }

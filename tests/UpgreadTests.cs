@@ -8,7 +8,6 @@ public class UpgreadTests : GameTest
 	// Stars from the first stages (3 a stage, as the map would have saved them); items the gacha would have given.
 	up_Manager Open(int _clearedStages, bool _tutoDone, params int[] _typeItem)
 	{
-		Scenes.Register();
 		Manager manager = Manager.Instance;
 		for (int i = 0; i < _clearedStages; i++)
 			manager.sc_InGameInfo.Save_StageStar(0, 0, i, 7);
