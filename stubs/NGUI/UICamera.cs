@@ -14,6 +14,8 @@ public class UICamera : MonoBehaviour
 	// The first camera of the frame handles the mouse for all of them.
 	void Update()
 	{
+		if (!Input.GetMouseButtonDown(0) && !Input.GetMouseButtonUp(0))
+			return;
 		UICamera[] list = Sorted();
 		if (list[0] != this)
 			return;

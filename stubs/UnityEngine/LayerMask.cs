@@ -8,23 +8,20 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        static Dictionary<int, string> layers;
+        // Layer number by name.
+        static Dictionary<string, int> layers;
 
         public static int NameToLayer(string layerName)
         {
-            foreach (KeyValuePair<int, string> pair in Layers())
-            {
-                if (pair.Value == layerName)
-                    return pair.Key;
-            }
-            return -1;
+            int layer;
+            return Layers().TryGetValue(layerName, out layer) ? layer : -1;
         }
 
-        static Dictionary<int, string> Layers()
+        static Dictionary<string, int> Layers()
         {
             if (layers != null)
                 return layers;
-            layers = new Dictionary<int, string>();
+            layers = new Dictionary<string, int>();
             string path = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.json");
             if (!File.Exists(path))
                 return layers;
@@ -34,7 +31,7 @@ namespace UnityEngine
                 if (doc.RootElement.TryGetProperty("layers", out list))
                 {
                     foreach (JsonProperty p in list.EnumerateObject())
-                        layers[int.Parse(p.Name)] = p.Value.GetString();
+                        layers[p.Value.GetString()] = int.Parse(p.Name);
                 }
             }
             return layers;

@@ -14,28 +14,14 @@ namespace UnityEngine
             if (dir == Vector3.zero)
                 return false;
 
-            float nearest = maxDistance;
-            Collider[] list = Object.FindObjectsOfType<Collider>();
-            for (int i = 0; i < list.Length; i++)
-            {
-                Collider coll = list[i];
-                Vector3 min, max;
-                if (!IsHittable(coll, layerMask) || !coll.GetWorldBox(out min, out max))
-                    continue;
-
-                // A ray that starts inside a box does not see it (as Unity).
-                float dist;
-                if (!RayBox(origin, dir, min, max, 3, out dist) || dist < 0f || dist > nearest)
-                    continue;
-                if (hitInfo.collider != null && dist == nearest)
-                    continue;
-
-                nearest = dist;
-                hitInfo.collider = coll;
-                hitInfo.distance = dist;
-                hitInfo.point = origin + dir * dist;
-            }
-            return hitInfo.collider != null;
+            // A ray that starts inside a box does not see it (as Unity).
+            float dist;
+            hitInfo.collider = Nearest(origin, dir, 3, maxDistance, layerMask, false, out dist);
+            if (hitInfo.collider == null)
+                return false;
+            hitInfo.distance = dist;
+            hitInfo.point = origin + dir * dist;
+            return true;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo,
@@ -44,11 +30,33 @@ namespace UnityEngine
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
 
-        internal static bool IsHittable(Collider coll, int layerMask)
+        // The nearest active, enabled box on the mask that the ray meets within maxDistance, seen on the first `axes` axes.
+        // A box the ray starts inside is met at 0 when insideHits, else not at all.
+        internal static Collider Nearest(Vector3 origin, Vector3 dir, int axes, float maxDistance, int layerMask, bool insideHits, out float nearest)
         {
-            if (coll == null || !coll.enabled || !coll.gameObject.activeInHierarchy)
-                return false;
-            return ((1 << coll.gameObject.layer) & layerMask) != 0;
+            Collider found = null;
+            nearest = maxDistance;
+            Collider[] list = Object.FindObjectsOfType<Collider>();
+            for (int i = 0; i < list.Length; i++)
+            {
+                Collider coll = list[i];
+                Vector3 min, max;
+                float dist;
+                if (!coll.enabled || ((1 << coll.gameObject.layer) & layerMask) == 0 || !coll.GetWorldBox(out min, out max)
+                    || !RayBox(origin, dir, min, max, axes, out dist))
+                    continue;
+                if (dist < 0f)
+                {
+                    if (!insideHits)
+                        continue;
+                    dist = 0f;
+                }
+                if (dist > nearest || ((object)found != null && dist == nearest))
+                    continue;
+                nearest = dist;
+                found = coll;
+            }
+            return found;
         }
 
         // Slab test on the first `axes` axes (3: x/y/z, 2: x/y). dist is where the ray enters (negative: starts inside).

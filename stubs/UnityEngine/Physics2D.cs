@@ -14,28 +14,12 @@ namespace UnityEngine
             if (dir == Vector2.zero)
                 return hit;
 
-            float nearest = distance;
-            Collider[] list = Object.FindObjectsOfType<Collider>();
-            for (int i = 0; i < list.Length; i++)
-            {
-                Collider coll = list[i];
-                Vector3 min, max;
-                if (!Physics.IsHittable(coll, layerMask) || !coll.GetWorldBox(out min, out max))
-                    continue;
-
-                float dist;
-                if (!Physics.RayBox(origin, dir, min, max, 2, out dist))
-                    continue;
-                if (dist < 0f)
-                    dist = 0f;
-                if (dist > nearest || (hit.collider != null && dist == nearest))
-                    continue;
-
-                nearest = dist;
-                hit.collider = coll;
-                hit.distance = dist;
-                hit.point = origin + dir * dist;
-            }
+            float dist;
+            hit.collider = Physics.Nearest(origin, dir, 2, distance, layerMask, true, out dist);
+            if (hit.collider == null)
+                return hit;
+            hit.distance = dist;
+            hit.point = origin + dir * dist;
             return hit;
         }
     }
