@@ -169,7 +169,8 @@ public static class Commands
 		return stars;
 	}
 
-	static string F(float _value)
+	// A number as the typed commands print it: two decimals.
+	internal static string F(float _value)
 	{
 		return _value.ToString("0.00", CultureInfo.InvariantCulture);
 	}

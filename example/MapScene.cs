@@ -3,7 +3,6 @@
 // out while dragging, and the stage info (ui_MapInfo, MapSelect). Stage i+1 lies at x = 2i; at the start the camera
 // is over the stage to play, which is then at the screen's middle (1280x720, 72 px a unit; UI widgets in pixels
 // from the middle).
-using System.Globalization;
 using UnityEngine;
 
 public static class MapScene
@@ -176,7 +175,7 @@ public static class MapScene
 			return "no map: mode=" + manager.GetMode() + " stage=" + (manager.GetCurrentStageNum() + 1) + " lv=" + manager.GetStageLv();
 
 		Vector3 cam = map.sc_TouchCamera.transform.position;
-		string line = "map: camera=" + F(cam.x) + "," + F(cam.z) + " stars=" + map.Label_StarCount.text + " top=" + F(map.sc_TouchCamera.sc_Menu_TweenPos[0].transform.localPosition.y);
+		string line = "map: camera=" + Commands.F(cam.x) + "," + Commands.F(cam.z) + " stars=" + map.Label_StarCount.text + " top=" + Commands.F(map.sc_TouchCamera.sc_Menu_TweenPos[0].transform.localPosition.y);
 		int locked = 0;
 		for (int i = 0; i < map.sc_StageBtn.Length; i++)
 		{
@@ -220,10 +219,5 @@ public static class MapScene
 				flying++;
 		}
 		return line + "flying stars " + flying;
-	}
-
-	static string F(float _value)
-	{
-		return _value.ToString("0.00", CultureInfo.InvariantCulture);
 	}
 }

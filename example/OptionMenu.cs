@@ -151,7 +151,7 @@ public static class OptionMenu
 		int count = 0;
 		for (int i = 0; i < _list.Length; i++)
 		{
-			if (_list[i].color.r > 0.9f && _list[i].color.b > 0.9f)
+			if (IsWhite(_list[i]))
 				count++;
 		}
 		return count;
@@ -162,10 +162,15 @@ public static class OptionMenu
 	{
 		for (int i = 0; i < _list.Length; i++)
 		{
-			if (_list[i].color.r > 0.9f && _list[i].color.b > 0.9f)
+			if (IsWhite(_list[i]))
 				return i;
 		}
 		return 0;
+	}
+
+	static bool IsWhite(UIWidget _widget)
+	{
+		return _widget.color.r > 0.9f && _widget.color.b > 0.9f;
 	}
 
 	internal static string Shown(ui_CtlTypeChange _ctl)

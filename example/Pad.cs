@@ -1,5 +1,4 @@
 // The game pad, played by the host: "pad A" presses a button for one frame, "pad off" disconnects it.
-using System.Globalization;
 using UnityEngine;
 using XInputDotNetPure;
 
@@ -44,11 +43,6 @@ public static class Pad
 	public static string Vibration()
 	{
 		Vector2 motor = GamePad.LastVibration(PlayerIndex.One);
-		return "vibration left=" + F(motor.x) + " right=" + F(motor.y);
-	}
-
-	static string F(float _value)
-	{
-		return _value.ToString("0.00", CultureInfo.InvariantCulture);
+		return "vibration left=" + Commands.F(motor.x) + " right=" + Commands.F(motor.y);
 	}
 }

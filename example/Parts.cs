@@ -31,6 +31,12 @@ public static class Parts
 		return go;
 	}
 
+	// A unit's two foot rays (tm_Ray), before and behind it.
+	public static Transform[] FootRays(Transform _unit)
+	{
+		return new Transform[] { Make("tm_Ray_0", _unit, new Vector3(0f, 0f, 0.1f)).transform, Make("tm_Ray_1", _unit, new Vector3(0f, 0f, -0.1f)).transform };
+	}
+
 	public static void Box(GameObject _go, Vector3 _size)
 	{
 		_go.AddComponent<BoxCollider>().size = _size;

@@ -54,7 +54,7 @@ public static class Prefabs
 
 		Transform tm = go.transform;
 		Parts.Make("Bip001 Neck", Parts.Make("Bip001", tm, new Vector3(0f, 0.6f, 0f)).transform, new Vector3(0f, 0.45f, 0f));
-		zombie.tm_Ray = new Transform[] { Parts.Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Parts.Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
+		zombie.tm_Ray = Parts.FootRays(tm);
 		GameObject attack = Parts.Make("tm_AttackPoint", tm, new Vector3(0f, 0.6f, 0.5f));
 		attack.layer = LayerMask.NameToLayer("Ignore Raycast");
 		attack.AddComponent<BoxCollider>().size = new Vector3(0.8f, 1f, 0.5f);

@@ -575,7 +575,7 @@ public static class StageScene
 		Transform tm = go.transform;
 		Transform bip = Parts.Make("Bip001", tm, new Vector3(0f, 0.5f, 0f)).transform;
 		Parts.Make("Bip001 Neck", bip, new Vector3(0f, 0.35f, 0f));
-		unit.tm_Ray = new Transform[] { Parts.Make("tm_Ray_0", tm, new Vector3(0f, 0f, 0.1f)).transform, Parts.Make("tm_Ray_1", tm, new Vector3(0f, 0f, -0.1f)).transform };
+		unit.tm_Ray = Parts.FootRays(tm);
 		unit.tm_AimPoint = Parts.Make("tm_AimPoint", tm, new Vector3(0f, 0.6f, 0.3f)).transform;
 		unit.go_fx_Move = Parts.Make("go_fx_Move", tm, Vector3.zero);
 		return unit;
