@@ -1041,6 +1041,11 @@ public class Manager : MonoBehaviour
 #region << 인벤, 장비, 기본 정보 >>
 	public int[] GetInventory(int _chrNum, int _invenType, int _itemNum)
 	{
+		// 무기 대형 슬롯도 무기 인벤을 쓴다.
+		if (_invenType == (int)EnumList.INVENTYPE.Weapon_1)
+		{
+			_invenType = (int)EnumList.INVENTYPE.Weapon_0;
+		}
 		return sc_InGameInfo.GetInventory(_chrNum, _invenType, _itemNum);
 	}
 

@@ -56,6 +56,20 @@ public class UpgreadTests : GameTest
 	}
 
 	[Fact]
+	public void Gun2StepsThroughTheOwnedGunsSkipsTheGunSlotsAndShowsTheChosenGunsLevel()
+	{
+		Open(0, true, 0, 3, 0, 5);
+		Manager.Instance.SetExpInventoryItem(0, 0, 3, 2, 0);
+		FileSaveLoad.Save_EquipInfo(0, "0/5/0/0/-1");
+		up_Manager up = Restart();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.LeftArrow);
+		Assert.Equal("0/3/0/0/-1", FileSaveLoad.Load_EquipInfo(0));
+		Assert.Equal("LV 3", up.sc_up_Inventroy.sc_up_ItemLvInfo.Label_ItemLv.text);
+	}
+
+	[Fact]
 	public void QAndWSpendStarsAndTheLevelsAreStillThereAfterARestart()
 	{
 		up_Manager up = Open(3, true);
@@ -99,6 +113,11 @@ public class UpgreadTests : GameTest
 		Assert.Equal(0, Gun(0)[2]);
 		Assert.Equal("9 / 9", up.Label_StarCount.text);
 		Assert.Equal(70, Manager.Instance.GetBaseInfo(EnumList.BASEINFOTYPE.Money_0));
+
+		Assert.False(up.sc_up_Reset.gameObject.activeSelf);
+		Press(KeyCode.A);
+		Assert.True(up.sc_up_Reset.gameObject.activeSelf);
+		Assert.NotEqual(Color.white, up.sc_up_Reset.img_CheckList[0].color);
 	}
 
 	[Fact]

@@ -90,6 +90,7 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
         private bool enableCalled;
+        internal int enabledFrame = -1;
         internal List<Coroutine> coroutines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -152,10 +153,7 @@ namespace UnityEngine
                 Call("Awake");
             }
             if (enabled && !enableCalled && !destroyed && gameObject.activeInHierarchy)
-            {
-                enableCalled = true;
-                Call("OnEnable");
-            }
+                CallOnEnable();
         }
 
         internal void Deactivate()
@@ -178,15 +176,20 @@ namespace UnityEngine
         internal override void EnabledChanged()
         {
             if (enabled && awoken && !enableCalled && gameObject.activeInHierarchy)
-            {
-                enableCalled = true;
-                Call("OnEnable");
-            }
+                CallOnEnable();
             else if (!enabled && enableCalled)
             {
                 enableCalled = false;
                 Call("OnDisable");
             }
+        }
+
+        // Switched on during a frame: Update and the rest from the next frame on, as in Unity's loop.
+        private void CallOnEnable()
+        {
+            enableCalled = true;
+            enabledFrame = Engine.InFrame ? Time.frameCount : -1;
+            Call("OnEnable");
         }
 
         internal bool IsLive

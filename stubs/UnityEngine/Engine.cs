@@ -118,7 +118,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < list.Length; i++)
             {
-                if (list[i].started && list[i].IsLive)
+                if (list[i].started && list[i].IsLive && list[i].enabledFrame != Time.frameCount)
                     list[i].Call(method);
             }
         }
