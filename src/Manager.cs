@@ -83,6 +83,7 @@ public class Manager : MonoBehaviour
 	int TutoNum = -1;
 	bool bPlayerStop = false;
 	bool bInit = false;
+	IEnumerator co_GoMenu;
 	int MaxCutsceneNum = 0;
 	int ZombieKillCount = 0;
 	float AddVideoTime = 0f;
@@ -296,6 +297,8 @@ public class Manager : MonoBehaviour
 	void LoadScene(string _name)
 	{
 		Time.timeScale = 1;
+		OnStopCoroutine(co_GoMenu);
+		co_GoMenu = null;
 		ZombieList.Clear();
 		DelZombieList.Clear();
 		NpcList[0].Clear();
@@ -353,18 +356,28 @@ public class Manager : MonoBehaviour
 		sc_InGameInfo.Save_BaseInfo();
 		sc_Ui_InGameInfo.ui_StageStar_Init(sc_InGameInfo.GetStageStar(PlayerNum, StageLv, stage));
 
-		StartCoroutine(IE_GoMenu(3f));
+		GoMenu();
 	}
 
-	// 엔피씨도 UnitPlayer.Death 로 여기에 온다 : 플레이어가 살아 있으면 게임 오버가 아니고, 죽은 엔피씨는 좀비처럼 사라진다.
+	// 엔피씨도 UnitPlayer.Death 로 여기에 온다 : 죽은 엔피씨는 좀비처럼 사라지고, 플레이어가 죽었으면 한 번만 맵으로 간다.
 	public void YouDie()
 	{
+		HideDeadNpc();
 		if (sc_Player != null && sc_Player.isLife())
 		{
-			HideDeadNpc();
 			return;
 		}
-		StartCoroutine(IE_GoMenu(3f));
+		GoMenu();
+	}
+
+	// 3초 뒤 맵으로 : 이미 가는 중이면 그대로, 스테이지를 떠나면 (LoadScene) 취소.
+	void GoMenu()
+	{
+		if (co_GoMenu == null)
+		{
+			co_GoMenu = IE_GoMenu(3f);
+			StartCoroutine(co_GoMenu);
+		}
 	}
 
 	void HideDeadNpc()
@@ -551,13 +564,13 @@ public class Manager : MonoBehaviour
 			}
 			return;
 		}
+		if (!sc_Player.isLife())
+		{
+			return;
+		}
 		if (GetKeyDown(XInput.KEY.START, KeyCode.Escape))
 		{
 			OnPause();
-			return;
-		}
-		if (!sc_Player.isLife())
-		{
 			return;
 		}
 

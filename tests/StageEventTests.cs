@@ -16,6 +16,12 @@ public class StageEventTests : GameTest
 		Player = Manager.Instance.sc_Player;
 	}
 
+	// Through the hatch into the room below; the NPCs past it come on.
+	static void IntoTheRoom()
+	{
+		Type("hold LeftArrow", "frames 83", "release LeftArrow", "E", "frames 90");
+	}
+
 	UnitZombie RoomZombie()
 	{
 		foreach (UnitZombie zombie in Manager.Instance.ZombieList)
@@ -40,7 +46,8 @@ public class StageEventTests : GameTest
 	public void TheBlastKillsTheZombieStandingInItsBox()
 	{
 		Start();
-		Type("hold LeftArrow", "frames 83", "release LeftArrow", "E", "frames 90", "hold RightArrow", "frames 66", "release RightArrow");
+		IntoTheRoom();
+		Type("hold RightArrow", "frames 66", "release RightArrow");
 		UnitZombie zombie = RoomZombie();
 		Assert.Equal(40, zombie.CurrentHp);
 		Assert.InRange(zombie.transform.position.x, 12f, 15f);
@@ -54,7 +61,8 @@ public class StageEventTests : GameTest
 	public void TheStarTakenAndTheEndReachedClearTheStageAndTheStarStaysSaved()
 	{
 		Start();
-		Type("hold LeftArrow", "frames 83", "release LeftArrow", "E", "frames 90", "hold RightArrow", "frames 250");
+		IntoTheRoom();
+		Type("hold RightArrow", "frames 250");
 		Assert.True(Manager.Instance.GetStageTmpStar(0));
 		Assert.True(Manager.Instance.sc_Ui_InGameInfo.go_img_StarList[0].activeSelf);
 		Type("frames 100", "release RightArrow");
@@ -84,5 +92,25 @@ public class StageEventTests : GameTest
 		Type("frames 185");
 		Assert.Equal(MENU.Stage, Manager.Instance.GetMode());
 		Assert.True(Manager.Instance.sc_Player == null);
+	}
+
+	[Fact]
+	public void AnNpcDyingAfterThePlayerIsTakenAwayAndTheNextStagePlaysOn()
+	{
+		Start();
+		IntoTheRoom();
+		Type("hold RightArrow", "frames 250", "release RightArrow");
+		Player.Damage(1000, DIR.Left);
+		Type("frames 150", "Escape", "frames 1");
+		Assert.Equal(MENU.GamePlay, Manager.Instance.GetMode());
+		UnitNpc npc = Manager.Instance.GetNpc(NPCTYPE.Human, 0);
+		Manager.Instance.NpcDamage(NPCTYPE.Human, 0, 1000, DIR.Left);
+		Assert.False(npc.gameObject.activeSelf);
+		Type("frames 35");
+		Assert.Equal(MENU.Stage, Manager.Instance.GetMode());
+
+		Manager.Instance.StageStart(0, 0);
+		Type("frames 240");
+		Assert.Equal(MENU.GamePlay, Manager.Instance.GetMode());
 	}
 }
