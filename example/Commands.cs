@@ -89,14 +89,15 @@ public static class Commands
 		return line;
 	}
 
-	// The HUD's helpers shown: coins flying to the money count, their hit fx, the NPC's speech bubble, the gun load gauge
-	// (its fill), the key icon over its door (its screen point).
+	// The HUD's helpers shown: coins flying to the money count, their hit fx, the NPC's speech bubble, the new gun mark,
+	// the gun load gauge (its fill), the key icon over its door (its screen point).
 	static string Hud(Manager _manager)
 	{
 		string line = string.Empty;
 		if (_manager.sc_MoveMoneyCtl.sc_ui_MoveMoneyList[0].gameObject.activeInHierarchy) line += ",coins";
 		if (GameObject.Find("fx_MoneyHit(Clone)") != null) line += ",hit";
 		if (_manager.sc_SpeechBubbleList[0].tm_Img.gameObject.activeInHierarchy) line += ",bubble";
+		if (GameObject.Find("img_Tuto_NewGun") != null) line += ",newgun";
 		Icon_GunLoad load = UnityEngine.Object.FindObjectOfType<Icon_GunLoad>();
 		if (load != null) line += ",load " + F(load.img_Amount.fillAmount);
 		Icon_ItemKey key = UnityEngine.Object.FindObjectOfType<Icon_ItemKey>();

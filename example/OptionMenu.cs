@@ -227,7 +227,7 @@ public static class OptionMenu
 		{
 			switch (_row)
 			{
-			case 0: return Screen.fullScreen ? "full screen" : "window";
+			case 0: return option.Label_Screen[Chosen(option.Label_Screen)].text;
 			case 1: return option.Label_Resolution.text + " (screen " + Screen.width + "x" + Screen.height + ")";
 			case 2: return option.img_ControllerType[Chosen(option.img_ControllerType)].name;
 			case 3: return CountWhite(option.img_Gauge_Sound).ToString(CultureInfo.InvariantCulture);

@@ -636,10 +636,11 @@ public class Manager : MonoBehaviour
 			return;
 		}
 		SelectGunNum = (SelectGunNum == 0) ? 1 : 0;
-		sc_Ui_InGameInfo.btn_GunChange(null);
+		// 버튼을 껐다 켜서 새 총 표시 (ui_Tuto) 가 저장된 튜토를 다시 읽는다.
+		FileSaveLoad.SetTuto(TUTOLIST.GunChange, true);
+		sc_Ui_InGameInfo.btn_GunChange(sc_Ui_InGameInfo.go_BtnGunChange);
 		sc_Ui_InGameInfo.ui_SelectGun_Update(SelectGunNum);
 		SetWeaponEquip(SelectGunNum == 0 ? EQUIPWEAPON.Gun_0 : EQUIPWEAPON.Gun_1);
-		FileSaveLoad.SetTuto(TUTOLIST.GunChange, true);
 	}
 
 	void OnPause()

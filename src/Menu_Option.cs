@@ -307,6 +307,7 @@ public class Menu_Option : MonoBehaviour
 	{
 		csKey.SetInt("PP_SCREENMODE",_n);
 		Info.SetScreen(_n);
+		ui_Screen_Update(_n);
 	}
 	void ui_Screen_Update(int _n)
 	{

@@ -73,6 +73,34 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheScreenChosenInTheOptionsIsBackOnTheNextRunAndItsRowShowsIt()
+	{
+		Commands.Start("Map");
+		Mouse.Click(960, 670);
+		Engine.Run(8);
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.A);
+		Key(KeyCode.RightArrow);
+		Menu_Option option = UnityEngine.Object.FindObjectOfType<Menu_Option>();
+		Assert.Equal(Color.white, option.Label_Screen[1].color);
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.RightArrow);
+
+		Engine.Reset();
+		Commands.Start("Map");
+		Assert.Equal(new object[] { 1024, 576, false }, new object[] { Screen.width, Screen.height, Screen.fullScreen });
+	}
+
+	[Fact]
+	public void TheNewGunMarkGoesAtTheFirstGunChange()
+	{
+		StartStage("0/1/0/0/-1");
+		Assert.NotNull(GameObject.Find("img_Tuto_NewGun"));
+		Type("W", "frames 2");
+		Assert.Null(GameObject.Find("img_Tuto_NewGun"));
+	}
+
+	[Fact]
 	public void TheReviewPromptOpensOnTheTwelfthMapOpenOnlyAndItsButtonOpensTheStore()
 	{
 		for (int i = 1; i <= 12; i++)

@@ -1,7 +1,5 @@
 // Stand-in for Unity's PlayerPrefs (the engine cannot be had here): ints by key in PlayerPrefs.json in the data folder, written on every change.
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -12,28 +10,7 @@ namespace UnityEngine
             public Dictionary<string, int> Ints = new Dictionary<string, int>();
         }
 
-        private static JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-        private static Store store;
-        private static string storePath;
-
-        private static string FilePath
-        {
-            get { return Path.Combine(Engine.DataPath, "PlayerPrefs.json"); }
-        }
-
-        // Read again whenever the host points the data folder elsewhere.
-        private static Store Data
-        {
-            get
-            {
-                if (store == null || storePath != FilePath)
-                {
-                    storePath = FilePath;
-                    store = File.Exists(storePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath), options) : new Store();
-                }
-                return store;
-            }
-        }
+        private static DataFile<Store> file = new DataFile<Store>("PlayerPrefs.json");
 
         public static int GetInt(string key)
         {
@@ -43,24 +20,23 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue)
         {
             int v;
-            return Data.Ints.TryGetValue(key, out v) ? v : defaultValue;
+            return file.Data.Ints.TryGetValue(key, out v) ? v : defaultValue;
         }
 
         public static void SetInt(string key, int value)
         {
-            Data.Ints[key] = value;
+            file.Data.Ints[key] = value;
             Save();
         }
 
         public static void Save()
         {
-            Directory.CreateDirectory(Engine.DataPath);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, options));
+            file.Save();
         }
 
         internal static void Reset()
         {
-            store = null;
+            file.Reset();
         }
     }
 }
