@@ -143,7 +143,9 @@ public static class MapScene
 		for (int lv = 0; lv < count; lv++)
 		{
 			int level = lv;
-			UIButton row = Parts.Button("Level_" + lv, _parent, new Vector3(-80f, 120f - lv * 90f, 0f), new Vector3(400f, 80f, 1f), delegate { _map.btn_SelectLevel(level); });
+			// The row sits at 0 under its place: a refused click shakes it (ObjectShake) and leaves it at 0.
+			Transform place = Parts.UiMake("LevelPos_" + lv, _parent, new Vector3(-80f, 120f - lv * 90f, 0f)).transform;
+			UIButton row = Parts.Button("Level_" + lv, place, Vector3.zero, new Vector3(400f, 80f, 1f), delegate { _map.btn_SelectLevel(level); });
 			Transform tm = row.transform;
 			row.gameObject.SetActive(false);
 			_info.go_ui_Level[lv] = row.gameObject;

@@ -42,4 +42,14 @@ public class StageTests : GameTest
 		AssertAt(6f, 0f, EnumList.UNITACTION.climb_ing, Walk("hold RightArrow", "frames 30"));
 		AssertAt(6.1f, 1.5f, EnumList.UNITACTION.idle, Walk("release RightArrow", "A", "frames 30", "A", "frames 30", "A", "frames 40"));
 	}
+
+	[Fact]
+	public void HangingAtTheFootOfTheClimbWallAJumpAwayFromItLeavesIt()
+	{
+		Commands.Start("Stage");
+		Player = Manager.Instance.sc_Player;
+		AssertAt(6f, 0f, EnumList.UNITACTION.climb_ing, Walk("hold LeftArrow", "frames 160", "release LeftArrow", "frames 40", "hold RightArrow", "frames 60", "release RightArrow"));
+		Walk("hold LeftArrow", "A", "frames 10");
+		Assert.Equal(EnumList.UNITACTION.jump, Player.MainState);
+	}
 }

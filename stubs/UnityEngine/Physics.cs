@@ -68,9 +68,10 @@ namespace UnityEngine
             for (int a = 0; a < axes; a++)
             {
                 float o = Axis(origin, a), d = Axis(dir, a), lo = Axis(min, a), hi = Axis(max, a);
+                // Parallel to this axis: it must run inside the box; along a face it does not hit (as Unity).
                 if (Mathf.Abs(d) < 1E-8f)
                 {
-                    if (o < lo || o > hi)
+                    if (o <= lo || o >= hi)
                         return false;
                     continue;
                 }
