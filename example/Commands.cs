@@ -38,7 +38,7 @@ public static class Commands
 		case "drag":
 			return Mouse.Drag(P(word, 1), P(word, 2), P(word, 3), P(word, 4));
 		case "pad":
-			return Pad.Set(word.Length > 1 ? word[1] : "off");
+			return Pad.Set(word);
 		case "vibration":
 			return Pad.Vibration();
 		case "receipt": return ReceiptServer.Command(word.Length > 1 ? word[1] : "");

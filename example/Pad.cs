@@ -1,42 +1,82 @@
-// The game pad, played by the host: "pad A" presses a button for one frame, "pad off" disconnects it.
+// The game pad, played by the host: "pad A" presses a button for one frame, "pad hold A" / "pad release A" keep one
+// down (the sticks too, a direction each: lstick-left ... rstick-down), "pad off" disconnects it.
+using System.Collections.Generic;
 using UnityEngine;
 using XInputDotNetPure;
 
 public static class Pad
 {
-	static readonly string[] Names = { "a", "b", "x", "y", "lb", "rb", "start", "back", "up", "down", "left", "right" };
+	static readonly string[] Names = { "a", "b", "x", "y", "lb", "rb", "start", "back", "up", "down", "left", "right",
+		"lstick-left", "lstick-right", "lstick-up", "lstick-down", "rstick-left", "rstick-right", "rstick-up", "rstick-down" };
+	static List<string> Held = new List<string>();
 
-	// The pad (connected from then on) holds the button down for one frame and lets it go the next.
-	public static string Set(string _button)
+	// The pad (connected from then on) holds the button down for one frame and lets it go the next, unless held.
+	public static string Set(string[] _word)
 	{
-		string name = _button.ToLowerInvariant();
+		string name = _word.Length > 1 ? _word[1].ToLowerInvariant() : "off";
 		if (name == "off")
 		{
+			Held.Clear();
 			GamePad.Disconnect(PlayerIndex.One);
 			Engine.Frame();
 			return "pad off";
 		}
+		bool hold = name == "hold";
+		if (hold || name == "release")
+		{
+			string button = _word.Length > 2 ? _word[2].ToLowerInvariant() : string.Empty;
+			if (System.Array.IndexOf(Names, button) < 0)
+				return Unknown(button);
+			Held.Remove(button);
+			if (hold)
+				Held.Add(button);
+			GamePad.SetHostState(PlayerIndex.One, State(string.Empty));
+			Engine.Frame();
+			return (hold ? "holding pad " : "released pad ") + button;
+		}
 		if (System.Array.IndexOf(Names, name) < 0)
-			return "unknown pad button: " + _button + " (A B X Y LB RB start back up down left right, off)";
+			return Unknown(name);
 		GamePad.SetHostState(PlayerIndex.One, State(name));
 		Engine.Frame();
-		GamePad.SetHostState(PlayerIndex.One, State(""));
+		GamePad.SetHostState(PlayerIndex.One, State(string.Empty));
 		Engine.Frame();
-		return "pressed pad " + _button;
+		return "pressed pad " + _word[1];
 	}
 
-	static GamePadState State(string _down)
+	static string Unknown(string _button)
 	{
-		GamePadButtons buttons = new GamePadButtons(start: B(_down == "start"), back: B(_down == "back"),
-			leftShoulder: B(_down == "lb"), rightShoulder: B(_down == "rb"),
-			a: B(_down == "a"), b: B(_down == "b"), x: B(_down == "x"), y: B(_down == "y"));
-		GamePadDPad dPad = new GamePadDPad(B(_down == "up"), B(_down == "down"), B(_down == "left"), B(_down == "right"));
-		return new GamePadState(true, buttons, dPad);
+		return "unknown pad button: " + _button + " (" + string.Join(" ", Names) + ", off; hold/release <button>)";
 	}
 
-	static ButtonState B(bool _down)
+	static GamePadState State(string _pressed)
 	{
-		return _down ? ButtonState.Pressed : ButtonState.Released;
+		GamePadButtons buttons = new GamePadButtons(start: B(_pressed, "start"), back: B(_pressed, "back"),
+			leftShoulder: B(_pressed, "lb"), rightShoulder: B(_pressed, "rb"),
+			a: B(_pressed, "a"), b: B(_pressed, "b"), x: B(_pressed, "x"), y: B(_pressed, "y"));
+		GamePadDPad dPad = new GamePadDPad(B(_pressed, "up"), B(_pressed, "down"), B(_pressed, "left"), B(_pressed, "right"));
+		GamePadThumbSticks sticks = new GamePadThumbSticks(Stick(_pressed, "lstick"), Stick(_pressed, "rstick"));
+		return new GamePadState(true, buttons, dPad, sticks);
+	}
+
+	static bool Down(string _pressed, string _button)
+	{
+		return _pressed == _button || Held.Contains(_button);
+	}
+
+	static ButtonState B(string _pressed, string _button)
+	{
+		return Down(_pressed, _button) ? ButtonState.Pressed : ButtonState.Released;
+	}
+
+	// A stick pushed all the way in the direction pressed or held.
+	static GamePadThumbSticks.StickValue Stick(string _pressed, string _stick)
+	{
+		return new GamePadThumbSticks.StickValue(Axis(_pressed, _stick + "-left", _stick + "-right"), Axis(_pressed, _stick + "-down", _stick + "-up"));
+	}
+
+	static float Axis(string _pressed, string _negative, string _positive)
+	{
+		return Down(_pressed, _positive) ? 1f : Down(_pressed, _negative) ? -1f : 0f;
 	}
 
 	// The motor values the game last gave the pad (x left, y right).

@@ -73,7 +73,16 @@ public static class StageScene
 	{
 		if (string.IsNullOrEmpty(_equip))
 			return;
-		int[] equip = Info.GetStringToArray(_equip);
+		string[] part = _equip.Split('/');
+		int[] equip = new int[part.Length];
+		bool ok = part.Length == Info.EquipCount;
+		for (int i = 0; ok && i < part.Length; i++)
+			ok = int.TryParse(part[i], out equip[i]) && equip[i] >= -1 && equip[i] < Info.GetInvenItemCount(i < 2 ? 0 : i);
+		if (!ok)
+		{
+			Console.WriteLine("EQUIP is five item numbers, gun/gun 2/armor/hammer/item (-1 none), e.g. 0/5/0/0/-1: left as saved");
+			return;
+		}
 		Manager manager = Manager.Instance;
 		for (int i = 0; i < equip.Length; i++)
 		{

@@ -1,7 +1,5 @@
 // Stand-in for Unity's LayerMask (the engine cannot be had here): layer names from ProjectSettings/TagManager.json.
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -22,17 +20,11 @@ namespace UnityEngine
             if (layers != null)
                 return layers;
             layers = new Dictionary<string, int>();
-            string path = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.json");
-            if (!File.Exists(path))
-                return layers;
-            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+            JsonElement list;
+            if (ProjectSettings.Load("TagManager.json").TryGetProperty("layers", out list))
             {
-                JsonElement list;
-                if (doc.RootElement.TryGetProperty("layers", out list))
-                {
-                    foreach (JsonProperty p in list.EnumerateObject())
-                        layers[p.Value.GetString()] = int.Parse(p.Name);
-                }
+                foreach (JsonProperty p in list.EnumerateObject())
+                    layers[p.Value.GetString()] = int.Parse(p.Name);
             }
             return layers;
         }
