@@ -54,13 +54,13 @@ namespace UnityEngine
         {
             InFrame = true;
             Time.NextFrame();
-            MonoBehaviour[] list = ProjectSettings.InExecutionOrder(MonoBehaviour.all.ToArray());
+            MonoBehaviour[] list = MonoBehaviour.all.ToArray();
             for (int i = 0; i < list.Length; i++)
             {
                 if (!list[i].started && list[i].IsLive)
                     list[i].CallStart();
             }
-            list = ProjectSettings.InExecutionOrder(MonoBehaviour.all.ToArray());
+            list = MonoBehaviour.all.ToArray();
             CallAll(list, "Update");
             CallAll(list, "FixedUpdate");
             CallAll(list, "LateUpdate");

@@ -115,7 +115,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour && !isAsset)
-                MonoBehaviour.all.Add((MonoBehaviour)c);
+                ProjectSettings.AddInExecutionOrder(MonoBehaviour.all, (MonoBehaviour)c);
             return c;
         }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -16,11 +15,22 @@ namespace UnityEngine
         internal static JsonElement Load(string _file)
         {
             string path = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", _file);
-            return JsonDocument.Parse(File.Exists(path) ? File.ReadAllText(path) : "{}").RootElement;
+            using (JsonDocument doc = JsonDocument.Parse(File.Exists(path) ? File.ReadAllText(path) : "{}"))
+                return doc.RootElement.Clone();
         }
 
-        // Script Execution Order: scripts with a lower number run first in each pass; the rest at 0, in the order added.
-        internal static MonoBehaviour[] InExecutionOrder(MonoBehaviour[] _list)
+        // Script Execution Order: a script goes after every one with its number or lower, so scripts with a lower number
+        // run first in each pass; the rest at 0, in the order added.
+        internal static void AddInExecutionOrder(List<MonoBehaviour> _all, MonoBehaviour _script)
+        {
+            int order = ExecutionOrder(_script);
+            int index = _all.Count;
+            while (index > 0 && ExecutionOrder(_all[index - 1]) > order)
+                index--;
+            _all.Insert(index, _script);
+        }
+
+        static int ExecutionOrder(MonoBehaviour _script)
         {
             if (executionOrder == null)
             {
@@ -28,11 +38,6 @@ namespace UnityEngine
                 foreach (JsonProperty p in Load("ScriptExecutionOrder.json").EnumerateObject())
                     executionOrder[p.Name] = p.Value.GetInt32();
             }
-            return _list.OrderBy(ExecutionOrder).ToArray();
-        }
-
-        static int ExecutionOrder(MonoBehaviour _script)
-        {
             int order;
             return executionOrder.TryGetValue(_script.GetType().Name, out order) ? order : 0;
         }
