@@ -510,7 +510,7 @@ public static class StageScene
 		CheckTimer timer = new CheckTimer();
 		timer.TimeList = new float[] { 1f };
 		timer.DeathCollBoxLifeTime = 0.5f;
-		timer.CameraShakeTimeList = new float[] { 0f };
+		timer.CameraShakeTimeList = new float[] { 1f };
 		timer.CameraShakePower = new CAMERASHAKE[] { CAMERASHAKE.strong };
 		boom.CT_CollderHideTime = timer;
 		boom.go_BoxCollderList = new GameObject[] { _wall };

@@ -81,7 +81,7 @@ public class FollowText : MonoBehaviour
                 return;
             }
 
-            if(!go_Target.activeSelf)
+            if(!Tm_Target.gameObject.activeSelf)
                 this.gameObject.SetActive(false);
         }
     }

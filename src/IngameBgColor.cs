@@ -62,6 +62,8 @@ public class IngameBgColor : MonoBehaviour
             BaseMtl = Render.sharedMaterial;
         }
 
+        if (InstantiateMtl != null)
+            DestroyImmediate(InstantiateMtl);
         InstantiateMtl = new Material(BaseMtl);
         Render.sharedMaterial = InstantiateMtl;
         Render.material = InstantiateMtl;

@@ -52,6 +52,7 @@ public class Item_Mine : TriggerBase {
         
         run_BlockNumCheck();
         run_BoomCheck();
+        run_Life_Update();
 
 
         run_ui_ShowMineCount();

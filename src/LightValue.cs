@@ -71,6 +71,10 @@ public class LightValue : MonoBehaviour
 		{
 			BaseMtl = Resources.Load("Fbx/Materials/Color_bg") as Material;
 		}
+		if(InstantiateMtl!=null)
+		{
+			DestroyImmediate(InstantiateMtl);
+		}
 		InstantiateMtl = new Material(BaseMtl);
 		Rend.sharedMaterial = InstantiateMtl;
 		Rend.material = InstantiateMtl;

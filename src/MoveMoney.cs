@@ -37,7 +37,7 @@ public class MoveMoney : MonoBehaviour
 	}
 	public void SetMoveStarDeathEvent(Delegate_Void _deathEvent)
 	{
-		if(Event_Death != null)
+		if(Event_Death == null)
 		{
 			Event_Death = _deathEvent;
 		}

@@ -488,6 +488,14 @@ public class UnitPlayer : UnitBase {
 					attack	= true;
 				}
 			}
+			for( int i = 0, max = NpcEnemyRNearList.Count; i < max; i++ ) {
+				int power		= UnityEngine.Random.Range( HammerPower_Min, HammerPower_Max + 1 );
+				if( Mathf.Abs( NpcEnemyRNearList[i].GetDist( UnitPos.x ) ) < HammerExtent ) {
+					HammerAttack( NpcEnemyRNearList[i], power );
+					HammerEtc( NpcEnemyRNearList[i], HammerType, power );
+					attack	= true;
+				}
+			}
 		}
 		
 		return attack;
@@ -511,7 +519,7 @@ public class UnitPlayer : UnitBase {
 				HammerBulletAmount++;
 
 				if( !isSpeech() ) {
-					Manager.Instance.ShowIconBulletCount( Tm, Size.y, CurrentBulletCount[0], Manager.Instance.GetSelectGunNum() );
+					Manager.Instance.ShowIconBulletCount( Tm, Size.y, CurrentBulletCount[Manager.Instance.GetSelectGunNum()], Manager.Instance.GetSelectGunNum() );
 					Manager.Instance.SetHammerGunLoad( HammerBulletAmount );
 				}
 				
@@ -713,7 +721,7 @@ public class UnitPlayer : UnitBase {
 
 
 		public void DamageKill() {
-			Damage( CurrentHp + 1, DIR.None );
+			Damage( CurrentHp + Def + 1, DIR.None );
 		}
 		public virtual void Damage(int _damage, DIR _targetDir) {
 			if( Manager.Instance.isPlayerStop( ) )		return;
@@ -1146,7 +1154,7 @@ public class UnitPlayer : UnitBase {
 	}
 
 	void MultiHit(bool _findEnemy, DIR _dir, int _weaponBtnNum, int _gunNum) {
-		int attackCount			= GetNearZombieCount( _dir );
+		int attackCount			= Mathf.Max( GetNearZombieCount( _dir ), _dir == DIR.Left ? NpcEnemyLNearList.Count : NpcEnemyRNearList.Count );
 		
 		OneHit( _findEnemy, attackCount, _dir, _weaponBtnNum, _gunNum);
 	}
@@ -1475,7 +1483,7 @@ public class UnitPlayer : UnitBase {
 						if( i == j ) continue;
 						float otherDist			= ZombieLNearList[j].GetDist( UnitPos.x );
 
-						if( targetDist < otherDist ) {
+						if( targetDist < otherDist || ( targetDist == otherDist && j < i ) ) {
 							number++;
 						}
 					}
@@ -1503,7 +1511,7 @@ public class UnitPlayer : UnitBase {
 						if( i == j ) continue;
 						float otherDist			= ZombieRNearList[j].GetDist( UnitPos.x );
 
-						if( targetDist > otherDist ) {
+						if( targetDist > otherDist || ( targetDist == otherDist && j < i ) ) {
 							number++;
 						}
 					}
@@ -1598,7 +1606,7 @@ public class UnitPlayer : UnitBase {
 						if( i == j ) continue;
 						float otherDist			= NpcEnemyLNearList[j].GetDist( UnitPos.x );
 
-						if( targetDist < otherDist ) {
+						if( targetDist < otherDist || ( targetDist == otherDist && j < i ) ) {
 							number++;
 						}
 					}
@@ -1626,7 +1634,7 @@ public class UnitPlayer : UnitBase {
 						if( i == j ) continue;
 						float otherDist			= NpcEnemyRNearList[j].GetDist( UnitPos.x );
 
-						if( targetDist > otherDist ) {
+						if( targetDist > otherDist || ( targetDist == otherDist && j < i ) ) {
 							number++;
 						}
 					}

@@ -408,9 +408,9 @@ public class UnitZombie : UnitBase {
 			{
 				if(Manager.Instance.GetNpcFloorNum(type,j) == FloorNum)
 				{
-					if(Manager.Instance.GetNpcBlockNum(type,j) == BlockNum)
+					if(Manager.Instance.GetNpcBlockNum(type,j) != BlockNum)
 					{
-						if(bBlockCheck == true)
+						if(bBlockCheck == false)
 						{
 							if(Info.Distance(Tm.position.x,Manager.Instance.GetNpcPosX(type,j)) <
 								Info.Distance(Tm.position.x,TargetX))
@@ -1012,6 +1012,7 @@ public class UnitZombie : UnitBase {
 				if(bAttackMove == true)
 				{
 					OnHit(0.05f);
+					yield break;
 				}
 			}
 
@@ -1256,7 +1257,6 @@ public class UnitZombie : UnitBase {
 			{
 				money =	20;
 			}
-			bFinishMode_Start = false;
 		}
 
 		Manager.Instance.ShowIconMoney(new Vector3(Tm.position.x,Tm.position.y + Size.y * 0.7f,Tm.position.z),money);
@@ -1267,6 +1267,7 @@ public class UnitZombie : UnitBase {
 		{
 			Time.timeScale = 1;
 			deathFx = "fx_death02";
+			bFinishMode_Start = false;
 		}
 
 		GameObject go = PoolManager.Instance.Show_Object(deathFx, Tm.position);

@@ -205,7 +205,7 @@ public class XInput : MonoBehaviour
             {
                 bVibrationR = false;
             }
-            GamePad.SetVibration(playerIndex, 0, VirationR_Power);
+            GamePad.SetVibration(playerIndex, bVibrationL ? VirationL_Power : 0, VirationR_Power);
         }
         if (!bVibrationR && !bVibrationL)
         {

@@ -242,21 +242,22 @@ public class ZS_EventBoom : MonoBehaviour
             {
                 ReadTime = 0;
                 State = EnumList.EVENTSTATE.Play;
+                OnCameraShake_Init();
+                OnSoundPlayTime();
             }
         }
         else if (State == EnumList.EVENTSTATE.Play)
         {
-            OnCameraShake_Init();
-            OnSoundPlayTime();
             ReadTime += Time.deltaTime;
             if (ReadTime >= CT_CollderHideTime.TimeList[0])
             {
-                if (AnimationPlay && !Replay)
+                if (!Replay)
                 {
                     AnimationPlay = false;
                     ReplayState = false;
                 }
-                sc_Ani.Play("boom");
+                if (sc_Ani != null)
+                    sc_Ani.Play("boom");
                 OnShowHitFx();
                 bAniAction = true;
                 OnCollder_Hide(0);

@@ -101,6 +101,7 @@ public class ui_IngameBulletCount : MonoBehaviour {
 
         HIdeTime        = _loadTime + 0.1f;
         CountUpdate( _tm , _offsetY , _currentCount , _gunBtnNum );
+        LifeTime        = Mathf.Max( LifeTime , HIdeTime );
     }
 
     private void run_GunLoad () {

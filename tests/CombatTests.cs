@@ -70,6 +70,21 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
+	public void AZombieFinishedInFinishModeGoesWithTheFinishBlast()
+	{
+		Start("0/-1/0/0/-1");
+		Type("hold LeftArrow", "frames 46", "release LeftArrow", "E", "frames 60", "E", "frames 60", "E", "frames 60");
+		Type("hold RightArrow", "frames 90", "release RightArrow", "frames 40");
+		UnitZombie zombie = Manager.Instance.ZombieList.Find(z => z.name == "Zombie_001");
+		zombie.CurrentHp = 21;	// one blow (15-20) brings it to finish mode
+		Type("E", "frames 30");
+		Assert.True(zombie.isFinishMode());
+		Type("hold RightArrow", "frames 14", "release RightArrow", "E", "frames 40");
+		Assert.False(zombie.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("fx_death02"));
+	}
+
+	[Fact]
 	public void HealRaisesHpUpToMostBulletRefillsBothGunsBoomLeavesAMineThatBlowsUpUnderAZombie()
 	{
 		Start("0/-1/0/0/1");

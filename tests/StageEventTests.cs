@@ -47,8 +47,9 @@ public class StageEventTests : GameTest
 	{
 		Start();
 		IntoTheRoom();
-		Type("hold RightArrow", "frames 66", "release RightArrow");
 		UnitZombie zombie = RoomZombie();
+		Assert.Equal(new Vector3(13.5f, 0f, 0f), zombie.transform.position);	// the NPCs past Wall_R are in another block
+		Type("hold RightArrow", "frames 66", "release RightArrow");
 		Assert.Equal(40, zombie.CurrentHp);
 		Assert.InRange(zombie.transform.position.x, 12f, 15f);
 		Type("frames 60");
@@ -78,6 +79,33 @@ public class StageEventTests : GameTest
 		Start();
 		Assert.True(Manager.Instance.GetStageTmpStar(0));
 		Assert.True(Manager.Instance.sc_Ui_InGameInfo.go_img_StarList[0].activeSelf);
+	}
+
+	[Fact]
+	public void TheEnemyNpcComingFromTheRightTakesTheHammerAndAMultiHitGunsShot()
+	{
+		StageScene.Equip("0/1/0/0/-1");
+		Start();
+		IntoTheRoom();
+		Manager.Instance.NpcDamage(NPCTYPE.Human, 0, 1000, DIR.Left);	// only the player hurts the enemy NPC
+		Type("hold RightArrow", "frames 66", "release RightArrow", "frames 60", "hold RightArrow", "frames 150", "release RightArrow");
+		UnitNpc enemy = Manager.Instance.GetNpc(NPCTYPE.Enemy, 0);
+		int zombies = Manager.Instance.GetZombieCount();
+		for (int i = 0; i < 30 && Manager.Instance.GetZombieCount() == zombies; i++)
+			Type("frames 30");	// out of the enemy NPC's sight while it fights the zombie past the wall
+		Type("hold RightArrow", "frames 30", "release RightArrow");
+		for (int i = 0; i < 30 && enemy.transform.position.x > 20f; i++)
+			Type("frames 10");
+		Type("hold RightArrow");
+		for (int i = 0; i < 120 && enemy.transform.position.x - Player.transform.position.x > 0.8f; i++)
+			Type("frames 1");
+		Type("release RightArrow");
+		int hp = enemy.CurrentHp;
+		Type("E", "frames 30");
+		Assert.InRange(hp - enemy.CurrentHp, 15, 20);
+		hp = enemy.CurrentHp;
+		Type("frames 60", "W", "frames 30", "Q");
+		Assert.InRange(hp - enemy.CurrentHp, 6, 9);
 	}
 
 	[Fact]
