@@ -109,7 +109,7 @@ public static class StageScene
 	static void Background(Transform _camera)
 	{
 		GameObject go = Root("Bg_Color", Vector3.zero);
-		go.AddComponent<Renderer>();
+		go.AddComponent<MeshRenderer>();
 		IngameBgColor bg = go.AddComponent<IngameBgColor>();
 		bg.info_ColorList = Resources.Load<info_StageColor>("Info/StageColor");
 		int n = Info.GetLoadSceneNum(Manager.Instance.GetCurrentStageNum()) % bg.info_ColorList.Color_Up.Count;
@@ -452,7 +452,7 @@ public static class StageScene
 	// The back walls' material, lit around the player: LightValue gives it his position.
 	static GameObject Lit(GameObject _go)
 	{
-		_go.AddComponent<Renderer>();
+		_go.AddComponent<MeshRenderer>();
 		_go.AddComponent<LightValue>().Light = true;
 		return _go;
 	}

@@ -1,9 +1,10 @@
-// Stand-in for Unity's Renderer and Material (the engine cannot be had here): nothing is drawn; a material keeps its shader values.
+// Stand-in for Unity's Renderer, MeshRenderer and Material (the engine cannot be had here): nothing is drawn; a material keeps its
+// shader values. As in Unity, only a kind of renderer (MeshRenderer) can be added, not the Renderer base.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Renderer : Component
+    public abstract class Renderer : Component
     {
         Material m_SharedMaterial;
         bool m_Instanced;
@@ -36,6 +37,10 @@ namespace UnityEngine
                 m_Instanced = true;
             }
         }
+    }
+
+    public class MeshRenderer : Renderer
+    {
     }
 
     public class Material : Object
