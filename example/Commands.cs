@@ -21,12 +21,14 @@ public static class Commands
 
 		string[] word = _line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		KeyCode key;
+		int count;
 		switch (word[0].ToLowerInvariant())
 		{
 		case "state":
 			return State();
 		case "frames":
-			Engine.Run(int.Parse(word[1]));
+			if (word.Length < 2 || !int.TryParse(word[1], out count)) return "frames takes a count, e.g. frames 60: " + _line;
+			Engine.Run(count);
 			return State();
 		case "hold":
 			if (!TryKey(word, out key)) return "unknown key: " + _line;
@@ -109,13 +111,13 @@ public static class Commands
 		return " hud=" + (line.Length == 0 ? "-" : line.Substring(1));
 	}
 
-	// The lamps (x,y), "off" while their group is.
+	// The lamps (x,y), "off" while their group is; "-" none.
 	static string Lamps(Manager _manager)
 	{
 		string line = string.Empty;
 		foreach (IngameLightPos lamp in _manager.sc_MapCombineCheck.GetComponentsInChildren<IngameLightPos>(true))
 			line += ";" + F(lamp.transform.position.x) + "," + F(lamp.transform.position.y) + (lamp.gameObject.activeInHierarchy ? "" : " off");
-		return " lamps=" + line.Substring(1);
+		return " lamps=" + (line.Length == 0 ? "-" : line.Substring(1));
 	}
 
 	// HP and action of the nearest zombie on the player's floor.
