@@ -36,8 +36,10 @@ public static class Commands
 			Engine.Frame();
 			return "holding " + key;
 		case "click":
+			if (!Numbers(word)) return "click takes numbers, e.g. click 640 360: " + _line;
 			return Mouse.Click(P(word, 1), P(word, 2));
 		case "drag":
+			if (!Numbers(word)) return "drag takes numbers, e.g. drag 100 300 500 300: " + _line;
 			return Mouse.Drag(P(word, 1), P(word, 2), P(word, 3), P(word, 4));
 		case "pad":
 			return Pad.Set(word);
@@ -63,6 +65,14 @@ public static class Commands
 	static float P(string[] _word, int _n)
 	{
 		return _word.Length > _n ? float.Parse(_word[_n], CultureInfo.InvariantCulture) : 0f;
+	}
+
+	static bool Numbers(string[] _word)
+	{
+		float number;
+		for (int i = 1; i < _word.Length; i++)
+			if (!float.TryParse(_word[i], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) return false;
+		return true;
 	}
 
 	static bool TryKey(string[] _word, out KeyCode _key)
