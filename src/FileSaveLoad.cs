@@ -8,7 +8,7 @@ public class FileSaveLoad : MonoBehaviour
     {
         get
         {
-            return Application.dataPath + "/Save/";
+            return Application.persistentDataPath + "/Save/";
         }
     }
 
