@@ -239,7 +239,8 @@ public class ui_MapInfo : MonoBehaviour {
 				}
 				
 				ShowObtainStar(i, i, _level, img_Level1_Star [i].transform.position);
-				ShowObtainStar(i, i+3, _level, img_Level1_Star [i].transform.GetChild(0).transform.position);
+				if(img_Level1_Star[i].transform.childCount == 1)
+					ShowObtainStar(i, i+3, _level, img_Level1_Star [i].transform.GetChild(0).transform.position);
 			}
 
 			break;
