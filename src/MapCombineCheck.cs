@@ -252,6 +252,9 @@ public class MapCombineCheck : MonoBehaviour {
     // 체크
     void Check()
     {
+        ZombieCount = 0;
+        ZombieCountList = new int[ZombieCountList.Length];
+
         // Obj
         string t_tag = "BG_OBJ";
         GameObject[] t_go0 = GameObject.FindGameObjectsWithTag(t_tag);
@@ -444,13 +447,7 @@ public class MapCombineCheck : MonoBehaviour {
     // 리스트 순서대로 정리
     void GoListLineUp(ref List<GameObject> _refList)
     {
-        for (int i = 0; i < _refList.Count; i++)
-        {
-            int t_num = int.Parse((_refList[i].name.Split('@'))[1]);
-            GameObject t_go = _refList[t_num];
-            _refList[t_num] = _refList[i];
-            _refList[i] = t_go;
-        }
+        _refList.Sort(CompareParentNum);
 
         for (int i = 0; i < _refList.Count; i++)
         {
@@ -462,6 +459,11 @@ public class MapCombineCheck : MonoBehaviour {
         {
             _refList[i].transform.parent = this.transform;
         }
+    }
+
+    static int CompareParentNum(GameObject _a, GameObject _b)
+    {
+        return int.Parse((_a.name.Split('@'))[1]).CompareTo(int.Parse((_b.name.Split('@'))[1]));
     }
 
     void ShowEffect()
@@ -781,10 +783,7 @@ public class MapCombineCheck : MonoBehaviour {
     void BlockCombine(List<Vector2> _list, int _blockNum0, int _blockNum1)
     {
         _list[_blockNum0] = new Vector2(_list[_blockNum0].x, _list[_blockNum1].y);
-        for (int i = _blockNum0 + 1; i < _list.Count - 1; ++i)
-        {
-            _list[i] = _list[i + 1];
-        }
+        _list.RemoveRange(_blockNum0 + 1, _blockNum1 - _blockNum0);
     }
 
     // 트랜스폼 정리하기
