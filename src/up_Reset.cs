@@ -45,6 +45,7 @@ public class up_Reset : MonoBehaviour
 		Event_Reset = _event;
 		Event_Close = _closeEvent;
 		ui_InvenBg_Init();
+		Tuto_Check();
 		ResetStarCount_Update();
 		ui_InvenBg_Update();
 		ui_InvenUseStar_Update();
@@ -112,6 +113,8 @@ public class up_Reset : MonoBehaviour
 		int tutoNum = int.Parse(_go.name.Split('@')[1]);
 
 		ui_btn_Check_Update(tutoNum);
+		ResetStarCount_Update();
+		Label_Price.text = GetPrice().ToString("#,#0");
 		_go.SetActive(false);
 		ShowTuto();
 	}
