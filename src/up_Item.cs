@@ -53,7 +53,7 @@ public class up_Item : MonoBehaviour {
         case 0:
         case 1:
           for( int i = 2; i < Info.GetInvenItemCount( InvenType ); i++ ) {
-            int[] info = Manager.Instance.GetInventory( 0, InvenType, i );
+            int[] info = Manager.Instance.GetInventory( Manager.Instance.GetPlayerNum(), InvenType, i );
             if( info[ 0 ] >= 0 ) {
               haveChild = true;
               break;
@@ -62,7 +62,7 @@ public class up_Item : MonoBehaviour {
           break;
         case 2:
           for( int i = 1; i < Info.GetInvenItemCount( InvenType ); i++ ) {
-            int[] info = Manager.Instance.GetInventory( 0, InvenType, i );
+            int[] info = Manager.Instance.GetInventory( Manager.Instance.GetPlayerNum(), InvenType, i );
             if( info[ 0 ] >= 0 ) {
               haveChild = true;
               break;
@@ -71,7 +71,7 @@ public class up_Item : MonoBehaviour {
           break;
         case 3:
           for( int i = 1; i < Info.GetInvenItemCount( InvenType ); i++ ) {
-            int[] info = Manager.Instance.GetInventory( 0, InvenType, i );
+            int[] info = Manager.Instance.GetInventory( Manager.Instance.GetPlayerNum(), InvenType, i );
             if( info[ 0 ] >= 0 ) {
               haveChild = true;
               break;
@@ -81,7 +81,7 @@ public class up_Item : MonoBehaviour {
         case 4:
           for( int i = 0; i < Info.GetInvenItemCount( InvenType ); i++ ) {
             if( i == 1 ) continue;
-            int[] info = Manager.Instance.GetInventory( 0, InvenType, i );
+            int[] info = Manager.Instance.GetInventory( Manager.Instance.GetPlayerNum(), InvenType, i );
             if( info[ 0 ] >= 0 ) {
               haveChild = true;
               break;
