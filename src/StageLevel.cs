@@ -22,7 +22,7 @@ public class StageLevel : ScriptableObject {
         {
             if( instance == null )
             {
-				instance = new StageLevel();
+				instance = ScriptableObject.CreateInstance<StageLevel>();
 				Debug.Log( "New StageLevel" );
 			}
 			
@@ -35,6 +35,15 @@ public class StageLevel : ScriptableObject {
 			case 0 :
 				Lv0[ _stage ] = _state;
               break;
+			case 1 :
+				Lv1[ _stage ] = _state;
+				break;
+			case 2 :
+				Lv2[ _stage ] = _state;
+				break;
+			case 3 :
+				Lv3[ _stage ] = _state;
+				break;
 			}
 		}
 }
