@@ -25,7 +25,7 @@ public class Edit_ScreenShot : MonoBehaviour
 		 
 		if(ScreenShotTime > ShotTime)
 		{
-			 string filename =Application.persistentDataPath+"Screenshot"+System.DateTime.Now.Ticks+".png";
+			 string filename =Application.persistentDataPath+"/Screenshot"+System.DateTime.Now.Ticks+".png";
 			 ScreenCapture.CaptureScreenshot(filename, Size);
 			 
 			ScreenShotTime=0.0f;
