@@ -301,8 +301,8 @@ public class Manager : MonoBehaviour
 		co_GoMenu = null;
 		ZombieList.Clear();
 		DelZombieList.Clear();
-		NpcList[0].Clear();
-		NpcList[1].Clear();
+		NpcList[(int)NPCTYPE.Enemy].Clear();
+		NpcList[(int)NPCTYPE.Human].Clear();
 		DelNpcList.Clear();
 		bPlayerStop = false;
 		SceneManager.LoadScene(_name);
@@ -489,7 +489,7 @@ public class Manager : MonoBehaviour
 		sc_Ui_InGameInfo.ui_CashUpdate(GetBaseInfo(BASEINFOTYPE.CashCount));
 		sc_Ui_InGameInfo.OnItemTimer_Init(sc_InGameInfo.GetChr0_ItemStat()[(int)ITEMSTAT.Time]);
 		sc_Ui_InGameInfo.OnHammerTimer_Init(Stat.GetHammerDelay(_equip[(int)EQUIPWEAPON.Hammer]));
-		sc_Ui_InGameInfo.ui_btn_AttackImg_Update(new int[] { _equip[0], _equip[1] });
+		sc_Ui_InGameInfo.ui_btn_AttackImg_Update(new int[] { _equip[(int)EQUIPWEAPON.Gun_0], _equip[(int)EQUIPWEAPON.Gun_1] });
 		sc_Ui_InGameInfo.btn_Gun_Init();
 		sc_Ui_InGameInfo.ui_SelectGun_Update(SelectGunNum);
 		sc_Ui_InGameInfo.BulletGague_Active(1, gun1);
@@ -940,8 +940,8 @@ public class Manager : MonoBehaviour
 		{
 			if (DelNpcList[i] == null || !DelNpcList[i].gameObject.activeInHierarchy)
 			{
-				NpcList[0].Remove(DelNpcList[i]);
-				NpcList[1].Remove(DelNpcList[i]);
+				NpcList[(int)NPCTYPE.Enemy].Remove(DelNpcList[i]);
+				NpcList[(int)NPCTYPE.Human].Remove(DelNpcList[i]);
 			}
 		}
 		DelNpcList.Clear();
