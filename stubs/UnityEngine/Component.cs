@@ -102,7 +102,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine(this, routine);
+            Coroutine co = new Coroutine(routine);
             coroutines.Add(co);
             co.Run();
             if (co.done)

@@ -27,7 +27,6 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal bool done;
         private List<IEnumerator> stack = new List<IEnumerator>();
@@ -35,9 +34,8 @@ namespace UnityEngine
         private double waitLeft;
         private int yieldFrame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        internal Coroutine(IEnumerator routine)
         {
-            this.owner = owner;
             this.routine = routine;
             stack.Add(routine);
         }
