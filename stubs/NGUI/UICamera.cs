@@ -11,7 +11,7 @@ public class UICamera : MonoBehaviour
 
 	public int eventReceiverMask = -1;
 
-	// The first camera of the frame handles the mouse for all of them.
+	// The camera of the highest depth handles the mouse for all of them.
 	void Update()
 	{
 		if (!Input.GetMouseButtonDown(0) && !Input.GetMouseButtonUp(0))

@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        // Every script in the scene, in the order they were added.
+        // Every script in the scene, in script execution order, else in the order they were added.
         internal static List<MonoBehaviour> all = new List<MonoBehaviour>();
         private static Dictionary<Type, Dictionary<string, MethodInfo>> magic = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
