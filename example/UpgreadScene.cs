@@ -12,7 +12,6 @@ public static class UpgreadScene
 
 	public static void Build()
 	{
-		Manager manager = Manager.Instance;
 		GameObject root = new GameObject("Upgread");
 		Transform tm = root.transform;
 		up_Manager up = root.AddComponent<up_Manager>();
