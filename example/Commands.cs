@@ -81,7 +81,8 @@ public static class Commands
 		return _word.Length > 1 && Enum.TryParse(_word[1], true, out _key);
 	}
 
-	// mode, player position, floor, block, HP, bullets, stars, zombies alive, money.
+	// mode, player position, floor, block, HP, bullets, action, stars, zombies alive, money; in the stage also the nearest
+	// zombie, the door, the NPCs, the countdown, the HUD's helpers and the lamps.
 	public static string State()
 	{
 		Manager manager = Manager.Instance;
