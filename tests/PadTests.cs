@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // The pad through the game's own XInput, typed as the README says.
