@@ -37,10 +37,10 @@ public static class Commands
 			return "holding " + key;
 		case "click":
 			if (!Numbers(word)) return "click takes numbers, e.g. click 640 360: " + _line;
-			return Mouse.Click(P(word, 1), P(word, 2));
+			return Mouse.Click(Number(word, 1), Number(word, 2));
 		case "drag":
 			if (!Numbers(word)) return "drag takes numbers, e.g. drag 100 300 500 300: " + _line;
-			return Mouse.Drag(P(word, 1), P(word, 2), P(word, 3), P(word, 4));
+			return Mouse.Drag(Number(word, 1), Number(word, 2), Number(word, 3), Number(word, 4));
 		case "pad":
 			return Pad.Set(word);
 		case "vibration":
@@ -62,7 +62,7 @@ public static class Commands
 		return "unknown command: " + _line;
 	}
 
-	static float P(string[] _word, int _n)
+	static float Number(string[] _word, int _n)
 	{
 		return _word.Length > _n ? float.Parse(_word[_n], CultureInfo.InvariantCulture) : 0f;
 	}
@@ -91,7 +91,7 @@ public static class Commands
 		if (player != null)
 		{
 			Vector3 pos = player.transform.position;
-			line += " pos=" + F(pos.x) + "," + F(pos.y) + " floor=" + manager.GetPlayerFloorNum() + " block=" + manager.GetPlayerBlockNum()
+			line += " pos=" + Format(pos.x) + "," + Format(pos.y) + " floor=" + manager.GetPlayerFloorNum() + " block=" + manager.GetPlayerBlockNum()
 				+ " hp=" + player.CurrentHp + "/" + player.Hp + " bullets=" + player.CurrentBulletCount[0] + "/" + player.CurrentBulletCount[1]
 				+ " action=" + player.MainState;
 		}
@@ -112,7 +112,7 @@ public static class Commands
 		if (_manager.sc_SpeechBubbleList[0].tm_Img.gameObject.activeInHierarchy) line += ",bubble";
 		if (GameObject.Find("img_Tuto_NewGun") != null) line += ",newgun";
 		Icon_GunLoad load = UnityEngine.Object.FindObjectOfType<Icon_GunLoad>();
-		if (load != null) line += ",load " + F(load.img_Amount.fillAmount);
+		if (load != null) line += ",load " + Format(load.img_Amount.fillAmount);
 		Icon_ItemKey key = UnityEngine.Object.FindObjectOfType<Icon_ItemKey>();
 		if (key != null)
 		{
@@ -127,7 +127,7 @@ public static class Commands
 	{
 		string line = string.Empty;
 		foreach (IngameLightPos lamp in _manager.sc_MapCombineCheck.GetComponentsInChildren<IngameLightPos>(true))
-			line += ";" + F(lamp.transform.position.x) + "," + F(lamp.transform.position.y) + (lamp.gameObject.activeInHierarchy ? "" : " off");
+			line += ";" + Format(lamp.transform.position.x) + "," + Format(lamp.transform.position.y) + (lamp.gameObject.activeInHierarchy ? "" : " off");
 		return " lamps=" + (line.Length == 0 ? "-" : line.Substring(1));
 	}
 
@@ -143,7 +143,7 @@ public static class Commands
 				&& (near == null || Mathf.Abs(zombie.GetDist(x)) < Mathf.Abs(near.GetDist(x))))
 				near = zombie;
 		}
-		return near == null ? "-" : near.CurrentHp + "/" + near.Hp + "," + near.MainState + "@" + F(near.transform.position.x);
+		return near == null ? "-" : near.CurrentHp + "/" + near.Hp + "," + near.MainState + "@" + Format(near.transform.position.x);
 	}
 
 	static string Door()
@@ -162,7 +162,7 @@ public static class Commands
 			{
 				UnitNpc npc = _manager.GetNpc((EnumList.NPCTYPE)type, i);
 				line += (line.Length == 0 ? " npc=" : ";") + (EnumList.NPCTYPE)type + ":" + npc.CurrentHp + "/" + npc.Hp
-					+ "," + npc.MainState + "@" + F(npc.transform.position.x);
+					+ "," + npc.MainState + "@" + Format(npc.transform.position.x);
 			}
 		}
 		return line;
@@ -184,7 +184,7 @@ public static class Commands
 	}
 
 	// A number as the typed commands print it: two decimals.
-	internal static string F(float _value)
+	internal static string Format(float _value)
 	{
 		return _value.ToString("0.00", CultureInfo.InvariantCulture);
 	}

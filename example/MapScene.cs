@@ -177,7 +177,7 @@ public static class MapScene
 			return "no map: mode=" + manager.GetMode() + " stage=" + (manager.GetCurrentStageNum() + 1) + " lv=" + manager.GetStageLv();
 
 		Vector3 cam = map.sc_TouchCamera.transform.position;
-		string line = "map: camera=" + Commands.F(cam.x) + "," + Commands.F(cam.z) + " stars=" + map.Label_StarCount.text + " top=" + Commands.F(map.sc_TouchCamera.sc_Menu_TweenPos[0].transform.localPosition.y);
+		string line = "map: camera=" + Commands.Format(cam.x) + "," + Commands.Format(cam.z) + " stars=" + map.Label_StarCount.text + " top=" + Commands.Format(map.sc_TouchCamera.sc_Menu_TweenPos[0].transform.localPosition.y);
 		int locked = 0;
 		for (int i = 0; i < map.sc_StageBtn.Length; i++)
 		{

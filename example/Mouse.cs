@@ -16,7 +16,7 @@ public static class Mouse
 		string hit = Hovered();
 		Engine.SetMouse(pos, 0, false);
 		Engine.Frame();
-		return "click " + P(pos) + " on " + hit + "; " + MapScene.Describe();
+		return "click " + Point(pos) + " on " + hit + "; " + MapScene.Describe();
 	}
 
 	public static string Drag(float _x0, float _y0, float _x1, float _y1)
@@ -33,7 +33,7 @@ public static class Mouse
 		}
 		Engine.SetMouse(to, 0, false);
 		Engine.Frame();
-		return "drag " + P(from) + " -> " + P(to) + " from " + hit + "; " + MapScene.Describe();
+		return "drag " + Point(from) + " -> " + Point(to) + " from " + hit + "; " + MapScene.Describe();
 	}
 
 	static string Hovered()
@@ -42,7 +42,7 @@ public static class Mouse
 		return go != null ? go.name : "nothing";
 	}
 
-	static string P(Vector3 _pos)
+	static string Point(Vector3 _pos)
 	{
 		return _pos.x.ToString("0", CultureInfo.InvariantCulture) + "," + _pos.y.ToString("0", CultureInfo.InvariantCulture);
 	}

@@ -50,10 +50,10 @@ public static class Pad
 
 	static GamePadState State(string _pressed)
 	{
-		GamePadButtons buttons = new GamePadButtons(start: B(_pressed, "start"), back: B(_pressed, "back"),
-			leftShoulder: B(_pressed, "lb"), rightShoulder: B(_pressed, "rb"),
-			a: B(_pressed, "a"), b: B(_pressed, "b"), x: B(_pressed, "x"), y: B(_pressed, "y"));
-		GamePadDPad dPad = new GamePadDPad(B(_pressed, "up"), B(_pressed, "down"), B(_pressed, "left"), B(_pressed, "right"));
+		GamePadButtons buttons = new GamePadButtons(start: Button(_pressed, "start"), back: Button(_pressed, "back"),
+			leftShoulder: Button(_pressed, "lb"), rightShoulder: Button(_pressed, "rb"),
+			a: Button(_pressed, "a"), b: Button(_pressed, "b"), x: Button(_pressed, "x"), y: Button(_pressed, "y"));
+		GamePadDPad dPad = new GamePadDPad(Button(_pressed, "up"), Button(_pressed, "down"), Button(_pressed, "left"), Button(_pressed, "right"));
 		GamePadThumbSticks sticks = new GamePadThumbSticks(Stick(_pressed, "lstick"), Stick(_pressed, "rstick"));
 		return new GamePadState(true, buttons, dPad, sticks);
 	}
@@ -63,7 +63,7 @@ public static class Pad
 		return _pressed == _button || Held.Contains(_button);
 	}
 
-	static ButtonState B(string _pressed, string _button)
+	static ButtonState Button(string _pressed, string _button)
 	{
 		return Down(_pressed, _button) ? ButtonState.Pressed : ButtonState.Released;
 	}
@@ -83,6 +83,6 @@ public static class Pad
 	public static string Vibration()
 	{
 		Vector2 motor = GamePad.LastVibration(PlayerIndex.One);
-		return "vibration left=" + Commands.F(motor.x) + " right=" + Commands.F(motor.y);
+		return "vibration left=" + Commands.Format(motor.x) + " right=" + Commands.Format(motor.y);
 	}
 }
